@@ -1,0 +1,30 @@
+using System;
+using System.Windows.Forms;
+
+namespace PCLink7
+{
+    /// <summary>
+    /// Base for meter display forms; derived forms override the virtual hooks, which do nothing
+    /// here.
+    /// </summary>
+    public class VirtualDisplayForm : Form
+    {
+        protected int chNum;
+        protected bool bIsLoadedForm;
+
+        public virtual void upate(Byte[] rawData, string model) {
+        }
+
+        /// <summary>
+        /// Returns 0 unless a derived display overrides it.
+        /// </summary>
+        public virtual int whichIsModel() {
+            return 0;
+        }
+
+        public virtual void clear() {
+        }
+
+    }
+
+}
