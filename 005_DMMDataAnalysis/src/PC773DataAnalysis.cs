@@ -117,20 +117,20 @@ namespace DMMDataAnalysis
 				case PC773FUNC.V:
 					if(readBuff[(int)PC773DEF.RCV_FUNCTION] == PC773FUNC.DIO)
 					{
-						dwFunc1 =(Int32)FUNC.DIO;
+						dwFunc1 =(Int32)FUNC1.DIO;
 					}
 					else if(readBuff[(int)PC773DEF.RCV_FUNCTION] == PC773FUNC.V)
 					{
-						dwFunc1 = (Int32)FUNC.V;
+						dwFunc1 = (Int32)FUNC1.V;
 
 						// DC is tested first, so a byte with both bits set reports DC.
 						if((readBuff[(int)PC773DEF.RCV_OPTION2] & PC773SUB_FUNC.DC) == PC773SUB_FUNC.DC)
 						{
-							dwFunc2 = (Int32)SUB_FUNC.DC;
+							dwFunc2 = (Int32)FUNC2.DC;
 						}
 						else if((readBuff[(int)PC773DEF.RCV_OPTION2] & PC773SUB_FUNC.AC) == PC773SUB_FUNC.AC)
 						{
-							dwFunc2 = (Int32)SUB_FUNC.AC;
+							dwFunc2 = (Int32)FUNC2.AC;
 						}
 					}
 					// The range byte is an ASCII digit. A value not listed leaves his_alloc at -1.
@@ -157,16 +157,16 @@ namespace DMMDataAnalysis
 				case PC773FUNC.A:
 				case PC773FUNC.uA:
 				case PC773FUNC.mA:
-					// A, mA and uA all report FUNC.A. The scale is carried only by exp (0, -3,
+					// A, mA and uA all report FUNC1.A. The scale is carried only by exp (0, -3,
 					// -6).
-					dwFunc1 =(Int32)FUNC.A;
+					dwFunc1 =(Int32)FUNC1.A;
 					if((readBuff[(int)PC773DEF.RCV_OPTION2] & PC773SUB_FUNC.DC)==PC773SUB_FUNC.DC)
 					{
-						dwFunc2 = (Int32)SUB_FUNC.DC;
+						dwFunc2 = (Int32)FUNC2.DC;
 					}
 					else if((readBuff[(int)PC773DEF.RCV_OPTION2] & PC773SUB_FUNC.AC)==PC773SUB_FUNC.AC)
 					{
-						dwFunc2 = (Int32)SUB_FUNC.AC;
+						dwFunc2 = (Int32)FUNC2.AC;
 					}
 					switch(readBuff[(int)PC773DEF.RCV_FUNCTION])
 					{
@@ -201,11 +201,11 @@ namespace DMMDataAnalysis
 				case PC773FUNC.BUZ:
 					if(readBuff[(int)PC773DEF.RCV_FUNCTION] == PC773FUNC.OHM)
 					{
-						dwFunc1 =(Int32)FUNC.OHM;
+						dwFunc1 =(Int32)FUNC1.OM;
 					}
 					else if(readBuff[(int)PC773DEF.RCV_FUNCTION] == PC773FUNC.BUZ)
 					{
-						dwFunc1 =(Int32)FUNC.BUZ;
+						dwFunc1 =(Int32)FUNC1.BUZ;
 					}
 					switch((char)readBuff[(int)PC773DEF.RCV_RANGE])
 					{
@@ -245,7 +245,7 @@ namespace DMMDataAnalysis
 					}
 					break;
 				case PC773FUNC.Hz:
-					dwFunc1 =(Int32)FUNC.Hz;
+					dwFunc1 =(Int32)FUNC1.Hz;
 					// Range '1' has no case here, so its reading is returned without a decimal
 					// point.
 					switch((char)readBuff[(int)PC773DEF.RCV_RANGE])
@@ -276,7 +276,7 @@ namespace DMMDataAnalysis
 					}
 					break;
 				case PC773FUNC.F:
-					dwFunc1 =(Int32)FUNC.C;
+					dwFunc1 =(Int32)FUNC1.F;
 					switch((char)readBuff[(int)PC773DEF.RCV_RANGE])
 					{
 						case '0':
