@@ -62,6 +62,10 @@ namespace DMMCommonInfo
             // Indexed by the FUNC2 constants, DC = 0 through T1_T2 = 5.
             type = new string[6] {"DC", "AC", "AD", "T1", "T2", "T1-T2"};
         }
+
+        // Celsius and Fahrenheit indexes, used after a resistance is converted to a temperature.
+        public const int index_go_degc_W_H_mo_k_do_mi = FUNC1.oC;
+        public const int index_go_degf_W_H_mo_k_do_mi = FUNC1.oF;
     }
 
     public class FUNC1
@@ -117,5 +121,62 @@ namespace DMMCommonInfo
         public const int T2 = 4;
         public const int T1_T2 = 5;
         public const int END_INDEX2 = 5;
+    }
+
+    /// <summary>
+    /// Return codes of the meter driver; 0 is success.
+    /// </summary>
+    public enum DMM_RETURN
+    {
+        _OK = 0,
+    }
+
+    /// <summary>
+    /// Common function ids: each is the FUNC1 index of its unit.
+    /// </summary>
+    public enum eFunc
+    {
+        FUNC_ACV = FUNC1.V,
+        FUNC_OHM = FUNC1.OM,
+        FUNC_BEEP = FUNC1.BUZ,
+        FUNC_DIODE = FUNC1.DIO,
+        FUNC_CAP = FUNC1.F,
+        FUNC_FREQ = FUNC1.Hz,
+        FUNC_SPEED = FUNC1.krpm,
+        FUNC_APLUS = FUNC1.A,
+        FUNC_TEMPERATURE = FUNC1.oC,
+        FUNC_TEMPERATURE_F = FUNC1.oF,
+        FUNC_DUTY = FUNC1.dt,
+        FUNC_ACPER = FUNC1.pmA,
+        FUNC_DBM = FUNC1.dBm,
+        FUNC_DBMOHM = FUNC1.OM_dBm,
+        FUNC_VAR = FUNC1.VAR,
+        FUNC_VA = FUNC1.VA,
+    }
+
+    /// <summary>
+    /// Model names as stored in the device settings.
+    /// </summary>
+    public class MODEL_NAME
+    {
+        public const string PC700_710_7000 = "PC700/710/720M/7000";
+        public const string PC773 = "PC773";
+    }
+
+    /// <summary>
+    /// Request type and function-code bits of the PC700/710/720M/7000 meters.
+    /// </summary>
+    public class DMM_DEF
+    {
+        /// <summary>
+        /// Request type of a live reading.
+        /// </summary>
+        public const int SYNC_REAL_DATA = 0x01;
+
+        /// <summary>
+        /// Bit 31 of the decoders' function code is the low-battery segment; FUNC_MASK clears it.
+        /// </summary>
+        public const long FUNC_BATT_OK = 0x80000000;
+        public const long FUNC_MASK = 0x7FFFFFFF;
     }
 }

@@ -540,6 +540,12 @@ namespace PCLink7 {
     /// Connection details for one meter: OS handle, device path, serial number and model.
     /// </summary>
     public class DeviceInfo {
+        public enum CH {
+            DEVICE_NUM = SYS_DEF.CH_MAX,
+        }
+
+        public const int invalidHandleValue = InvalidCode.INVALID_HANDLE_VALUE;
+
         private IntPtr _handle;
         private String _devicePathname;
         private Int64 _serialNumber;
@@ -608,5 +614,69 @@ namespace PCLink7 {
                 _dmmModel = value;
             }
         }
+    }
+    public class DeviceCounts {
+        public const int GENERALMAX = SYS_DEF.CH_MAX;
+    }
+
+    public class AlarmFileMethodProvider {
+        public enum Method {
+            ADD = ALARM_METHOD.ADD,
+            REFRESH = ALARM_METHOD.CLEAR,
+        }
+    }
+
+    public class AlarmInfoState {
+        public enum Value {
+            AND = 0,
+            OVER = 1,
+            UNDER = 2,
+        }
+    }
+
+    public class AlarmMethodProvider {
+        public enum Method {
+            INVALID = 0,
+            LESS_THAN = 1,
+            MORE_THAN = 2,
+            RANGE_IN = 3,
+            RANGE_OUT = 4,
+        }
+    }
+
+    public class IntervalUnitProvider {
+        public enum Unit {
+            Request = INTERVAL.MANUAL,
+        }
+    }
+
+    /// <summary>
+    /// NONE: an alarm mail goes out at once instead of every MailInterval minutes.
+    /// </summary>
+    public class MailIntervalProvider {
+        public enum Interval {
+            NONE = 0,
+        }
+    }
+
+    public enum IntervalType {
+        Second = INTERVAL.SEC,
+    }
+
+    public class LanguageType {
+        public const int English = LANGUAGE.ENGLISH;
+    }
+
+    public enum PCLinkFormsType {
+        DatalistForm = SCREEN.WIN_DATA,
+    }
+
+    /// <summary>
+    /// Measuring states as the data list names them; Measuring is the state of a file being shown.
+    /// </summary>
+    public enum State {
+        Measure = MeasureState.START,
+        Suspend = MeasureState.SUSPEND,
+        Measuring = MeasureState.READ_DATA,
     }
 }

@@ -16,6 +16,11 @@ namespace PCLink7
         public const int WAIT_FAILED = -1;
         public const int OK = 0;
 
+        public enum ErrorOrder
+        {
+            DEVICE_ABNORMALITY = ERROR_DEVICE_NOT_CONNECTED,
+        }
+
         //---erロール回数最大値---
         public const int ERR_CNT_MAX = 2;
 

@@ -6,6 +6,17 @@ namespace PCLink7 {
     /// stays null until its setter is called.
     /// </summary>
     class FormsInfo {
+        public enum FormOrder {
+            MENU = SCREEN.WIN_MAIN,
+            DATALIST = SCREEN.WIN_DATA,
+            INFODISP = SCREEN.WIN_INFO,
+            GRAPH = SCREEN.WIN_GRAPH,
+        }
+
+        public enum FORMS_INFO {
+            INFODISP_FORM = SCREEN.WIN_INFO,
+        }
+
         private static FormsInfo _instance = null;
 
         private Point wholeLocation;

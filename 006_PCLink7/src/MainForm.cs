@@ -7,9 +7,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
-using PC20DataAnalysis;
-using PC7000DataAnalysis;
-using PC700DataAnalysis;
 
 namespace PCLink7
 {
@@ -368,9 +365,9 @@ namespace PCLink7
             // Outside measuring, a scan only reconciles the device list. During measuring or
             // schedule wait, the list assignment is frozen. The scan is used only to re-attach
             // dropped devices and to report lost ones.
-            if (MeasureState.Instance.State == MeasureState.State.IDLE ||
-                MeasureState.Instance.State == MeasureState.State.LOADED ||
-                MeasureState.Instance.State == MeasureState.State.STOP)
+            if (MeasureState.Instance.State == MeasureState.STATE.IDLE ||
+                MeasureState.Instance.State == MeasureState.STATE.LOADED ||
+                MeasureState.Instance.State == MeasureState.STATE.STOP)
             {
                 checkDevice(devInfo);
                 // The first scan after start-up also sets the start button state. updateMeasGui
@@ -482,7 +479,7 @@ namespace PCLink7
                         DeviceInfoMng.closeHandle(ref devInfo[i]);
                     }
                 }
-            }//end if (MeasureState.Instance.State != MeasureState.State.MEASURING)
+            }//end if (MeasureState.Instance.State != MeasureState.STATE.MEASURING)
             // Clears the pending-change flag after the scan has been handled in either branch.
             this.BIsUpdateChangeInfo = false;
         }
@@ -590,8 +587,8 @@ namespace PCLink7
             // The start button is left alone while measuring or waiting on a schedule. Outside
             // those states updateMeasGui runs only when the button's enabled state disagrees with
             // whether any configured device is present.
-            if (MeasureState.Instance.State != MeasureState.State.MEASURING
-                && MeasureState.Instance.State != MeasureState.State.SCHEDULE_WAIT)
+            if (MeasureState.Instance.State != MeasureState.STATE.MEASURING
+                && MeasureState.Instance.State != MeasureState.STATE.SCHEDULE_WAIT)
             {
 
                 // 計測ボタンを有効にする確認を行う
@@ -984,7 +981,7 @@ namespace PCLink7
                 AlarmManage.Instance.stopForce(i);
             }
             // The state is set to STOP before the final save request.
-            MeasureState.Instance.State = MeasureState.State.STOP;
+            MeasureState.Instance.State = MeasureState.STATE.STOP;
             this.saveFileThread.notifySave();
 
             this.measManageThread.timerStop();
@@ -1089,8 +1086,8 @@ namespace PCLink7
             }
             // Errors count only while measuring or waiting on a schedule. Reports that arrive in
             // any other state are discarded.
-            if (MeasureState.Instance.State == MeasureState.State.MEASURING
-                || MeasureState.Instance.State == MeasureState.State.SCHEDULE_WAIT)
+            if (MeasureState.Instance.State == MeasureState.STATE.MEASURING
+                || MeasureState.Instance.State == MeasureState.STATE.SCHEDULE_WAIT)
             {
                 // Channel numbers beyond the array are ignored rather than indexed.
                 if (error.chNumber >= SettingData.DeviceMax)
@@ -1261,8 +1258,8 @@ namespace PCLink7
         {
             // bIsDoing is true for the whole handler. Each return path clears it first.
             bIsDoing = true;
-            if (MeasureState.Instance.State == MeasureState.State.MEASURING ||
-                MeasureState.Instance.State == MeasureState.State.SCHEDULE_WAIT)
+            if (MeasureState.Instance.State == MeasureState.STATE.MEASURING ||
+                MeasureState.Instance.State == MeasureState.STATE.SCHEDULE_WAIT)
             {
                 //データ発行処理
                 #region 実値監視発行
@@ -1709,7 +1706,7 @@ namespace PCLink7
                             #region Excel用ファイル内容格納
                             // Rows are built only in MEASURING, not in SCHEDULE_WAIT. They also
                             // need an active schedule window and a counted sample.
-                            if (MeasureState.Instance.State == MeasureState.State.MEASURING)
+                            if (MeasureState.Instance.State == MeasureState.STATE.MEASURING)
                             {
                                 if (bIsMeasureValid)
                                 {
@@ -1823,7 +1820,7 @@ namespace PCLink7
                                         }
                                     }
                                 }
-                            }//if (this.State == MeasureState.State.MEASURING)
+                            }//if (this.State == MeasureState.STATE.MEASURING)
                             #endregion
                         }//ignal
                     }//for (int j = 0; j < SettingData.DeviceMax; j++)
@@ -2603,7 +2600,7 @@ namespace PCLink7
         {
             // Runs on the 10 s timer. While measuring, it wakes the save thread whenever stocked
             // text is waiting.
-            if (MeasureState.Instance.State == MeasureState.State.MEASURING)
+            if (MeasureState.Instance.State == MeasureState.STATE.MEASURING)
             {
                 string dataTem = MeasureData.Instance.getDataStock();
                 if (dataTem != null && dataTem.Length != 0)
@@ -3524,7 +3521,7 @@ namespace PCLink7
                     {
                         // The state becomes FILE_LOAD before the list, graph and info display are
                         // refreshed from the loaded data.
-                        MeasureState.Instance.State = MeasureState.State.FILE_LOAD;
+                        MeasureState.Instance.State = MeasureState.STATE.FILE_LOAD;
                         FormsInfo.Instance.DataListForm.setInfoByReadFile(lineCount, appendCount);
 
                         //表示前処理
@@ -3627,8 +3624,8 @@ namespace PCLink7
         public void setMenuEnable(bool file, bool edit,
             bool disp, bool meas, bool setting)
         {
-            if (MeasureState.Instance.State != MeasureState.State.MEASURING
-                && MeasureState.Instance.State != MeasureState.State.SCHEDULE_WAIT)
+            if (MeasureState.Instance.State != MeasureState.STATE.MEASURING
+                && MeasureState.Instance.State != MeasureState.STATE.SCHEDULE_WAIT)
             {
                 fileToolStripMenuItem.Enabled = file;
                 editToolStripMenuItem.Enabled = edit;
@@ -3931,7 +3928,7 @@ namespace PCLink7
         public void keyProc(KeyEventArgs e)
         {
             // Shortcuts are ignored only in MEASURING. Ctrl+Q does nothing.
-            if (MeasureState.Instance.State == MeasureState.State.MEASURING)
+            if (MeasureState.Instance.State == MeasureState.STATE.MEASURING)
             {
                 return;
             }
@@ -4337,8 +4334,8 @@ namespace PCLink7
         /// <param name="e"></param>
         private void buttonMail_Click(object sender, EventArgs e)
         {
-            if (MeasureState.Instance.State == MeasureState.State.MEASURING
-                || MeasureState.Instance.State == MeasureState.State.SCHEDULE_WAIT)
+            if (MeasureState.Instance.State == MeasureState.STATE.MEASURING
+                || MeasureState.Instance.State == MeasureState.STATE.SCHEDULE_WAIT)
             {
                 // A click sends mail only during measuring or schedule wait, and only when a
                 // sender exists.

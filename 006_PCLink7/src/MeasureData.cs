@@ -9,6 +9,8 @@ namespace PCLink7
     /// </summary>
     class MeasureData
     {
+        public const int DATA_NUM = SYS_DEF.CH_MAX;
+
         private const Int32 INTERVAL_TIME = 10000;//10秒。
         private const Int32 RESPONSE_TIME = 100;    //0.1秒。
 

@@ -16,6 +16,20 @@ namespace PCLink7
         public const int READ_DATA = 5; //接続中
 
         /// <summary>
+        /// Names of the measuring states used by the windows.
+        /// </summary>
+        public static class STATE
+        {
+            public const int IDLE = INIT_SCAN;
+            public const int MEASURING = START;
+            public const int SCHEDULE_WAIT = SUSPEND;
+            public const int STOP = END;
+            public const int LOADED = READ_DATA;
+            public const int FILE_LOAD = READ_DATA;
+            public const int READING = READ_DATA;
+        }
+
+        /// <summary>
         /// Device codes: 0 is normal, positive values mean no reply or no connection, and negative
         /// values are errors.
         /// </summary>

@@ -48,7 +48,7 @@ namespace PCLink7
             }
 
             //Request to start.
-            result = requestDmmData(this.Handle, this.Model, DMMCommonInfo.SYNC_REAL_DATA);
+            result = requestDmmData(this.Handle, this.Model, DMMCommonInfo.DMM_DEF.SYNC_REAL_DATA);
             if (result != (int)DMMCommonInfo.DMM_RETURN._OK)
             {
                 return result;
@@ -71,7 +71,7 @@ namespace PCLink7
                     retryCounter = 0;
                     if (this.Model == FormConst.GMH_MODEL_7)
                     {
-                        result = requestDmmData(this.Handle, FormConst.GMH_MODEL_8, DMMCommonInfo.SYNC_REAL_DATA);
+                        result = requestDmmData(this.Handle, FormConst.GMH_MODEL_8, DMMCommonInfo.DMM_DEF.SYNC_REAL_DATA);
                         if (result == (int)DMMCommonInfo.DMM_RETURN._OK)
                         {
                             result = getDmmData(this.Handle, FormConst.RESPONCE_SIZE, out rcvBytes);
@@ -83,7 +83,7 @@ namespace PCLink7
                     }
                     else
                     {
-                        result = requestDmmData(this.Handle, FormConst.GMH_MODEL_7, DMMCommonInfo.SYNC_REAL_DATA);
+                        result = requestDmmData(this.Handle, FormConst.GMH_MODEL_7, DMMCommonInfo.DMM_DEF.SYNC_REAL_DATA);
                         if (result == (int)DMMCommonInfo.DMM_RETURN._OK)
                         {
                             result = getDmmData(this.Handle, FormConst.RESPONCE_SIZE, out rcvBytes);
@@ -122,16 +122,16 @@ namespace PCLink7
             if (this.Model != FormConst.GMH_MODEL_8)
             {
                 PC700 pc700 = new PC700();
-                ret = pc700.analyzeData(responseArray, ref bIsValid,
-                                        ref sure_digit, ref str, ref exponent , ref main_func, ref bls_AC_DC,
-                                        ref str_sub, ref sub_exponent, ref sub_main_func, ref result, ref sub_result);
+                ret = pc700.analyzeData(responseArray, out bIsValid,
+                                        out sure_digit, out str, out exponent , out main_func, out bls_AC_DC,
+                                        out str_sub, out sub_exponent, out sub_main_func, out result, out sub_result);
             }
             else
             {
                 PC7000 pc7000 = new PC7000();
-                ret = pc7000.analyzeData(responseArray, ref bIsValid,
-                                        ref sure_digit, ref str, ref exponent, ref main_func, ref bls_AC_DC,
-                                        ref str_sub, ref sub_exponent, ref sub_main_func, ref result, ref sub_result);
+                ret = pc7000.analyzeData(responseArray, out bIsValid,
+                                        out sure_digit, out str, out exponent, out main_func, out bls_AC_DC,
+                                        out str_sub, out sub_exponent, out sub_main_func, out result, out sub_result);
             }
 
             //Error
@@ -147,8 +147,8 @@ namespace PCLink7
             }
 
             //assign the analysed value
-            long tMainFunc = main_func & DMMCommonInfo.FUNC_MASK;
-            long tSubFunc = sub_main_func & DMMCommonInfo.FUNC_MASK;
+            long tMainFunc = main_func & DMMCommonInfo.DMM_DEF.FUNC_MASK;
+            long tSubFunc = sub_main_func & DMMCommonInfo.DMM_DEF.FUNC_MASK;
 
             double dValue;
             string mainFormat = null;
@@ -206,7 +206,7 @@ namespace PCLink7
             value.subValue = str_sub;
 
             // The low battery flag is set when the FUNC_BATT_OK bit is not zero.
-            value.bIsLowBattery = !(0 == (main_func & DMMCommonInfo.FUNC_BATT_OK));
+            value.bIsLowBattery = !(0 == (main_func & DMMCommonInfo.DMM_DEF.FUNC_BATT_OK));
             return ret;
         }
 

@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Resources;
 
-using PC20DataAnalysis;
 using DMMCommonInfo;
-using PC7000DataAnalysis;
-using PC700DataAnalysis;
-using PC773DataAnalysis;
 
 using Microsoft.Office.Interop.Excel;
 

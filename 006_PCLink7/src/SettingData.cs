@@ -18,6 +18,29 @@ namespace PCLink7
     [Serializable]
     public class SettingData
     {
+        public const int DeviceMax = SYS_DEF.CH_MAX;
+        public const int ScalingPointMax = LINEARIZE.COUNT_MAX - 1;
+
+        public static class ScalingSelection
+        {
+            public const int POINTS = SCALING.UNIT_POINT_LINEAR;
+        }
+
+        /// <summary>
+        /// FIXED repeats a channel's last value in a row that has no new reading for it.
+        /// </summary>
+        public static class MultiChoice
+        {
+            public const int FIXED = OPTION.MULTI_CH_INTERPOLATION;
+        }
+
+        public enum eLanguage
+        {
+            JAPANESE = LANGUAGE.JAPANESE,
+            ENGLISH = LANGUAGE.ENGLISH,
+            CHINESE = LANGUAGE.CHINESE,
+        }
+
         private int _number;
         public int Number
         {

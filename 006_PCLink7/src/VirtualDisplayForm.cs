@@ -12,6 +12,11 @@ namespace PCLink7
         protected int chNum;
         protected bool bIsLoadedForm;
 
+        protected const int WM_NCLBUTTONDBLCLK = WINDOWS_DEF.WM_NCLBUTTONDBLCLK;
+        protected const int WM_NCHITTEST = 0x0084;
+        protected const int HTCLIENT = 1;
+        protected const int HTCAPTION = 2;
+
         public virtual void upate(Byte[] rawData, string model) {
         }
 

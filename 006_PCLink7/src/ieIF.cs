@@ -1,9 +1,5 @@
 using System;
 using DMMCommonInfo;
-using PC20DataAnalysis;
-using PC700DataAnalysis;
-using PC7000DataAnalysis;
-using PC773DataAnalysis;
 
 namespace PCLink7
 {
@@ -78,6 +74,7 @@ namespace PCLink7
         nFunc_AcDcV = 0x7,			// AC/DCV
 
         nFunc_AcPer = 0x10,			// AC%
+        index_u_A = DMMCommonInfo.FUNC1.A,	// FUNC.Array index of A
         nFunc_Cx = 0x8,				// 静電容量測定
         nFunc_Dx = 0x14,			// 損失係数
 
@@ -149,6 +146,12 @@ namespace PCLink7
 		public string dmmModel;
 		public bool bIsValid;
 		public string deviceInfo;
+
+		public enum DMM
+		{
+			PC7x0 = BM_MODEL.PC7x0,
+			PC7000 = BM_MODEL.PC7000,
+		}
 	}
 
     public struct graphData
