@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PCLink7.Tests
+{
+    /// <summary>
+    /// Starts PCLink7 once per test run through its own entry point (Program.Main) on a UI thread,
+    /// with its documents folder in a fresh temporary folder, and lets tests run code on that
+    /// thread. Modal windows that open meanwhile are handed to OnDialog; message boxes are
+    /// answered with Answer and their texts kept in Messages.
+    /// </summary>
+    public static class AppHost
+    {
+        static readonly object gate = new object();
+        static Thread ui;
+        static MainForm main;
+        static System.Windows.Forms.Timer dialogTimer;
+
+        public static string Home { get; private set; }
+        public static readonly List<string> Messages = new List<string>();
+        public static DialogResult Answer = DialogResult.Yes;
+        public static Func<Form, bool> OnDialog;
+
+        /// <summary>
+        /// The running program's menu window; starts the program on first use.
+        /// </summary>
+        public static MainForm Main
+        {
+            get
+            {
+                lock (gate)
+                {
+                    if (main == null) Start();
+                    return main;
+                }
+            }
+        }
+
+        static void Start()
+        {
+            Directory.SetCurrentDirectory(Path.GetDirectoryName(typeof(MainForm).Assembly.Location));
+            Home = Path.Combine(Path.GetTempPath(), "pclink7-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Home);
+            UseDocuments(Home);
+            Environment.SetEnvironmentVariable("HIDAPI_METERS", MeterFile);
+            File.WriteAllText(MeterFile, "");
+
+            var started = new ManualResetEvent(false);
+            ui = new Thread(() =>
+            {
+                Application.Idle += (s, e) =>
+                {
+                    if (main == null && FormsInfo.Instance.MainForm != null && FormsInfo.Instance.GraphForm != null)
+                    {
+                        main = FormsInfo.Instance.MainForm;
+                        dialogTimer = new System.Windows.Forms.Timer { Interval = 100 };
+                        dialogTimer.Tick += (o, a) => HandleDialogs();
+                        dialogTimer.Start();
+                        started.Set();
+                    }
+                };
+                typeof(MainForm).Assembly.EntryPoint.Invoke(null, null);
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            if (!started.WaitOne(60000)) throw new TimeoutException("PCLink7 did not start");
+        }
+
+        /// <summary>
+        /// Points the program's documents folder (settings, temp files, alarm and schedule files)
+        /// at dir.
+        /// </summary>
+        public static void UseDocuments(string dir)
+        {
+            SettingData.MyDocument = Path.Combine(dir, "PCLink7");
+            SettingData.AlarmPath = SettingData.MyDocument + "\\AlarmInfo.csv";
+            SettingData.SchedulePath = SettingData.MyDocument + "\\ScheduleInfo.csv";
+        }
+
+        /// <summary>
+        /// The meter file the HidApi stand-in reads (HIDAPI_METERS).
+        /// </summary>
+        public static string MeterFile
+        {
+            get { return Path.Combine(Home, "meters.txt"); }
+        }
+
+        static void HandleDialogs()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (!f.Modal || f.IsDisposed) continue;
+                if (OnDialog != null && OnDialog(f)) continue;
+                if (f.GetType().Name.Contains("MessageBox"))
+                {
+                    string text = f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Where(x => x.FieldType == typeof(string))
+                        .Select(x => (string)x.GetValue(f)).Where(x => x != null)
+                        .OrderByDescending(x => x.Length).FirstOrDefault();
+                    lock (Messages) Messages.Add(text);
+                    f.DialogResult = Answer;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Runs a on the UI thread and waits for it.
+        /// </summary>
+        public static void Ui(Action a)
+        {
+            Main.Invoke(a);
+        }
+
+        public static T Ui<T>(Func<T> f)
+        {
+            return (T)Main.Invoke(f);
+        }
+
+        /// <summary>
+        /// Lets the UI thread work for ms milliseconds.
+        /// </summary>
+        public static void Pump(int ms)
+        {
+            Thread.Sleep(ms);
+            Ui(() => { });
+        }
+
+        /// <summary>
+        /// Waits up to ms milliseconds for cond, checked on the UI thread.
+        /// </summary>
+        public static bool WaitFor(Func<bool> cond, int ms = 10000)
+        {
+            var end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                if (Ui(cond)) return true;
+                Thread.Sleep(100);
+            }
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// Tests that drive the running program share one instance and run one after another.
+    /// </summary>
+    [CollectionDefinition("App", DisableParallelization = true)]
+    public class AppCollection
+    {
+    }
+}
