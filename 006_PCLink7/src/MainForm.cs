@@ -29,10 +29,10 @@ namespace PCLink7
             InitializeComponent();
             InitializetoolStripMenuItem();
 
-            // A saved directory that no longer exists is replaced by the default path. A null path
-            // is left as it is.
+            // A saved alarm file whose folder no longer exists (or an empty path) is replaced by
+            // the default path. A null path is left as it is.
             if ( (SettingData.Instance.AlarmSavePath != null) && 
-                (!System.IO.Directory.Exists(SettingData.Instance.AlarmSavePath)) )
+                (SettingData.Instance.AlarmSavePath.Length == 0 || !System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(SettingData.Instance.AlarmSavePath))) )
             {
                 SettingData.Instance.AlarmSavePath = SettingData.AlarmPath;
             }
