@@ -37,8 +37,10 @@ namespace PCLink7
                 SettingData.Instance.AlarmSavePath = SettingData.AlarmPath;
             }
 
+            // A schedule file whose folder no longer exists (or an empty path) is replaced by the
+            // default path. A null path is left as it is.
             if ((SettingData.Instance.ScheduleFilePath != null) &&
-                (!System.IO.Directory.Exists(SettingData.Instance.ScheduleFilePath)))
+                (SettingData.Instance.ScheduleFilePath.Length == 0 || !System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(SettingData.Instance.ScheduleFilePath))))
             {
                 SettingData.Instance.ScheduleFilePath = SettingData.SchedulePath;
             }
