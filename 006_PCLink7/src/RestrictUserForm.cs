@@ -53,8 +53,8 @@ namespace PCLink7
             for (int i = 0; i < USER.NUM_MAX; i++)
             {
                 RadioButton rb = new RadioButton();
-                rb.AutoSize = true;
-                rb.Location = new Point(12 + 95 * i, 20);
+                rb.Location = new Point(12 + 95 * i, 18);
+                rb.Size = new Size(90, 22);
                 rb.Name = "radioButtonUser" + i;
                 rb.TabIndex = i;
                 rb.Text = (i == USER.ADMIN_NUM) ? "管理者" : "ユーザー" + i;

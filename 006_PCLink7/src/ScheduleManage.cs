@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -12,7 +13,7 @@ namespace PCLink7
     /// day once it has passed. MainForm records rows only while isMeasureValid() is true and the
     /// readings are dated at or after StartDate (the window's start).
     /// When BIsSchduleDataToFile is set, each time the window opens or closes during a
-    /// measurement a line "time,In" or "time,Out" (keys ScheduleIn / ScheduleOut) is appended to
+    /// measurement a line "date,time,In" or "date,time,Out" (keys ScheduleIn / ScheduleOut) is appended to
     /// ScheduleFilePath.
     /// </summary>
     public class ScheduleManage
@@ -114,7 +115,8 @@ namespace PCLink7
             {
                 path = SettingData.SchedulePath;
             }
-            string line = CommonTools.Instance.getStringTime(time) + ","
+            // The date is always written: with Everyday the record spans several days.
+            string line = time.ToString("yyyy/MM/dd,HH:mm:ss", CultureInfo.InvariantCulture) + ","
                 + ResourceMng.Instance.resMgr.GetString(inOut == SCHEDULE.IN ? "ScheduleIn" : "ScheduleOut") + "\r\n";
             try
             {
