@@ -1,5 +1,11 @@
 using System;
 using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Net.Mail;
+using System.Net.Sockets;
+using System.Text;
+using System.Windows.Forms;
 
 using DMMCommonInfo;
 
@@ -81,7 +87,54 @@ namespace PCLink7
             outUnit = FUNC.ArrayWithPrefix[baseIndex];
         }
 
-        public void PopBeforeSMPTSendCom(string serverName, string userName, string password, int portNumber) { throw new NotImplementedException(); }
+        /// <summary>
+        /// POP before SMTP: logs in to the POP3 server (USER, PASS, QUIT) so that the SMTP server
+        /// that follows accepts the mail. A failed connection or a refused login is shown as
+        /// POPServerConnectionError; the callers send the SMTP mail afterwards all the same.
+        /// </summary>
+        public void PopBeforeSMPTSendCom(string serverName, string userName, string password, int portNumber)
+        {
+            bool bIsLogin = false;
+            try
+            {
+                using (TcpClient client = new TcpClient())
+                {
+                    client.SendTimeout = 10000;
+                    client.ReceiveTimeout = 10000;
+                    client.Connect(serverName, portNumber);
+                    NetworkStream stream = client.GetStream();
+                    StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+                    StreamWriter writer = new StreamWriter(stream, Encoding.ASCII);
+                    writer.NewLine = "\r\n";
+                    writer.AutoFlush = true;
+                    // Each POP3 reply starts with "+OK" on success and "-ERR" on failure.
+                    if (isPopOk(reader.ReadLine()))
+                    {
+                        writer.WriteLine("USER " + userName);
+                        if (isPopOk(reader.ReadLine()))
+                        {
+                            writer.WriteLine("PASS " + password);
+                            bIsLogin = isPopOk(reader.ReadLine());
+                        }
+                    }
+                    writer.WriteLine("QUIT");
+                    reader.ReadLine();
+                }
+            }
+            catch (Exception)
+            {
+                // A lost connection after a good login (at QUIT) keeps the login.
+            }
+            if (!bIsLogin)
+            {
+                MessageBox.Show(ResourceMng.Instance.resMgr.GetString("POPServerConnectionError"), "PCLink7", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
+        private static bool isPopOk(string reply)
+        {
+            return reply != null && reply.StartsWith("+OK");
+        }
 
         /// <summary>
         /// The number format of a meter's serial number: five digits ("00001") for the PC700/710/
@@ -335,7 +388,72 @@ namespace PCLink7
             return value >= 0 && value <= 9;
         }
 
-        public void sendMail(string text) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Mails measured rows by the Trans settings, the way AlarmManage.SmptSend mails alarms:
+        /// subject and body (TransMailText, then the rows) encoded in MailStringFormat, the SMTP
+        /// port 25 when none is set, credentials with SMTP authentication, and a POP login first
+        /// when POP before SMTP is on as well. Nothing is sent without a recipient and a sender;
+        /// a failed send is shown as a warning.
+        /// </summary>
+        public void sendMail(string text)
+        {
+            SettingData setting = SettingData.Instance;
+            bool isAnyValid = false;
+            if (setting.TransMailAddresses != null)
+            {
+                foreach (string str in setting.TransMailAddresses)
+                {
+                    if (str != null && str.Length > 0)
+                    {
+                        isAnyValid = true;
+                        break;
+                    }
+                }
+            }
+            if (!isAnyValid || setting.TransSendAddress == null || setting.TransSendAddress == "")
+            {
+                return;
+            }
+
+            string userName = setting.TransMailUserName ?? "";
+            string password = setting.TransMailPassword ?? "";
+            if (setting.BIsTransSmtpAuthentication && setting.BIsPopBeforeValid)
+            {
+                PopBeforeSMPTSendCom(setting.TransMailSendServer, userName, password, setting.Pop3Number == 0 ? 110 : setting.Pop3Number);
+            }
+
+            try
+            {
+                using (MailMessage mailObj = new MailMessage())
+                using (SmtpClient client = new SmtpClient())
+                {
+                    mailObj.From = new MailAddress(setting.TransSendAddress);
+                    foreach (string str in setting.TransMailAddresses)
+                    {
+                        if (str != null && str.Length > 0)
+                        {
+                            mailObj.To.Add(str);
+                        }
+                    }
+                    mailObj.SubjectEncoding = Encoding.GetEncoding(setting.MailStringFormat);
+                    mailObj.Subject = setting.TransSubject;
+                    mailObj.BodyEncoding = Encoding.GetEncoding(setting.MailStringFormat);
+                    mailObj.Body = setting.TransMailText + "\r\n" + text;
+
+                    client.Host = setting.TransMailSendServer;
+                    client.Port = setting.SmptNumber == 0 ? 25 : setting.SmptNumber;
+                    if (setting.BIsTransSmtpAuthentication && (userName.Length > 0 || password.Length > 0))
+                    {
+                        client.Credentials = new NetworkCredential(userName, password);
+                    }
+                    client.Send(mailObj);
+                }
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message, "PCLink7", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
 
         /// <summary>
         /// Index of a unit in FUNC.ArrayWithPrefix, -1 for any other text.
