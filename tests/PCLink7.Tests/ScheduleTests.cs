@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -43,6 +44,62 @@ namespace PCLink7.Tests
             s.Everyday = everyday;
             s.BIsSchduleDataToFile = file != null;
             s.ScheduleFilePath = file;
+        }
+
+        /// <summary>
+        /// Rows of the data list, as "time,value,unit,..." lines.
+        /// </summary>
+        static string[] Rows()
+        {
+            return AppHost.Ui(() => FormsInfo.Instance.DataListForm.richTextBoxValue.Lines.Where(l => l.Length > 0).ToArray());
+        }
+
+        [Fact]
+        public void MeasurementWaitsRecordsOnlyInsideTheWindowAndStopsAfter()
+        {
+            int unit = SettingData.Instance.IntervalUnit, value = SettingData.Instance.IntervalValue;
+            AppHost.Ui(() =>
+            {
+                // A PC20 (-12.34 mA) on CH1, read every second.
+                SettingData.Instance.clearDeviceInfo();
+                var d = SettingData.Instance.DeviceArray;
+                d[0].serialNumber = 10004; d[0].chNumber = 0; d[0].dmmModel = MODEL.PC20; d[0].bIsValid = true;
+                SettingData.Instance.IntervalUnit = 1;
+                SettingData.Instance.IntervalValue = 1;
+                File.WriteAllText(AppHost.MeterFile, "meter 0020 10004\nlive 00 04 08 05 05 0B 09 0F 02 07 00 08 00 09 00\n");
+            });
+            Assert.True(AppHost.WaitFor(() => DeviceInfoMng.Instance.getHandle(10004) != (IntPtr)(-1)));
+            AppHost.Ui(() => Application.OpenForms.Cast<Form>().Where(f => f.Name == "DetectedDeviceForm").ToList().ForEach(f => f.Close()));
+
+            string file = Path.Combine(AppHost.Home, "window", "schedule.csv");
+            DateTime start = DateTime.Now.AddSeconds(3), end = start.AddSeconds(3);
+            int before = Rows().Length;
+            try
+            {
+                AppHost.Ui(() =>
+                {
+                    Schedule(start.Date, end.Date, start, end, false, file);
+                    Assert.True(MeasureOperate.Instance.start());
+                });
+                Thread.Sleep(2500);
+                Assert.Equal(before, Rows().Length);
+                Assert.True(AppHost.WaitFor(() => DateTime.Now > end.AddSeconds(2), 10000));
+                var inside = Rows().Skip(before).ToArray();
+                Assert.InRange(inside.Length, 2, 4);
+                Assert.All(inside, r => Assert.InRange(r.Split(',')[0], start.ToString("HH:mm:ss"), end.ToString("HH:mm:ss")));
+                Thread.Sleep(2000);
+                Assert.Equal(before + inside.Length, Rows().Length);
+            }
+            finally
+            {
+                AppHost.Ui(() =>
+                {
+                    if (MeasureState.Instance.State == MeasureState.STATE.MEASURING) MeasureOperate.Instance.end();
+                    SettingData.Instance.IntervalUnit = unit;
+                    SettingData.Instance.IntervalValue = value;
+                });
+            }
+            Assert.Equal(2, File.ReadAllLines(file).Length);
         }
 
         [Fact]
