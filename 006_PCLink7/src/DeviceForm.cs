@@ -15,9 +15,6 @@ namespace PCLink7
     /// </summary>
     public class DeviceForm : Form
     {
-        private const int ROW_TOP = 36;
-        private const int ROW_HEIGHT = 26;
-
         private IContainer components = null;
         private Label labelModel;
         private Label labelSerial;
@@ -90,7 +87,7 @@ namespace PCLink7
             // labelNone
             // 
             this.labelNone.AutoSize = true;
-            this.labelNone.Location = new Point(20, ROW_TOP + 4);
+            this.labelNone.Location = new Point(20, 40);
             this.labelNone.Name = "labelNone";
             this.labelNone.Text = "記録機器が見つかりません";
             this.labelNone.Visible = false;
@@ -212,32 +209,42 @@ namespace PCLink7
                 addRow(row, devices[row], chs[row], valids[row]);
             }
 
-            int rows = Math.Max(devices.Count, 1);
             this.labelNone.Visible = (devices.Count == 0);
-            this.buttonOk.Top = ROW_TOP + rows * ROW_HEIGHT + 8;
+            this.buttonOk.Top = rowTop(Math.Max(devices.Count, 1)) + 8;
             this.buttonCancel.Top = this.buttonOk.Top;
             this.ClientSize = new Size(this.ClientSize.Width, this.buttonOk.Bottom + 12);
         }
 
+        /// <summary>
+        /// Top of a row, from the headings as the form has scaled them to its font.
+        /// </summary>
+        private int rowTop(int row)
+        {
+            return this.labelModel.Bottom + 10 + row * (this.buttonOk.Height + 3);
+        }
+
+        /// <summary>
+        /// The row's controls stand under the column headings.
+        /// </summary>
         private void addRow(int row, DeviceInfo info, int ch, bool bIsValid)
         {
-            int y = ROW_TOP + row * ROW_HEIGHT;
+            int y = rowTop(row);
 
             Label model = new Label();
             model.AutoSize = true;
-            model.Location = new Point(20, y + 4);
+            model.Location = new Point(this.labelModel.Left, y + 4);
             model.Name = "labelModel" + row;
             model.Text = info.dmmModel;
 
             Label serial = new Label();
             serial.AutoSize = true;
-            serial.Location = new Point(170, y + 4);
+            serial.Location = new Point(this.labelSerial.Left, y + 4);
             serial.Name = "labelSerial" + row;
             serial.Text = info.serialNumber.ToString(info.getPrintFormat());
 
             ComboBox combo = new ComboBox();
             combo.DropDownStyle = ComboBoxStyle.DropDownList;
-            combo.Location = new Point(280, y);
+            combo.Location = new Point(this.labelCh.Left, y);
             combo.Name = "comboBoxCh" + row;
             combo.Size = new Size(70, 20);
             combo.TabIndex = row * 2;
@@ -249,7 +256,7 @@ namespace PCLink7
 
             CheckBox check = new CheckBox();
             check.AutoSize = true;
-            check.Location = new Point(375, y + 3);
+            check.Location = new Point(this.labelValid.Left + 5, y + 3);
             check.Name = "checkBoxValid" + row;
             check.Checked = bIsValid;
             check.TabIndex = row * 2 + 1;
