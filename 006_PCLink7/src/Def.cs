@@ -20,6 +20,14 @@ namespace PCLink7
             Signed = IMP_ATTRIBUTE.SIGN,
         }
 
+        /// <summary>
+        /// The FUNC1 index that each display rule of ImportForm.changeImportValue serves, as
+        /// ImportService.getFunction gives it. The rank of a record places the point after rank + 1
+        /// digits, as the meter's display does (a DC V record 0x01, 1234 shows 12.34): V goes to the
+        /// DCV rule, which keeps that placing for DC and AC (FUNC2.Max and Min below). The two rules
+        /// with the point fixed after the third digit serve the 500.0 mV and 500.0 uA displays.
+        /// Period, dBuV and dBV have no FUNC1 entry and getFunction never gives them.
+        /// </summary>
         public enum FUNC1
         {
             Non = -1,
@@ -28,33 +36,41 @@ namespace PCLink7
             DCB = DMMCommonInfo.FUNC1.mA,
             External_Resistance = DMMCommonInfo.FUNC1.OM,
             Capacitance = DMMCommonInfo.FUNC1.F,
-            ACV = 100,
-            ACA = 101,
+            ACV = DMMCommonInfo.FUNC1.mV,
+            ACA = DMMCommonInfo.FUNC1.uA,
             Hz = DMMCommonInfo.FUNC1.Hz,
-            Period = 102,
-            dBuV = 103,
+            Period = DMMCommonInfo.FUNC1.END_INDEX + 1,
+            dBuV = DMMCommonInfo.FUNC1.END_INDEX + 2,
             dBm = DMMCommonInfo.FUNC1.dBm,
-            dBV = 104,
+            dBV = DMMCommonInfo.FUNC1.END_INDEX + 3,
         }
 
+        /// <summary>
+        /// The FUNC2 values under which the DC rules (DCV, DCA/DCB) act besides none: getFunction
+        /// gives DC or AC for V and A readings, and the meter shows both alike.
+        /// </summary>
         public enum FUNC2
         {
             Non = -1,
-            Max = 100,
-            Min = 101,
+            Max = DMMCommonInfo.FUNC2.DC,
+            Min = DMMCommonInfo.FUNC2.AC,
         }
 
+        /// <summary>
+        /// The highest rank at which each rule places a point: the point then stays inside the
+        /// four digits with no trailing point, and the k/M (n/u/m) bands above continue the value.
+        /// </summary>
         public enum ImportRank
         {
-            DCV = 3,
-            DCA = 2,
-            Resistance = 3,
-            HFE = 3,
-            ACV = 3,
+            DCV = 2,
+            DCA = 1,
+            Resistance = 2,
+            HFE = 1,
+            ACV = 2,
             ACA = 2,
-            Frequency = 3,
-            Period = 3,
-            dB = 3,
+            Frequency = 1,
+            Period = 1,
+            dB = 2,
         }
     }
 }

@@ -763,9 +763,11 @@ namespace PCLink7
                     tabCtrl.TabPages[page].Controls.Add(dataGridView[page]);
                     dataGridView[page].Dock = System.Windows.Forms.DockStyle.Fill;
                     dataGridView[page].BackgroundColor = Color.White;
-                    dataGridView[page].RowTemplate.Height = 15;
+                    // Mono paints no text in rows lower than 18 pixels (8.25 pt font).
+                    dataGridView[page].RowTemplate.Height = 18;
                     dataGridView[page].RowHeadersVisible = false;
                     dataGridView[page].ColumnHeadersVisible = true;
+                    dataGridView[page].AllowUserToAddRows = false;
                     dataGridView[page].RowCount = import.Block[page].dataCount;
                     dataGridView[page].ColumnCount = DATA_COUNT;
                     dataGridView[page].Columns[0].HeaderText = "No.";
@@ -1684,13 +1686,14 @@ namespace PCLink7
             dataGridView[page].BackgroundColor = Color.White;
 
             // 行初期設定
-            dataGridView[page].RowTemplate.Height = 15;
+            dataGridView[page].RowTemplate.Height = 18;
             dataGridView[page].RowHeadersVisible = false;
 
             // 列初期設定
             dataGridView[page].ColumnHeadersVisible = true;
 
             // 行数を決める
+            dataGridView[page].AllowUserToAddRows = false;
             dataGridView[page].RowCount = dataCount;
 
             // 列数を決める

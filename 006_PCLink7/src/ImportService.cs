@@ -446,11 +446,11 @@ namespace PCLink7
                                     this.readingBlockHeader++;
                                     break;
                                 case 5:
-                                    this.block[this.rcvBlockCount].prevPage = CHSData[i] << 8;
+                                    this.block[this.rcvBlockCount].prevPage |= CHSData[i] << 8;
                                     this.readingBlockHeader++;
                                     break;
                                 case 6:
-                                    this.block[this.rcvBlockCount].prevPage = CHSData[i] << BLOCK_INF_LEN;
+                                    this.block[this.rcvBlockCount].prevPage |= CHSData[i] << BLOCK_INF_LEN;
                                     this.readingBlockHeader++;
                                     break;
                                 case 7:
@@ -458,11 +458,11 @@ namespace PCLink7
                                     this.readingBlockHeader++;
                                     break;
                                 case 8:
-                                    this.block[this.rcvBlockCount].nextPage = CHSData[i] << 8;
+                                    this.block[this.rcvBlockCount].nextPage |= CHSData[i] << 8;
                                     this.readingBlockHeader++;
                                     break;
                                 case 9:
-                                    this.block[this.rcvBlockCount].nextPage = CHSData[i] << BLOCK_INF_LEN;
+                                    this.block[this.rcvBlockCount].nextPage |= CHSData[i] << BLOCK_INF_LEN;
                                     this.readingBlockHeader++;
                                     break;
                                 case 10:
