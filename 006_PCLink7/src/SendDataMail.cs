@@ -133,6 +133,8 @@ namespace PCLink7
         private void readDataList(string str, ref int index)
         {
             readStr += str + "\r\n";
+            // readFileCaller stops at the requested count only when the callee counts the rows.
+            index++;
         }
 
         public void requestMail()

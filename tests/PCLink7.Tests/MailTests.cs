@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace PCLink7.Tests
@@ -146,6 +148,150 @@ namespace PCLink7.Tests
             s.Pop3Number = pop != null ? pop.Port : 0;
         }
 
+        internal const long Serial = 10701;
+        // 1.000 V, 5.000 V and 0.500 V DC from a PC773
+        internal const string OneVolt = "live 00 31 31 30 30 30 3B 30 30 38 0D 0A\n";
+        internal const string FiveVolt = "live 00 31 35 30 30 30 3B 30 30 38 0D 0A\n";
+        internal const string HalfVolt = "live 00 31 30 35 30 30 3B 30 30 38 0D 0A\n";
+
+        /// <summary>
+        /// Ends a run left by another test, plugs one PC773 on CH1 serving frames, applies
+        /// settings (on the UI thread) and presses the graph's Start.
+        /// </summary>
+        internal static void Start(string frames, Action settings)
+        {
+            AppHost.Answer = DialogResult.OK;
+            AppHost.Ui(() =>
+            {
+                int state = MeasureState.Instance.State;
+                if (state == MeasureState.STATE.MEASURING || state == MeasureState.STATE.SCHEDULE_WAIT)
+                {
+                    MeasureOperate.Instance.end();
+                }
+                MeasureOperate.Instance.delete();
+                SettingData.Instance.clearDeviceInfo();
+                SettingData.Instance.DeviceArray[0].serialNumber = Serial;
+                SettingData.Instance.DeviceArray[0].chNumber = 0;
+                SettingData.Instance.DeviceArray[0].dmmModel = MODEL.PC773;
+                SettingData.Instance.DeviceArray[0].bIsValid = true;
+                SettingData.Instance.IntervalUnit = 0;
+                settings();
+                File.WriteAllText(AppHost.MeterFile, "meter 0773 " + Serial + "\n" + frames);
+            });
+            Assert.True(AppHost.WaitFor(() => DeviceInfoMng.Instance.getHandle(Serial) != (IntPtr)(-1)));
+            AppHost.Ui(() =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Name == "DetectedDeviceForm" && f.Visible).ToList())
+                {
+                    f.Close();
+                }
+                FormsInfo.Instance.MainForm.updateMeasGui();
+                FormsInfo.Instance.GraphForm.toolStripButtonStart.PerformClick();
+            });
+            Assert.True(AppHost.WaitFor(() => MeasureState.Instance.State == MeasureState.STATE.MEASURING));
+        }
+
+        /// <summary>
+        /// Serves frames from now on (the stand-in reads the meter file again when it changes).
+        /// </summary>
+        internal static void Serve(string frames)
+        {
+            File.WriteAllText(AppHost.MeterFile, "meter 0773 " + Serial + "\n" + frames);
+        }
+
+        internal static void End()
+        {
+            AppHost.Ui(() => FormsInfo.Instance.GraphForm.toolStripButtonEnd.PerformClick());
+        }
+
+        internal static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        static T Find<T>(Control c, string name) where T : Control
+        {
+            return (T)c.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// The numbered rows (IsAddInfDataNum) in the bodies of the mails.
+        /// </summary>
+        static List<int> Rows(IEnumerable<string> mails)
+        {
+            return mails.SelectMany(m => SmtpPeer.Body(m).Split('\n')).Where(l => Regex.IsMatch(l, "^\\d+,"))
+                .Select(l => int.Parse(l.Split(',')[0])).ToList();
+        }
+
+        [Fact]
+        public void Measuring_MailsItsRowsAtTheInterval_AndTheRestAtEnd_EachRowOnce()
+        {
+            using (var smtp = new SmtpPeer())
+            {
+                Start(OneVolt, () =>
+                {
+                    UseTransPeers(smtp);
+                    SettingData.Instance.BIsTransMailValid = true;
+                    SettingData.Instance.TransMailUnit = 0;
+                    SettingData.Instance.TransMailInterval = 1;
+                    SettingData.Instance.IsAddInfDataNum = true;
+                    // Small temp files, so that the rows of one mail come from several files.
+                    SettingData.Instance.MaxDataLinesNum = 4;
+                });
+                try
+                {
+                    // The minute of the interval is shortened to a second.
+                    AppHost.Ui(() => ((System.Threading.Timer)Field(Field(AppHost.Main, "sendMailer"), "timer")).Change(1000, 1000));
+                    Assert.True(AppHost.WaitFor(() => smtp.Mails.Count >= 3, 20000));
+                    End();
+                    int sent = smtp.Mails.Count;
+                    long total = AppHost.Ui(() => MeasureData.Instance.TotalDataNum);
+                    Assert.True(AppHost.WaitFor(() => Rows(smtp.Mails).Count >= total));
+                    Assert.Equal(Enumerable.Range(1, (int)total), Rows(smtp.Mails));
+                    Assert.All(smtp.Mails, m => Assert.Contains("Subject: PCLink7 Measuring data", m));
+                    Assert.Contains("Rows follow\n1,", SmtpPeer.Body(smtp.Mails[0]));
+                }
+                finally
+                {
+                    AppHost.Ui(() =>
+                    {
+                        SettingData.Instance.BIsTransMailValid = false;
+                        SettingData.Instance.IsAddInfDataNum = false;
+                        SettingData.Instance.MaxDataLinesNum = 65000;
+                    });
+                }
+            }
+        }
+
+        [Fact]
+        public void SendDataMail_ReadsExactlyTheRowsAskedFor_AcrossTempFiles()
+        {
+            string text = AppHost.Ui(() =>
+            {
+                MeasureOperate.Instance.delete();
+                TempFile.Instance.delete();
+                SettingData.Instance.MaxDataLinesNum = 3;
+                try
+                {
+                    for (int i = 1; i <= 8; i++)
+                    {
+                        TempFile.Instance.write(i + ",row\r\n");
+                    }
+                    var mailer = new SendDataMail(1);
+                    var read = (readFileCallBack)Delegate.CreateDelegate(typeof(readFileCallBack), mailer, "readDataList");
+                    // rows 2 to 5: the end of the first file and the start of the second
+                    TempFile.Instance.readFileCaller(read, 2, 4);
+                    return (string)Field(mailer, "readStr");
+                }
+                finally
+                {
+                    TempFile.Instance.delete();
+                    SettingData.Instance.MaxDataLinesNum = 65000;
+                }
+            });
+            Assert.Equal("2,row\r\n3,row\r\n4,row\r\n5,row\r\n", text);
+        }
+
         [Fact]
         public void SendMail_SendsRowsWithAuthAfterPopLogin_AndRefusedPopIsReported()
         {
@@ -164,7 +310,7 @@ namespace PCLink7.Tests
                 // A refused POP login is reported and the server then refuses the mail.
                 SettingData.Instance.TransMailPassword = "wrong";
                 lock (AppHost.Messages) AppHost.Messages.Clear();
-                AppHost.Answer = System.Windows.Forms.DialogResult.OK;
+                AppHost.Answer = DialogResult.OK;
                 CommonTools.Instance.sendMail("3,2026/01/02 03:04:07,1.236,DCV\r\n");
                 Assert.Single(smtp.Mails);
                 lock (AppHost.Messages) Assert.Contains(ResourceMng.Instance.resMgr.GetString("POPServerConnectionError"), AppHost.Messages);
