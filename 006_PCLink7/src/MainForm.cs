@@ -2187,6 +2187,11 @@ namespace PCLink7
                 mainVal = preVal;
 
             }
+            else if (double.TryParse(valueString, out preVal))
+            {
+                // Without a point the digits themselves are the scaled value.
+                mainVal = preVal;
+            }
 
             // The function text is cleared and the scaling unit replaces the measured unit, so the
             // display, the alarm and the saved row all show the scaling unit.
@@ -2195,9 +2200,8 @@ namespace PCLink7
 
             //更新
             mainUnit = SettingData.Instance.ScalingUnits[ch];
-            // Every path returns false. The scaled string and value reach the caller only through
-            // the ref parameters.
-            return false;
+            // True: the caller takes the scaled string, whose exponent is 0.
+            return true;
         }
 
         /// <summary>
