@@ -40,51 +40,52 @@ namespace PCLink7
             {
                 groupBoxes[i] = new GroupBox();
                 groupBoxes[i].Location = new Point(10, 7 + 52 * i);
-                groupBoxes[i].Size = new Size(620, 48);
+                groupBoxes[i].Size = new Size(725, 48);
                 groupBoxes[i].Text = "CH" + (i + 1);
 
                 checkBoxes[i] = new CheckBox();
                 checkBoxes[i].Location = new Point(12, 20);
                 checkBoxes[i].Size = new Size(70, 18);
                 checkBoxes[i].Click += new EventHandler(check_Click);
+                checkBoxes[i].CheckedChanged += new EventHandler(check_CheckedChanged);
 
                 // Each channel's radio buttons sit in their own panel so that they are exclusive
                 // per channel only.
                 Panel panel = new Panel();
                 panel.Location = new Point(85, 14);
-                panel.Size = new Size(215, 28);
+                panel.Size = new Size(235, 28);
                 rangeButtons[i] = new RadioButton();
                 rangeButtons[i].Location = new Point(0, 5);
-                rangeButtons[i].Size = new Size(100, 18);
+                rangeButtons[i].Size = new Size(115, 18);
                 rangeButtons[i].CheckedChanged += new EventHandler(mode_CheckedChanged);
                 pointButtons[i] = new RadioButton();
-                pointButtons[i].Location = new Point(105, 5);
-                pointButtons[i].Size = new Size(105, 18);
+                pointButtons[i].Location = new Point(120, 5);
+                pointButtons[i].Size = new Size(110, 18);
                 panel.Controls.Add(rangeButtons[i]);
                 panel.Controls.Add(pointButtons[i]);
 
                 linearizeButtons[i] = new Button();
-                linearizeButtons[i].Location = new Point(300, 16);
-                linearizeButtons[i].Size = new Size(80, 23);
+                linearizeButtons[i].Location = new Point(325, 16);
+                linearizeButtons[i].Size = new Size(155, 23);
                 linearizeButtons[i].Click += new EventHandler(linearize_Click);
 
                 linearizeLabels[i] = new Label();
-                linearizeLabels[i].Location = new Point(383, 20);
-                linearizeLabels[i].Size = new Size(75, 18);
+                linearizeLabels[i].Location = new Point(485, 20);
+                linearizeLabels[i].Size = new Size(70, 18);
 
                 unitLabels[i] = new Label();
-                unitLabels[i].Location = new Point(460, 20);
+                unitLabels[i].Location = new Point(560, 20);
                 unitLabels[i].Size = new Size(35, 18);
                 unitTexts[i] = new TextBox();
-                unitTexts[i].Location = new Point(495, 17);
+                unitTexts[i].Location = new Point(595, 17);
                 unitTexts[i].Size = new Size(45, 19);
                 unitTexts[i].MaxLength = 8;
 
                 pointLabels[i] = new Label();
-                pointLabels[i].Location = new Point(545, 8);
+                pointLabels[i].Location = new Point(650, 8);
                 pointLabels[i].Size = new Size(70, 12);
                 pointCombos[i] = new ComboBox();
-                pointCombos[i].Location = new Point(545, 21);
+                pointCombos[i].Location = new Point(650, 21);
                 pointCombos[i].Size = new Size(68, 20);
                 pointCombos[i].DropDownStyle = ComboBoxStyle.DropDownList;
                 // Item k puts the point after k + 1 digits; the last item (SCALING.POINT_NONE)
@@ -107,12 +108,12 @@ namespace PCLink7
             }
 
             this.buttonOk = new Button();
-            this.buttonOk.Location = new Point(470, 428);
+            this.buttonOk.Location = new Point(575, 428);
             this.buttonOk.Size = new Size(75, 23);
             this.buttonOk.Text = "OK";
             this.buttonOk.Click += new EventHandler(buttonOk_Click);
             this.buttonCancel = new Button();
-            this.buttonCancel.Location = new Point(555, 428);
+            this.buttonCancel.Location = new Point(660, 428);
             this.buttonCancel.Size = new Size(75, 23);
             this.buttonCancel.Click += new EventHandler(buttonCancel_Click);
             this.Controls.Add(this.buttonOk);
@@ -120,7 +121,7 @@ namespace PCLink7
 
             this.AutoScaleDimensions = new SizeF(6F, 12F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.ClientSize = new Size(640, 462);
+            this.ClientSize = new Size(745, 462);
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -138,7 +139,7 @@ namespace PCLink7
             for (int i = 0; i < SettingData.DeviceMax; i++)
             {
                 checkBoxes[i].Text = ResourceMng.Instance.resMgr.GetString("Valid");
-                rangeButtons[i].Text = ResourceMng.Instance.resMgr.GetString("NotLinearlize");
+                rangeButtons[i].Text = ResourceMng.Instance.resMgr.GetString("SecRange");
                 pointButtons[i].Text = ResourceMng.Instance.resMgr.GetString("Linearize");
                 linearizeButtons[i].Text = ResourceMng.Instance.resMgr.GetString("SetLinearlize");
                 unitLabels[i].Text = ResourceMng.Instance.resMgr.GetString("Unit");
@@ -223,7 +224,11 @@ namespace PCLink7
                     checkBoxes[i].Checked = false;
                 }
             }
-            updateEnabled(i);
+        }
+
+        private void check_CheckedChanged(object sender, EventArgs e)
+        {
+            updateEnabled(indexOf(checkBoxes, sender));
         }
 
         private void mode_CheckedChanged(object sender, EventArgs e)
