@@ -44,6 +44,7 @@ namespace PCLink7.Tests
         {
             var queue = new Queue<Tuple<Type, Action<Form>>>(steps);
             lock (AppHost.Messages) AppHost.Messages.Clear();
+            var answer = AppHost.Answer;
             AppHost.Answer = DialogResult.OK;
             AppHost.OnDialog = f =>
             {
@@ -65,7 +66,7 @@ namespace PCLink7.Tests
             finally
             {
                 AppHost.OnDialog = null;
-                AppHost.Answer = DialogResult.Yes;
+                AppHost.Answer = answer;
             }
         }
 
