@@ -66,9 +66,10 @@ namespace PCLink7
             this.toolStripButtonReturnScale,
             this.toolStripButtonCursor,
             this.toolStripSeparator3,
+            this.toolStripDropDownButtonSetting,
             this.toolStripLabelXPoint,
-            this.toolStripComboBoxXPoint,
-            this.toolStripDropDownButtonSetting});
+            this.toolStripComboBoxXPoint});
+            this.toolStrip1.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.toolStrip1.Location = new System.Drawing.Point(0, 0);
             this.toolStrip1.Name = "toolStrip1";
             this.toolStrip1.Size = new System.Drawing.Size(800, 25);
@@ -165,7 +166,7 @@ namespace PCLink7
             // toolStripComboBoxXPoint
             // 
             this.toolStripComboBoxXPoint.Name = "toolStripComboBoxXPoint";
-            this.toolStripComboBoxXPoint.Size = new System.Drawing.Size(80, 25);
+            this.toolStripComboBoxXPoint.Size = new System.Drawing.Size(70, 25);
             this.toolStripComboBoxXPoint.SelectedIndexChanged += new System.EventHandler(this.toolStripComboBoxXPoint_SelectedIndexChanged);
             this.toolStripComboBoxXPoint.KeyDown += new System.Windows.Forms.KeyEventHandler(this.toolStripComboBoxXPoint_KeyDown);
             this.toolStripComboBoxXPoint.Leave += new System.EventHandler(this.toolStripComboBoxXPoint_Leave);

@@ -855,10 +855,10 @@ namespace PCLink7
 
         /// <summary>
         /// Y range of channel ch over the points start..end-1: the fixed range (BIsYFixed), or the
-        /// values' range (with the drawn alarm lines) plus 5 %, then the vertical zoom about its
-        /// middle.
+        /// range of the values and drawn alarm lines of the channels in pane that have ch's unit,
+        /// plus 5 %; then the vertical zoom about its middle.
         /// </summary>
-        private void getYRange(int ch, int start, int end, out double min, out double max)
+        private void getYRange(int ch, List<int> pane, int start, int end, out double min, out double max)
         {
             if (SettingData.Instance.BIsYFixed && ch < CH_NUM)
             {
@@ -869,19 +869,26 @@ namespace PCLink7
             {
                 min = double.MaxValue;
                 max = double.MinValue;
-                for (int i = start; i < end; i++)
+                foreach (int other in pane)
                 {
-                    double v = values[ch][i];
-                    if (!double.IsNaN(v))
+                    if (other != ch && (units[other] != units[ch] || (SettingData.Instance.BIsYFixed && other < CH_NUM)))
                     {
-                        min = Math.Min(min, v);
-                        max = Math.Max(max, v);
+                        continue;
                     }
-                }
-                foreach (double line in getAlarmLines(ch))
-                {
-                    min = Math.Min(min, line);
-                    max = Math.Max(max, line);
+                    for (int i = start; i < end; i++)
+                    {
+                        double v = values[other][i];
+                        if (!double.IsNaN(v))
+                        {
+                            min = Math.Min(min, v);
+                            max = Math.Max(max, v);
+                        }
+                    }
+                    foreach (double line in getAlarmLines(other))
+                    {
+                        min = Math.Min(min, line);
+                        max = Math.Max(max, line);
+                    }
                 }
                 if (min > max)
                 {
@@ -1335,7 +1342,7 @@ namespace PCLink7
             double labelMin = 0, labelMax = 0;
             if (labelCh >= 0)
             {
-                getYRange(labelCh, start, end, out labelMin, out labelMax);
+                getYRange(labelCh, chs, start, end, out labelMin, out labelMax);
             }
             // 横の目盛線とY軸ラベル
             for (int k = 0; k <= division; k++)
@@ -1366,7 +1373,7 @@ namespace PCLink7
             foreach (int ch in chs)
             {
                 double min, max;
-                getYRange(ch, start, end, out min, out max);
+                getYRange(ch, chs, start, end, out min, out max);
                 Color color = SettingData.Instance.getColor(ch);
                 using (Pen alarmPen = new Pen(color))
                 {
@@ -1386,36 +1393,27 @@ namespace PCLink7
         }
 
         /// <summary>
-        /// Draws the points of ch as lines, broken where a value is missing. Points that fall on
-        /// one pixel column are reduced to that column's lowest and highest value.
+        /// Draws the points of ch as one line over the points that have a value (a row without a
+        /// reading of ch, or an overload, is passed over). Points that fall on one pixel column are
+        /// reduced to that column's lowest and highest value.
         /// </summary>
         private void drawLine(Graphics g, Pen pen, Rectangle pane, int ch, int start, int end, int count,
             double min, double max)
         {
-            List<PointF> segment = new List<PointF>();
+            List<PointF> line = new List<PointF>();
             int column = int.MinValue;
             double colMin = 0, colMax = 0;
-            for (int i = start; i <= end; i++)
+            for (int i = start; i < end; i++)
             {
-                double v = (i < end) ? values[ch][i] : double.NaN;
-                int x = (i < end) ? (int)getX(pane, i, start, count) : int.MinValue;
-                if (column != int.MinValue && (x != column || double.IsNaN(v)))
-                {
-                    segment.Add(new PointF(column, getY(pane, colMin, min, max)));
-                    if (colMax != colMin)
-                    {
-                        segment.Add(new PointF(column, getY(pane, colMax, min, max)));
-                    }
-                    column = int.MinValue;
-                }
+                double v = values[ch][i];
                 if (double.IsNaN(v))
                 {
-                    drawSegment(g, pen, segment);
-                    segment.Clear();
                     continue;
                 }
-                if (column == int.MinValue)
+                int x = (int)getX(pane, i, start, count);
+                if (x != column)
                 {
+                    addColumn(line, pane, column, colMin, colMax, min, max);
                     column = x;
                     colMin = v;
                     colMax = v;
@@ -1425,6 +1423,22 @@ namespace PCLink7
                     colMin = Math.Min(colMin, v);
                     colMax = Math.Max(colMax, v);
                 }
+            }
+            addColumn(line, pane, column, colMin, colMax, min, max);
+            drawSegment(g, pen, line);
+        }
+
+        private static void addColumn(List<PointF> line, Rectangle pane, int column, double colMin, double colMax,
+            double min, double max)
+        {
+            if (column == int.MinValue)
+            {
+                return;
+            }
+            line.Add(new PointF(column, getY(pane, colMin, min, max)));
+            if (colMax != colMin)
+            {
+                line.Add(new PointF(column, getY(pane, colMax, min, max)));
             }
         }
 
