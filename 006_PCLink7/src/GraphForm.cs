@@ -42,6 +42,9 @@ namespace PCLink7
         private int cursorA = -1;
         private int cursorB = -1;
 
+        /// <summary>Set while the X point box shows the setting, so that this is not taken as an entry.</summary>
+        private bool bIsSettingXPointText;
+
         /// <summary>Name of the opened file shown in the title (issue 9), null while measuring.</summary>
         private string fileName;
 
@@ -735,13 +738,18 @@ namespace PCLink7
             {
                 return;
             }
+            bIsSettingXPointText = true;
             toolStripComboBoxXPoint.Text = SettingData.Instance.BIsValidXAxisEqual
                 ? SettingData.Instance.XAxisCount.ToString() : (string)toolStripComboBoxXPoint.Items[0];
+            bIsSettingXPointText = false;
         }
 
         private void toolStripComboBoxXPoint_SelectedIndexChanged(object sender, EventArgs e)
         {
-            applyXPointText();
+            if (!bIsSettingXPointText)
+            {
+                applyXPointText();
+            }
         }
 
         private void toolStripComboBoxXPoint_KeyDown(object sender, KeyEventArgs e)
@@ -759,8 +767,8 @@ namespace PCLink7
         }
 
         /// <summary>
-        /// Takes the X point entry: the automatic item, or a number within XAXIS_MIN..XAXIS_MAX,
-        /// which also resets the horizontal zoom. Anything else puts the current setting back.
+        /// Takes the X point entry: the automatic item, or a number within XAXIS_MIN..XAXIS_MAX; a
+        /// new choice also resets the horizontal zoom. Anything else puts the current setting back.
         /// </summary>
         internal void applyXPointText()
         {
@@ -777,8 +785,7 @@ namespace PCLink7
             else if (int.TryParse(text, out count))
             {
                 count = Math.Max(GRAPH.XAXIS_MIN, Math.Min(GRAPH.XAXIS_MAX, count));
-                if (SettingData.Instance.BIsValidXAxisEqual && count == SettingData.Instance.XAxisCount
-                    && hZoom() == GRAPH.ZOOM_IN0)
+                if (SettingData.Instance.BIsValidXAxisEqual && count == SettingData.Instance.XAxisCount)
                 {
                     updateXPointText();
                     return;

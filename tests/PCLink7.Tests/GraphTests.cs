@@ -1,0 +1,514 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PCLink7.Tests
+{
+    /// <summary>
+    /// The graph window's jobs in the running program: measuring with the HidApi stand-in's meters
+    /// (started, paused and ended from the graph's tool strip), the graph's drawing, zoom, X points,
+    /// cursors, Y axis and alarm lines, and the interval, error message and find windows.
+    /// </summary>
+    [Collection("App")]
+    public class GraphTests : IDisposable
+    {
+        // 12.345 V DC, 13.345 V DC
+        const string PC773 = "meter 0773 10001\nlive 00 31 32 33 34 35 3B 30 31 38 0D 0A\nlive 00 31 33 33 34 35 3B 30 31 38 0D 0A\n";
+        // -1.234 mA DC
+        const string PC773mA = "meter 0773 10001\nlive 00 30 31 32 33 34 3F 34 30 38 0D 0A\n";
+        // 12.34 V DC
+        const string PC700 = "meter 0700 10002 130\nlive 00 00 20 00 A0 DB E9 E4 00 00 00 00 00 00 00 00 20 00 00 00 00 00 82 00 00 00 00\n";
+
+        static GraphForm Graph
+        {
+            get { return FormsInfo.Instance.GraphForm; }
+        }
+
+        public GraphTests()
+        {
+            AppHost.Answer = DialogResult.OK;
+            AppHost.Ui(() =>
+            {
+                SettingData.Instance.XAxisCount = GRAPH.XAXIS_MIN;
+                SettingData.Instance.BIsValidXAxisEqual = true;
+                SettingData.Instance.HZoomIndex = GRAPH.ZOOM_IN0;
+                SettingData.Instance.VZoomIndex = GRAPH.ZOOM_IN0;
+                Graph.drawGraphSet(true, false);
+            });
+        }
+
+        public void Dispose()
+        {
+            AppHost.OnDialog = null;
+            AppHost.Ui(() =>
+            {
+                if (MeasureState.Instance.State == MeasureState.STATE.MEASURING || MeasureState.Instance.State == MeasureState.SUSPEND)
+                {
+                    MeasureOperate.Instance.end();
+                }
+                if (Graph.isCursorMode())
+                {
+                    Graph.toolStripButtonCursor.PerformClick();
+                }
+                SettingData.Instance.IntervalUnit = 0;
+                SettingData.Instance.BIsYFixed = false;
+                SettingData.Instance.BIsAllStop = false;
+                SettingData.Instance.BIsDrawAlarmLines[1] = false;
+                SettingData.Instance.UpperAlarmValids[1] = false;
+                SettingData.Instance.LowerAlarmValids[1] = false;
+                Graph.drawGraphSet(true, true);
+            });
+            AppHost.Answer = DialogResult.Yes;
+        }
+
+        /// <summary>
+        /// Plugs in the meters (CH1, CH2...) with the given settings and starts measuring from the
+        /// graph's Start button; returns when count rows are recorded.
+        /// </summary>
+        static void Measure(int count, Action settings = null, string meter1 = PC773)
+        {
+            string[] meters = { meter1, PC700 };
+            AppHost.Ui(() =>
+            {
+                if (MeasureState.Instance.State == MeasureState.STATE.MEASURING || MeasureState.Instance.State == MeasureState.SUSPEND)
+                {
+                    MeasureOperate.Instance.end();
+                }
+                MeasureOperate.Instance.delete();
+                SettingData.Instance.clearDeviceInfo();
+                for (int i = 0; i < meters.Length; i++)
+                {
+                    SettingData.Instance.DeviceArray[i].serialNumber = 10001 + i;
+                    SettingData.Instance.DeviceArray[i].chNumber = i;
+                    SettingData.Instance.DeviceArray[i].dmmModel = (i == 0) ? MODEL.PC773 : MODEL.PC7x0;
+                    SettingData.Instance.DeviceArray[i].bIsValid = true;
+                }
+                if (settings != null)
+                {
+                    settings();
+                }
+                File.WriteAllText(AppHost.MeterFile, string.Concat(meters));
+            });
+            Assert.True(AppHost.WaitFor(() => DeviceInfoMng.Instance.getHandle(10001) != (IntPtr)(-1)
+                && DeviceInfoMng.Instance.getHandle(10002) != (IntPtr)(-1)));
+            Assert.Equal(MeasureState.STATE.MEASURING, AppHost.Ui(() =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Name == "DetectedDeviceForm" && f.Visible).ToList())
+                {
+                    f.Close();
+                }
+                FormsInfo.Instance.MainForm.updateMeasGui();
+                Graph.toolStripButtonStart.PerformClick();
+                return MeasureState.Instance.State;
+            }));
+            // The rows counted start once both meters have answered.
+            Assert.True(AppHost.WaitFor(() => Graph.PointTotalNum >= count
+                && (count == 0 || FormsInfo.Instance.DataListForm.richTextBoxValue.Lines.Count(l => l.Contains("45,DCV,") && l.Contains(",12.34,DCV")) >= count)), ListText());
+        }
+
+        static void End()
+        {
+            AppHost.Ui(() => Graph.toolStripButtonEnd.PerformClick());
+        }
+
+        static void MenuClick(string field)
+        {
+            var item = (ToolStripMenuItem)typeof(MainForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(FormsInfo.Instance.MainForm);
+            item.PerformClick();
+        }
+
+        /// <summary>
+        /// Answers the next modal form of type T with a, then lets it be.
+        /// </summary>
+        static void OnDialog<T>(Action<T> a) where T : Form
+        {
+            AppHost.OnDialog = f =>
+            {
+                if (!(f is T))
+                {
+                    return false;
+                }
+                AppHost.OnDialog = null;
+                a((T)f);
+                return true;
+            };
+        }
+
+        static T Find<T>(Control f, string name) where T : Control
+        {
+            return (T)f.Controls.Find(name, true).Single();
+        }
+
+        static DataGridView InfoGrid()
+        {
+            return Find<DataGridView>(FormsInfo.Instance.InfoDispForm, "dataGridView1");
+        }
+
+        static string ListText()
+        {
+            return AppHost.Ui(() => FormsInfo.Instance.DataListForm.richTextBoxValue.Text);
+        }
+
+        /// <summary>
+        /// Number of pixels of the plot (right of the Y labels, below the legend) in about colour c.
+        /// </summary>
+        static int Pixels(Color c)
+        {
+            return AppHost.Ui(() =>
+            {
+                using (Bitmap bmp = Graph.getGraphImage())
+                {
+                    int n = 0;
+                    for (int x = 72; x < bmp.Width; x++)
+                        for (int y = 20; y < bmp.Height; y++)
+                        {
+                            Color p = bmp.GetPixel(x, y);
+                            if (Math.Abs(p.R - c.R) + Math.Abs(p.G - c.G) + Math.Abs(p.B - c.B) < 60) n++;
+                        }
+                    return n;
+                }
+            });
+        }
+
+        static Color Ch(int ch)
+        {
+            return SettingData.Instance.getColor(ch);
+        }
+
+        [Fact]
+        public void FourWindowsAndTheWindowMenuPlacesTheGraph()
+        {
+            AppHost.Ui(() =>
+            {
+                Assert.True(FormsInfo.Instance.MainForm.Visible && FormsInfo.Instance.DataListForm.Visible
+                    && FormsInfo.Instance.InfoDispForm.Visible && Graph.Visible);
+                MenuClick("toolStripMenuItemTabletDisp");
+                Assert.Equal(new Rectangle(0, 200, 800, 400), Graph.Bounds);
+                // Exit saves these settings.
+                Assert.Equal(new Point(800, 400), SettingData.Instance.Sizes[(int)FormsInfo.FormOrder.GRAPH]);
+                Assert.Equal(new Point(0, 200), SettingData.Instance.Locations[(int)FormsInfo.FormOrder.GRAPH]);
+                MenuClick("toolStripMenuItemMaxSize");
+                Assert.Equal(Screen.PrimaryScreen.WorkingArea.Width, Graph.Width);
+                MenuClick("toolStripMenuItemInitialDisp");
+                MainForm main = FormsInfo.Instance.MainForm;
+                DataListForm list = FormsInfo.Instance.DataListForm;
+                Assert.Equal(new Rectangle(main.Left, list.Bottom, ScreenManage.Instance.Width,
+                    ScreenManage.Instance.Height - ScreenManage.Instance.MainMenuHeight - list.Height), Graph.Bounds);
+            });
+        }
+
+        [Fact]
+        public void MeasuringTwoMetersDrawsBothLinesAndFillsListAndInfo()
+        {
+            Measure(5);
+            Assert.True(Pixels(Ch(0)) > 50);
+            Assert.True(Pixels(Ch(1)) > 50);
+            Assert.Contains(",12.34,DCV", ListText());
+            Assert.Matches("CH1 1[23].345 DCV", AppHost.Ui(() => (string)InfoGrid()[0, 0].Value));
+            Assert.Equal("CH2 12.34 DCV", AppHost.Ui(() => (string)InfoGrid()[0, 1].Value));
+        }
+
+        [Fact]
+        public void PauseStartEndAndDelete()
+        {
+            Measure(3);
+            AppHost.Ui(() => Graph.toolStripButtonPause.PerformClick());
+            long paused = AppHost.Ui(() => Graph.PointTotalNum);
+            AppHost.Pump(1000);
+            Assert.Equal(paused, AppHost.Ui(() => Graph.PointTotalNum));
+            Assert.True(AppHost.Ui(() => Graph.isStartButtonEnable() && !Graph.toolStripButtonPause.Enabled));
+
+            AppHost.Ui(() => Graph.toolStripButtonStart.PerformClick());
+            Assert.True(AppHost.WaitFor(() => Graph.PointTotalNum > paused + 2));
+
+            End();
+            long ended = AppHost.Ui(() => Graph.PointTotalNum);
+            AppHost.Pump(800);
+            Assert.Equal(ended, AppHost.Ui(() => Graph.PointTotalNum));
+            Assert.Equal(MeasureState.STATE.STOP, AppHost.Ui(() => MeasureState.Instance.State));
+            Assert.Equal((int)ended, ListText().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).Length);
+            string temp = SettingData.MyDocument + "/Temp";
+            Assert.True(AppHost.WaitFor(() => Directory.GetFiles(temp).Any(f => File.ReadAllText(f).Contains(",12.34,DCV"))));
+
+            Assert.True(AppHost.Ui(() => Graph.toolStripButtonDel.Enabled), "del");
+            AppHost.Ui(() => Graph.toolStripButtonDel.PerformClick());
+            Assert.Equal(0, AppHost.Ui(() => Graph.PointTotalNum));
+            Assert.Equal("", ListText());
+            Assert.Equal(0, Pixels(Ch(0)));
+            Assert.False(AppHost.Ui(() => Graph.toolStripButtonDel.Enabled));
+        }
+
+        [Fact]
+        public void ManualIntervalRecordsOneRowPerPress()
+        {
+            Measure(0, () => SettingData.Instance.IntervalUnit = 4);
+            Assert.True(AppHost.Ui(() => Graph.toolStripButtonManual.Visible && Graph.toolStripButtonManual.Enabled));
+            AppHost.Pump(800);
+            Assert.Equal(0, AppHost.Ui(() => Graph.PointTotalNum));
+            AppHost.Ui(() => Graph.toolStripButtonManual.PerformClick());
+            Assert.True(AppHost.WaitFor(() => Graph.PointTotalNum == 1));
+            AppHost.Pump(800);
+            Assert.Equal(1, AppHost.Ui(() => Graph.PointTotalNum));
+        }
+
+        [Fact]
+        public void IntervalWindowSetsTheSamplingInterval()
+        {
+            OnDialog<IntervalForm>(f =>
+            {
+                Find<RadioButton>(f, "radioButton2").Checked = true;
+                Find<NumericUpDown>(f, "numericUpDownValue").Value = 3;
+                Find<Button>(f, "buttonOk").PerformClick();
+            });
+            AppHost.Ui(() => MenuClick("toolStripMenuItemInterval"));
+            Assert.Equal(2, SettingData.Instance.IntervalUnit);
+            Assert.Equal(180000, AppHost.Ui(() => FormsInfo.Instance.MainForm.getMillSecondInterval()));
+            Assert.False(AppHost.Ui(() => Graph.toolStripButtonManual.Visible));
+        }
+
+        [Fact]
+        public void UnpluggedMeterShowsMessageFormOrStopsAll()
+        {
+            Func<MessageForm> message = () => Application.OpenForms.OfType<MessageForm>().FirstOrDefault(f => f.Visible);
+            Measure(2);
+            File.WriteAllText(AppHost.MeterFile, PC700);
+            Assert.True(AppHost.WaitFor(() => message() != null));
+            AppHost.Ui(() =>
+            {
+                MessageForm f = message();
+                Assert.EndsWith(" CH:1", f.Text);
+                Find<Button>(f, "buttonOk").PerformClick();
+                Assert.Equal(MeasureState.STATE.MEASURING, MeasureState.Instance.State);
+            });
+
+            Measure(2, () => SettingData.Instance.BIsAllStop = true);
+            int before = AppHost.Messages.Count;
+            File.WriteAllText(AppHost.MeterFile, PC700);
+            Assert.True(AppHost.WaitFor(() => MeasureState.Instance.State == MeasureState.STATE.STOP));
+            Assert.True(AppHost.WaitFor(() => AppHost.Messages.Skip(before).Any(m =>
+                m.Contains(ResourceMng.Instance.resMgr.GetString("GettingDataIsStopped")))));
+            Assert.Null(AppHost.Ui(message));
+        }
+
+        [Fact]
+        public void ColourAndTimeStampRedrawTheGraph()
+        {
+            Measure(3);
+            End();
+            Color old = Ch(0);
+            Color pink = Color.FromArgb(255, 0, 128);
+            AppHost.Ui(() =>
+            {
+                SettingData.Instance.setColor(0, pink);
+                Graph.drawGraphSet(true, true);
+            });
+            Assert.True(Pixels(pink) > 50);
+            AppHost.Ui(() => SettingData.Instance.setColor(0, old));
+
+            Func<byte[]> picture = () => AppHost.Ui(() =>
+            {
+                using (var s = new MemoryStream())
+                {
+                    Graph.getGraphImage().Save(s, System.Drawing.Imaging.ImageFormat.Png);
+                    return s.ToArray();
+                }
+            });
+            AppHost.Ui(() => MenuClick("toolStripMenuItemProgress"));
+            byte[] elapsed = picture();
+            AppHost.Ui(() => MenuClick("toolStripMenuItemStamp"));
+            Assert.NotEqual(elapsed, picture());
+            AppHost.Ui(() => MenuClick("toolStripMenuItemProgress"));
+            Assert.Equal(elapsed, picture());
+        }
+
+        [Fact]
+        public void AdditionalInfoShowsInTheRows()
+        {
+            AppHost.Ui(() =>
+            {
+                MeasureOperate.Instance.delete();
+                MenuClick("toolStripMenuItemDataNum");
+                MenuClick("toolStripMenuItemCh");
+            });
+            try
+            {
+                Measure(2);
+                Assert.Matches("^1,[^\r\n]*,CH1,1[23].345,DCV,CH2,12.34,DCV", ListText());
+            }
+            finally
+            {
+                End();
+                AppHost.Ui(() =>
+                {
+                    MenuClick("toolStripMenuItemDataNum");
+                    MenuClick("toolStripMenuItemCh");
+                });
+            }
+        }
+
+        [Fact]
+        public void ZoomInOutAndBack()
+        {
+            AppHost.Ui(() =>
+            {
+                SettingData.Instance.XAxisCount = 800;
+                Graph.toolStripButtonHZoomIn.PerformClick();
+                Assert.Equal(400, Graph.getXAxisPoint());
+                Graph.toolStripButtonHZoomOut.PerformClick();
+                Graph.toolStripButtonHZoomOut.PerformClick();
+                Assert.Equal(1600, Graph.getXAxisPoint());
+                Graph.toolStripButtonVZoomIn.PerformClick();
+                Assert.Equal(GRAPH.ZOOM_IN1, SettingData.Instance.VZoomIndex);
+                Assert.True(Graph.isReturnScaleButtonEnable());
+                Graph.toolStripButtonReturnScale.PerformClick();
+                Assert.Equal(800, Graph.getXAxisPoint());
+                Assert.Equal(GRAPH.ZOOM_IN0, SettingData.Instance.VZoomIndex);
+                Assert.False(Graph.isReturnScaleButtonEnable());
+                // Zoom stops at its last step.
+                for (int i = 0; i < 8; i++)
+                {
+                    Graph.toolStripButtonHZoomIn.PerformClick();
+                }
+                Assert.Equal(GRAPH.ZOOM_IN6, SettingData.Instance.HZoomIndex);
+                Assert.Equal(GRAPH.XAXIS_MIN, Graph.getXAxisPoint());
+            });
+        }
+
+        [Fact]
+        public void HundredXPointsAndTheAutomaticChoice()
+        {
+            AppHost.Ui(() =>
+            {
+                FormsInfo.Instance.InfoDispForm.setInfoSetting();
+                Graph.toolStripComboBoxXPoint.Text = "100";
+                Graph.applyXPointText();
+                Assert.Equal(100, SettingData.Instance.XAxisCount);
+                Assert.Equal(100, Graph.getXAxisPoint());
+                Assert.Equal(100, InfoGrid()[1, 4].Value);
+                // Out of range is clamped, text that is no number puts the setting back.
+                Graph.toolStripComboBoxXPoint.Text = "5";
+                Graph.applyXPointText();
+                Assert.Equal(GRAPH.XAXIS_MIN, SettingData.Instance.XAxisCount);
+                Graph.toolStripComboBoxXPoint.Text = "abc";
+                Graph.applyXPointText();
+                Assert.Equal(GRAPH.XAXIS_MIN.ToString(), Graph.toolStripComboBoxXPoint.Text);
+                Graph.toolStripComboBoxXPoint.SelectedIndex = 0;
+                Assert.False(SettingData.Instance.BIsValidXAxisEqual);
+                FormsInfo.Instance.InfoDispForm.dispMeasureInfo();
+            });
+        }
+
+        [Fact]
+        public void CursorsShowTheirReadingsInTheInfoWindow()
+        {
+            Measure(6);
+            End();
+            AppHost.Ui(() =>
+            {
+                Graph.toolStripButtonCursor.PerformClick();
+                Assert.True(Graph.isCursorMode(), "cursor " + Graph.toolStripButtonCursor.Enabled);
+                Graph.setCursor(true, 110);
+                Graph.setCursor(false, 10000);
+                DataGridView grid = InfoGrid();
+                Assert.Equal(ResourceMng.Instance.resMgr.GetString("CursorA"), grid[1, 0].Value);
+                Assert.Equal("CH2", grid[0, 3].Value);
+                Assert.Equal("12.34 V", grid[1, 3].Value);
+                Assert.Equal("0 V", grid[3, 3].Value);
+                double a = double.Parse(((string)grid[1, 2].Value).Split(' ')[0]);
+                double b = double.Parse(((string)grid[2, 2].Value).Split(' ')[0]);
+                Assert.Equal((a - b).ToString("G6") + " V", grid[3, 2].Value);
+                Assert.Matches("^0:00:0[0-9]$", (string)grid[3, 1].Value.ToString().TrimStart('-'));
+            });
+            Assert.True(Pixels(Color.Red) > 50 && Pixels(Color.Green) > 50);
+            AppHost.Ui(() =>
+            {
+                Graph.toolStripButtonCursor.PerformClick();
+                Assert.False(Graph.isCursorMode());
+                Assert.NotEqual(ResourceMng.Instance.resMgr.GetString("CursorA"), InfoGrid()[1, 0].Value);
+            });
+        }
+
+        [Fact]
+        public void YAxisFixedToTenVoltsAndAMeasurementInMilliampsIsStopped()
+        {
+            OnDialog<YAxisFixedForm>(f =>
+            {
+                GroupBox ch1 = f.Controls.OfType<GroupBox>().First(g => g.Text == "CH1");
+                TextBox[] texts = ch1.Controls.OfType<TextBox>().ToArray();
+                ComboBox[] units = ch1.Controls.OfType<ComboBox>().ToArray();
+                texts[0].Text = "10";
+                texts[1].Text = "0";
+                units[0].SelectedIndex = 1;
+                units[1].SelectedIndex = 1;
+                Find<Button>(f, "buttonOk").PerformClick();
+            });
+            AppHost.Ui(() => Graph.toolStripMenuItemYFixed.PerformClick());
+            Assert.True(SettingData.Instance.BIsYFixed);
+            Assert.Equal(10.0, SettingData.Instance.MaxYFixedValues[0]);
+
+            // CH1 reads 12.345 V and more: above the fixed 0-10 V, so its line is off the graph.
+            Measure(4);
+            End();
+            Assert.Equal(0, Pixels(Ch(0)));
+            AppHost.Ui(() => Graph.toolStripMenuItemYAuto.PerformClick());
+            Assert.True(Pixels(Ch(0)) > 50);
+
+            AppHost.Ui(() => SettingData.Instance.BIsYFixed = true);
+            int before = AppHost.Messages.Count;
+            Measure(0, null, PC773mA);
+            Assert.True(AppHost.WaitFor(() => AppHost.Messages.Skip(before).Any(m =>
+                m.Contains(ResourceMng.Instance.resMgr.GetString("UnitOfGettingDataIsDifferentFromYManual")))));
+            Assert.Equal(MeasureState.STATE.STOP, AppHost.Ui(() => MeasureState.Instance.State));
+        }
+
+        [Fact]
+        public void AlarmLinesAreDrawn()
+        {
+            Measure(3);
+            End();
+            int plain = Pixels(Ch(1));
+            AppHost.Ui(() =>
+            {
+                SettingData.Instance.UpperAlarmValids[1] = true;
+                SettingData.Instance.UpperAlarmValues[1] = 20;
+                SettingData.Instance.AlarmUpperUnits[1] = 1;
+                SettingData.Instance.LowerAlarmValids[1] = true;
+                SettingData.Instance.LowerAlarmValues[1] = 5000;
+                SettingData.Instance.AlarmLowerUnits[1] = 0;
+                SettingData.Instance.BIsDrawAlarmLines[1] = true;
+                Graph.drawGraphSet(true, false);
+            });
+            Assert.True(Pixels(Ch(1)) > plain + 400);
+        }
+
+        [Fact]
+        public void FindSelectsAValueInTheDataList()
+        {
+            Measure(4);
+            End();
+            string selected = null;
+            int before = AppHost.Messages.Count;
+            OnDialog<FindForm>(f =>
+            {
+                Find<TextBox>(f, "textBoxFind").Text = "12.34,";
+                Find<Button>(f, "buttonFind").PerformClick();
+                selected = FormsInfo.Instance.DataListForm.richTextBoxValue.SelectedText;
+                Find<TextBox>(f, "textBoxFind").Text = "99.99";
+                // Clicked after this dialog handler returns, so that its message box is answered.
+                f.BeginInvoke(new Action(() =>
+                {
+                    Find<Button>(f, "buttonFind").PerformClick();
+                    f.Close();
+                }));
+            });
+            AppHost.Ui(() => MenuClick("toolStripMenuItem24"));
+            Assert.Equal("12.34,", selected);
+            Assert.Contains(AppHost.Messages.Skip(before), m => m == ResourceMng.Instance.resMgr.GetString("NotFound"));
+        }
+    }
+}
