@@ -264,6 +264,97 @@ namespace PCLink7.Tests
         }
 
         [Fact]
+        public void ByHand_SendButtonMailsTheRowsSoFar_ThroughSmtpAuthAndPopBeforeSmtp_AndEndTheRest()
+        {
+            using (var pop = new Pop3Peer { User = "meter", Password = "secret" })
+            using (var smtp = new SmtpPeer { User = "meter", Password = "secret", Pop = pop })
+            {
+                Start(OneVolt, () =>
+                {
+                    UseTransPeers(smtp, pop);
+                    SettingData.Instance.BIsTransMailValid = true;
+                    SettingData.Instance.TransMailUnit = 2;
+                    SettingData.Instance.IsAddInfDataNum = true;
+                    FormsInfo.Instance.MainForm.mailButtonUpdate();
+                });
+                try
+                {
+                    Button send = AppHost.Ui(() => Find<Button>(AppHost.Main, "buttonMail"));
+                    Assert.True(AppHost.Ui(() => send.Visible));
+                    Assert.True(AppHost.WaitFor(() => MeasureData.Instance.TotalDataNum >= 3));
+                    AppHost.Pump(1000);
+                    Assert.Empty(smtp.Mails);
+                    AppHost.Ui(() => send.PerformClick());
+                    Assert.True(AppHost.WaitFor(() => smtp.Mails.Count == 1));
+                    Assert.True(Rows(smtp.Mails).Count >= 3);
+                    End();
+                    long total = AppHost.Ui(() => MeasureData.Instance.TotalDataNum);
+                    Assert.True(AppHost.WaitFor(() => smtp.Mails.Count == 2));
+                    Assert.Equal(Enumerable.Range(1, (int)total), Rows(smtp.Mails));
+                    Assert.Equal(2, pop.Logins);
+                }
+                finally
+                {
+                    AppHost.Ui(() =>
+                    {
+                        SettingData.Instance.BIsTransMailValid = false;
+                        SettingData.Instance.IsAddInfDataNum = false;
+                        FormsInfo.Instance.MainForm.mailButtonUpdate();
+                    });
+                }
+            }
+        }
+
+        [Fact]
+        public void MeasMailForm_RefusesMailOnWithoutAddressSenderOrServer_ThenStoresIt()
+        {
+            var main = AppHost.Main;
+            AppHost.Answer = DialogResult.OK;
+            End();
+            AppHost.Ui(() =>
+            {
+                SettingData.Instance.BIsTransMailValid = false;
+                SettingData.Instance.TransMailAddresses = new string[5];
+                SettingData.Instance.TransSendAddress = SettingData.Instance.TransMailSendServer = null;
+            });
+            main.BeginInvoke((Action)(() => ((ToolStripMenuItem)Field(main, "EmailToolStripMenuItem")).PerformClick()));
+            MeasMailForm form = null;
+            Assert.True(AppHost.WaitFor(() => (form = Application.OpenForms.OfType<MeasMailForm>().FirstOrDefault(f => f.Visible)) != null));
+            AppHost.Ui(() =>
+            {
+                Find<CheckBox>(form, "checkBoxValid").Checked = true;
+                Find<RadioButton>(form, "radioButtonManual").Checked = true;
+            });
+            string[] missing = { "MailAddress", "SendAddress", "SendMailServer" };
+            string[] box = { "textBoxAddress5", "textBoxSend", "textBoxServer" };
+            string[] text = { "data@example.com", "pclink@example.com", "127.0.0.1" };
+            try
+            {
+                for (int i = 0; i < missing.Length; i++)
+                {
+                    lock (AppHost.Messages) AppHost.Messages.Clear();
+                    AppHost.Ui(() => Find<Button>(form, "buttonOk").PerformClick());
+                    lock (AppHost.Messages) Assert.Equal(ResourceMng.Instance.resMgr.GetString(missing[i]) + ResourceMng.Instance.resMgr.GetString("IsntSet"), AppHost.Messages.Single());
+                    Assert.True(AppHost.Ui(() => form.Visible));
+                    AppHost.Ui(() => Find<TextBox>(form, box[i]).Text = text[i]);
+                }
+                AppHost.Ui(() => Find<Button>(form, "buttonOk").PerformClick());
+                Assert.True(AppHost.WaitFor(() => !form.Visible));
+                var s = SettingData.Instance;
+                Assert.Equal((true, "data@example.com", "pclink@example.com", "127.0.0.1", 2), (s.BIsTransMailValid, s.TransMailAddresses[4], s.TransSendAddress, s.TransMailSendServer, s.TransMailUnit));
+                Assert.True(AppHost.Ui(() => Find<Button>(main, "buttonMail").Visible));
+            }
+            finally
+            {
+                AppHost.Ui(() =>
+                {
+                    SettingData.Instance.BIsTransMailValid = false;
+                    FormsInfo.Instance.MainForm.mailButtonUpdate();
+                });
+            }
+        }
+
+        [Fact]
         public void SendDataMail_ReadsExactlyTheRowsAskedFor_AcrossTempFiles()
         {
             string text = AppHost.Ui(() =>
