@@ -175,6 +175,9 @@ namespace PCLink7.Tests
                 SettingData.Instance.DeviceArray[0].dmmModel = MODEL.PC773;
                 SettingData.Instance.DeviceArray[0].bIsValid = true;
                 SettingData.Instance.IntervalUnit = 0;
+                // plain readings: no scaling, relative, accessory or schedule left by other tests
+                SettingData.Instance.ScalingValids[0] = SettingData.Instance.RelativeValids[0] = SettingData.Instance.BIsAccessoryValids[0] = false;
+                SettingData.Instance.BIsScheduleValid = false;
                 settings();
                 File.WriteAllText(AppHost.MeterFile, "meter 0773 " + Serial + "\n" + frames);
             });
