@@ -40,7 +40,6 @@ namespace PCLink7
             this.toolStripMenuItemYFixed = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemYDivision = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemOverWrite = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItemDivision = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemYScaleCh = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemSub = new System.Windows.Forms.ToolStripMenuItem();
             this.pictureBoxGraph = new System.Windows.Forms.PictureBox();
@@ -178,7 +177,6 @@ namespace PCLink7
             this.toolStripMenuItemYAxis,
             this.toolStripMenuItemYDivision,
             this.toolStripMenuItemOverWrite,
-            this.toolStripMenuItemDivision,
             this.toolStripMenuItemYScaleCh,
             this.toolStripMenuItemSub});
             this.toolStripDropDownButtonSetting.Name = "toolStripDropDownButtonSetting";
@@ -214,12 +212,6 @@ namespace PCLink7
             this.toolStripMenuItemOverWrite.Name = "toolStripMenuItemOverWrite";
             this.toolStripMenuItemOverWrite.Text = "上書き表示";
             this.toolStripMenuItemOverWrite.Click += new System.EventHandler(this.toolStripMenuItemOverWrite_Click);
-            // 
-            // toolStripMenuItemDivision
-            // 
-            this.toolStripMenuItemDivision.Name = "toolStripMenuItemDivision";
-            this.toolStripMenuItemDivision.Text = "分割表示";
-            this.toolStripMenuItemDivision.Click += new System.EventHandler(this.toolStripMenuItemDivision_Click);
             // 
             // toolStripMenuItemYScaleCh
             // 
@@ -301,7 +293,6 @@ namespace PCLink7
         internal System.Windows.Forms.ToolStripMenuItem toolStripMenuItemYFixed;
         internal System.Windows.Forms.ToolStripMenuItem toolStripMenuItemYDivision;
         internal System.Windows.Forms.ToolStripMenuItem toolStripMenuItemOverWrite;
-        internal System.Windows.Forms.ToolStripMenuItem toolStripMenuItemDivision;
         internal System.Windows.Forms.ToolStripMenuItem toolStripMenuItemYScaleCh;
         internal System.Windows.Forms.ToolStripMenuItem toolStripMenuItemSub;
         internal System.Windows.Forms.PictureBox pictureBoxGraph;

@@ -42,6 +42,9 @@ namespace PCLink7
         private int cursorA = -1;
         private int cursorB = -1;
 
+        /// <summary>Set while the scroll bar is set to the view, so that this is not taken as a scroll.</summary>
+        private bool bIsSettingScrollBar;
+
         /// <summary>Set while the X point box shows the setting, so that this is not taken as an entry.</summary>
         private bool bIsSettingXPointText;
 
@@ -173,7 +176,6 @@ namespace PCLink7
             toolStripMenuItemYFixed.Text = getString("YAxisFixed");
             toolStripMenuItemYDivision.Text = getString("YAxisDivision");
             toolStripMenuItemOverWrite.Text = getString("OverWriteDisp");
-            toolStripMenuItemDivision.Text = getString("DivisionDisp");
             toolStripMenuItemYScaleCh.Text = getString("YScrollTip");
             // The first item of the X point list is the automatic choice (all points in the window).
             if (toolStripComboBoxXPoint.Items.Count == 0)
@@ -643,16 +645,22 @@ namespace PCLink7
                 hScrollBar.Visible = false;
                 return;
             }
+            bIsSettingScrollBar = true;
             hScrollBar.Minimum = 0;
             hScrollBar.Maximum = n - 1;
             hScrollBar.LargeChange = count;
             hScrollBar.SmallChange = Math.Max(1, count / X_DIVISION);
             hScrollBar.Value = getFirstPoint(count);
             hScrollBar.Visible = true;
+            bIsSettingScrollBar = false;
         }
 
         private void hScrollBar_Scroll(object sender, ScrollEventArgs e)
         {
+            if (bIsSettingScrollBar)
+            {
+                return;
+            }
             int count = getXAxisPoint();
             firstPoint = e.NewValue;
             bIsFollow = (firstPoint >= times.Count - count);
@@ -995,7 +1003,6 @@ namespace PCLink7
             toolStripMenuItemYAuto.Checked = !SettingData.Instance.BIsYFixed;
             toolStripMenuItemYFixed.Checked = SettingData.Instance.BIsYFixed;
             toolStripMenuItemOverWrite.Checked = (SettingData.Instance.GraphStyle != GRAPH.DIVISION);
-            toolStripMenuItemDivision.Checked = (SettingData.Instance.GraphStyle == GRAPH.DIVISION);
             foreach (ToolStripMenuItem item in toolStripMenuItemYDivision.DropDownItems)
             {
                 item.Checked = ((int)item.Tag == SettingData.Instance.GraphDivision);
@@ -1012,16 +1019,10 @@ namespace PCLink7
             updateXPointText();
         }
 
+        // 上書き表示の切替：外すと１チャンネル１枠の分割表示
         private void toolStripMenuItemOverWrite_Click(object sender, EventArgs e)
         {
-            SettingData.Instance.GraphStyle = GRAPH.OVER_WRITE;
-            updateSettingMenus();
-            redraw();
-        }
-
-        private void toolStripMenuItemDivision_Click(object sender, EventArgs e)
-        {
-            SettingData.Instance.GraphStyle = GRAPH.DIVISION;
+            SettingData.Instance.GraphStyle = (SettingData.Instance.GraphStyle == GRAPH.DIVISION) ? GRAPH.OVER_WRITE : GRAPH.DIVISION;
             updateSettingMenus();
             redraw();
         }
@@ -1175,13 +1176,26 @@ namespace PCLink7
                 {
                     continue;
                 }
-                double a = bIsA ? values[ch][cursorA] : double.NaN;
-                double b = bIsB ? values[ch][cursorB] : double.NaN;
+                double a = bIsA ? getValueAt(ch, cursorA) : double.NaN;
+                double b = bIsB ? getValueAt(ch, cursorB) : double.NaN;
                 grid[1, row].Value = getValueText(a, ch);
                 grid[2, row].Value = getValueText(b, ch);
                 grid[3, row].Value = getValueText(a - b, ch);
                 row++;
             }
+        }
+
+        // カーソル位置の値：その行に読み値がなければ、それより前の最後の読み値（線が通る値）
+        private double getValueAt(int ch, int index)
+        {
+            for (int i = index; i >= 0; i--)
+            {
+                if (!double.IsNaN(values[ch][i]))
+                {
+                    return values[ch][i];
+                }
+            }
+            return double.NaN;
         }
 
         private string getValueText(double value, int ch)
@@ -1309,14 +1323,14 @@ namespace PCLink7
                         int top = plot.Top + plot.Height * p / chs.Count;
                         int bottom = plot.Top + plot.Height * (p + 1) / chs.Count;
                         Rectangle pane = new Rectangle(plot.Left, top, plot.Width, bottom - top);
-                        drawPane(g, pane, new List<int> { chs[p] }, chs[p], start, end, count, scalePen, textBrush);
+                        drawPane(g, pane, new List<int> { chs[p] }, chs[p], start, end, count, scalePen, p == 0);
                     }
                 }
                 else
                 {
                     int labelCh = chs.Contains(SettingData.Instance.VZoomSelectCh) ? SettingData.Instance.VZoomSelectCh
                         : (chs.Count > 0 ? chs[0] : -1);
-                    drawPane(g, plot, chs, labelCh, start, end, count, scalePen, textBrush);
+                    drawPane(g, plot, chs, labelCh, start, end, count, scalePen, true);
                 }
 
                 // カーソル
@@ -1342,8 +1356,13 @@ namespace PCLink7
             return (float)Math.Max(pane.Top - 10000, Math.Min(pane.Bottom + 10000, y));
         }
 
+        /// <summary>
+        /// One frame of the graph: its scale lines, the Y labels of labelCh (the top one only when
+        /// bIsTopLabel, so that stacked frames do not print two labels on one line), then the
+        /// alarm lines and lines of chs.
+        /// </summary>
         private void drawPane(Graphics g, Rectangle pane, List<int> chs, int labelCh, int start, int end, int count,
-            Pen scalePen, Brush textBrush)
+            Pen scalePen, bool bIsTopLabel)
         {
             int division = Math.Max(1, SettingData.Instance.GraphDivision);
             double labelMin = 0, labelMax = 0;
@@ -1356,7 +1375,7 @@ namespace PCLink7
             {
                 float y = pane.Top + (float)pane.Height * k / division;
                 g.DrawLine(scalePen, pane.Left, y, pane.Right, y);
-                if (labelCh >= 0)
+                if (labelCh >= 0 && (k > 0 || bIsTopLabel))
                 {
                     double v = labelMax - (labelMax - labelMin) * k / division;
                     string label = formatAxisValue(v, labelMax - labelMin);

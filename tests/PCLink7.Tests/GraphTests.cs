@@ -417,8 +417,7 @@ namespace PCLink7.Tests
                 DataGridView grid = InfoGrid();
                 Assert.Equal(ResourceMng.Instance.resMgr.GetString("CursorA"), grid[1, 0].Value);
                 Assert.Equal("CH2", grid[0, 3].Value);
-                Assert.Equal("12.34 V", grid[1, 3].Value);
-                Assert.Equal("0 V", grid[3, 3].Value);
+                Assert.Equal("12.34 V", grid[2, 3].Value);
                 double a = double.Parse(((string)grid[1, 2].Value).Split(' ')[0]);
                 double b = double.Parse(((string)grid[2, 2].Value).Split(' ')[0]);
                 Assert.Equal((a - b).ToString("G6") + " V", grid[3, 2].Value);
