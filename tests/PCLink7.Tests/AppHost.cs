@@ -5,7 +5,11 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using Xunit;
+using Xunit.Sdk;
+
+[assembly: PCLink7.Tests.RestoreApp]
 
 namespace PCLink7.Tests
 {
@@ -21,6 +25,7 @@ namespace PCLink7.Tests
         static Thread ui;
         static MainForm main;
         static System.Windows.Forms.Timer dialogTimer;
+        static string startSettings;
 
         public static string Home { get; private set; }
         public static readonly List<string> Messages = new List<string>();
@@ -59,6 +64,9 @@ namespace PCLink7.Tests
                     if (main == null && FormsInfo.Instance.MainForm != null && FormsInfo.Instance.GraphForm != null)
                     {
                         main = FormsInfo.Instance.MainForm;
+                        var xml = new StringWriter();
+                        new XmlSerializer(typeof(SettingData)).Serialize(xml, SettingData.Instance);
+                        startSettings = xml.ToString();
                         dialogTimer = new System.Windows.Forms.Timer { Interval = 100 };
                         dialogTimer.Tick += (o, a) => HandleDialogs();
                         dialogTimer.Start();
@@ -71,6 +79,38 @@ namespace PCLink7.Tests
             ui.IsBackground = true;
             ui.Start();
             if (!started.WaitOne(60000)) throw new TimeoutException("PCLink7 did not start");
+        }
+
+        /// <summary>
+        /// After each test: ends a measurement, closes the windows the test opened, unplugs the
+        /// meters and brings the state and the settings back to those the program started with.
+        /// </summary>
+        internal static void Restore()
+        {
+            if (main == null) return;
+            OnDialog = null;
+            Answer = DialogResult.Yes;
+            Ui(() =>
+            {
+                if (MeasureState.Instance.State == MeasureState.STATE.MEASURING || MeasureState.Instance.State == MeasureState.SUSPEND)
+                {
+                    MeasureOperate.Instance.end();
+                }
+                MeasureState.Instance.State = MeasureState.STATE.IDLE;
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!(f is MainForm || f is DataListForm || f is GraphForm || f is InfoDispForm || f is VirtualDisplayForm))
+                    {
+                        f.Close();
+                    }
+                }
+                File.WriteAllText(MeterFile, "");
+                SettingData.Instance = (SettingData)new XmlSerializer(typeof(SettingData)).Deserialize(new StringReader(startSettings));
+                AlarmManage.Instance.initialize();
+                ScheduleManage.Instance.initialize();
+                UserManage.Instance.update();
+                FormsInfo.Instance.GraphForm.drawGraphSet(true, true);
+            });
         }
 
         /// <summary>
@@ -144,6 +184,18 @@ namespace PCLink7.Tests
                 Thread.Sleep(100);
             }
             return false;
+        }
+    }
+
+    /// <summary>
+    /// Runs AppHost.Restore after every test, so no test sees what another left behind.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Assembly)]
+    public class RestoreAppAttribute : BeforeAfterTestAttribute
+    {
+        public override void After(MethodInfo methodUnderTest)
+        {
+            AppHost.Restore();
         }
     }
 
