@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace PCLink7
@@ -486,19 +487,108 @@ namespace PCLink7
         }
 
         /// <summary>
-        /// Reads one data row of an opened file (issue 9).
+        /// Reads one data row of an opened file (MainForm.openFile, after the footer filled
+        /// ReadMeasData) back into a point, as getDataOnInterval wrote it: [number,][date,]time,
+        /// then for each channel of ChList [CHn,][memo,]value,unit and, for a PC700 family
+        /// meter, sub value,sub unit.
         /// </summary>
         public void loadFileData(string line)
         {
-            // Issue 9: parse the row written by MainForm.getDataOnInterval into a point.
+            ReadMeasData read = ReadMeasData.Instance;
+            string[] fields = line.Split(',');
+            int k = read.IsAddInfDataNum ? 1 : 0;
+            string timeText = getField(fields, k++);
+            if (read.IsAddInfDate)
+            {
+                timeText += " " + getField(fields, k++);
+            }
+            DateTime time;
+            if (!DateTime.TryParseExact(timeText, new string[] { "HH:mm:ss.fff", "HH:mm:ss", "yyyy/MM/dd HH:mm:ss.fff", "yyyy/MM/dd HH:mm:ss" },
+                CultureInfo.InvariantCulture, DateTimeStyles.None, out time))
+            {
+                time = (times.Count > 0) ? times[times.Count - 1] : DateTime.Today;
+            }
+            // Without the date column a time earlier than the row before is on the next day.
+            while (!read.IsAddInfDate && times.Count > 0 && time < times[times.Count - 1])
+            {
+                time = time.AddDays(1);
+            }
+
+            double[] point = new double[CH_NUM + 1];
+            for (int i = 0; i <= CH_NUM; i++)
+            {
+                point[i] = double.NaN;
+            }
+            for (int p = 0; p < read.ChList.Count; p++)
+            {
+                int ch = read.ChList[p];
+                if (read.IsAddInfChNum)
+                {
+                    k++;
+                }
+                if (p < read.MemoValids.Length && read.MemoValids[p])
+                {
+                    k++;
+                }
+                string value = getField(fields, k++);
+                string unit = getField(fields, k++);
+                bool bIsSub = p < read.ModelList.Count && read.ModelList[p] == MODEL.PC7x0;
+                string subValue = bIsSub ? getField(fields, k++) : null;
+                string subUnit = bIsSub ? getField(fields, k++) : null;
+                if (ch < 0 || ch >= CH_NUM || !double.IsNaN(point[ch]))
+                {
+                    continue;
+                }
+                point[ch] = toBaseValue(value, unit, ref units[ch]);
+                if (ch == SettingData.Instance.SubSelectCh)
+                {
+                    point[SUB_CH] = toBaseValue(subValue, subUnit, ref units[SUB_CH]);
+                }
+            }
+            addPoint(time, point);
+            pointTotalNum++;
         }
 
         /// <summary>
-        /// Draws the points of an opened file (issue 9).
+        /// Shows the points of the opened file from their start, on the read background, with the
+        /// file's name in the title.
         /// </summary>
         public void drawReadGraph()
         {
+            fileName = System.IO.Path.GetFileName(ReadMeasData.Instance.FileName);
+            bIsFollow = false;
+            firstPoint = 0;
+            setTitle();
             redraw();
+        }
+
+        private static string getField(string[] fields, int index)
+        {
+            return (index < fields.Length) ? fields[index] : "";
+        }
+
+        /// <summary>
+        /// A value of a file row with its unit text ("DCmV": function and unit with prefix) in its
+        /// base unit; the unit is taken from the longest FUNC.ArrayWithPrefix entry that ends the
+        /// text, any other text (a scaling unit) is kept as it is.
+        /// </summary>
+        private static double toBaseValue(string text, string unit, ref string baseUnit)
+        {
+            int found = -1;
+            for (int i = 0; unit != null && i < FUNC.ArrayWithPrefix.Length; i++)
+            {
+                if (unit.EndsWith(FUNC.ArrayWithPrefix[i])
+                    && (found < 0 || FUNC.ArrayWithPrefix[i].Length > FUNC.ArrayWithPrefix[found].Length))
+                {
+                    found = i;
+                }
+            }
+            double value = toBaseValue(text, (found < 0) ? 0 : FUNC.exponents[found]);
+            if (!double.IsNaN(value))
+            {
+                baseUnit = (found < 0) ? unit : FUNC.Array[FUNC.indexForCommonFunc[found]];
+            }
+            return value;
         }
 
         // 値(接頭辞付き)と指数から基本単位の値へ。数値でない値(OL等)は NaN（線を切る）

@@ -485,6 +485,58 @@ namespace PCLink7.Tests
             Assert.True(Pixels(Ch(1)) > plain + 400);
         }
 
+        /// <summary>
+        /// Gives path to the next file dialog (Mono's dialog form: its unnamed file name box and
+        /// its accept button).
+        /// </summary>
+        static void OnFileDialog(string path, string button)
+        {
+            AppHost.OnDialog = f =>
+            {
+                if (!f.GetType().Name.Contains("DialogForm"))
+                {
+                    return false;
+                }
+                AppHost.OnDialog = null;
+                f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = path;
+                f.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+                return true;
+            };
+        }
+
+        [Fact]
+        public void SavedRunOpensAsTheSamePoints()
+        {
+            Measure(6);
+            End();
+            Func<string[]> readings = () => AppHost.Ui(() =>
+            {
+                Graph.toolStripButtonCursor.PerformClick();
+                Graph.setCursor(true, 110);
+                Graph.setCursor(false, 10000);
+                DataGridView grid = InfoGrid();
+                string[] cells = Enumerable.Range(1, 3).SelectMany(r => Enumerable.Range(1, 3).Select(c => (string)grid[c, r].Value)).ToArray();
+                Graph.toolStripButtonCursor.PerformClick();
+                return cells;
+            });
+            string[] measured = readings();
+            long points = AppHost.Ui(() => Graph.PointTotalNum);
+            string path = Path.Combine(AppHost.Home, "run.csv");
+            Assert.True(AppHost.WaitFor(() => TempFile.Instance.existTemporaryFiles() && !FormsInfo.Instance.MainForm.isSavingData()));
+            OnFileDialog(path, "Save");
+            AppHost.Ui(() => MenuClick("toolStripMenuItemSave"));
+            Assert.True(File.Exists(path));
+
+            OnFileDialog(path, "Open");
+            AppHost.Ui(() => MenuClick("toolStripMenuItemOpen"));
+            Assert.Equal(MeasureState.STATE.FILE_LOAD, AppHost.Ui(() => MeasureState.Instance.State));
+            Assert.Equal(points, AppHost.Ui(() => Graph.PointTotalNum));
+            Assert.Equal(measured, readings());
+            Assert.Contains("run.csv", AppHost.Ui(() => Graph.Text));
+            Assert.True(Pixels(Ch(1)) > 50);
+            Assert.True(Pixels(SettingData.Instance.getGraphBackColor(false)) > 1000);
+        }
+
         [Fact]
         public void FindSelectsAValueInTheDataList()
         {
