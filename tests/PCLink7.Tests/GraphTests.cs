@@ -60,6 +60,9 @@ namespace PCLink7.Tests
                 SettingData.Instance.BIsDrawAlarmLines[1] = false;
                 SettingData.Instance.UpperAlarmValids[1] = false;
                 SettingData.Instance.LowerAlarmValids[1] = false;
+                SettingData.Instance.BIsDispAlarmInfo[1] = false;
+                SettingData.Instance.MemoValids[0] = false;
+                AlarmManage.Instance.initialize();
                 Graph.drawGraphSet(true, true);
             });
             AppHost.Answer = DialogResult.Yes;
@@ -329,24 +332,33 @@ namespace PCLink7.Tests
         [Fact]
         public void AdditionalInfoShowsInTheRows()
         {
+            string[] items = { "toolStripMenuItemDataNum", "toolStripMenuItemDate", "toolStripMenuItemCh" };
             AppHost.Ui(() =>
             {
                 MeasureOperate.Instance.delete();
-                MenuClick("toolStripMenuItemDataNum");
-                MenuClick("toolStripMenuItemCh");
+                foreach (string item in items)
+                {
+                    MenuClick(item);
+                }
             });
             try
             {
-                Measure(2);
-                Assert.Matches("^1,[^\r\n]*,CH1,1[23].345,DCV,CH2,12.34,DCV", ListText());
+                Measure(2, () =>
+                {
+                    SettingData.Instance.MemoValids[0] = true;
+                    SettingData.Instance.MemoEdits[0] = "probe";
+                });
+                Assert.Matches("^1," + DateTime.Now.ToString("yyyy/MM/dd") + ",[0-9:.]+,CH1,probe,1[23].345,DCV,CH2,12.34,DCV", ListText());
             }
             finally
             {
                 End();
                 AppHost.Ui(() =>
                 {
-                    MenuClick("toolStripMenuItemDataNum");
-                    MenuClick("toolStripMenuItemCh");
+                    foreach (string item in items)
+                    {
+                        MenuClick(item);
+                    }
                 });
             }
         }
@@ -430,6 +442,19 @@ namespace PCLink7.Tests
                 Assert.False(Graph.isCursorMode());
                 Assert.NotEqual(ResourceMng.Instance.resMgr.GetString("CursorA"), InfoGrid()[1, 0].Value);
             });
+
+            // No cursors for a measurement that shows its alarms in the information window.
+            Measure(1, () =>
+            {
+                SettingData.Instance.UpperAlarmValids[1] = true;
+                SettingData.Instance.UpperAlarmValues[1] = 1000;
+                SettingData.Instance.AlarmUpperUnits[1] = 1;
+                SettingData.Instance.BIsDispAlarmInfo[1] = true;
+                AlarmManage.Instance.initialize();
+            });
+            Assert.False(AppHost.Ui(() => Graph.toolStripButtonCursor.Enabled));
+            End();
+            Assert.True(AppHost.Ui(() => Graph.toolStripButtonCursor.Enabled));
         }
 
         [Fact]
