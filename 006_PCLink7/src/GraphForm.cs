@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Globalization;
 using System.Windows.Forms;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace PCLink7
 {
@@ -29,6 +30,8 @@ namespace PCLink7
 
         private List<DateTime> times = new List<DateTime>();
         private List<double>[] values = new List<double>[CH_NUM + 1];
+        /// <summary>Whether a channel has had a value since the points were cleared.</summary>
+        private bool[] bIsHasPoints = new bool[CH_NUM + 1];
         /// <summary>Base unit (V, A, OM...) of the last value of each channel.</summary>
         private string[] units = new string[CH_NUM + 1];
         private DateTime startTime;
@@ -304,6 +307,9 @@ namespace PCLink7
             bIsCursorInhibited = false;
             toolStripButtonCursor.Enabled = true;
             updateManualButton();
+            // The next run asks for Excel again.
+            excelSheet = null;
+            bIsExcelStopped = false;
         }
 
         /// <summary>
@@ -364,6 +370,7 @@ namespace PCLink7
             {
                 values[i].Clear();
                 units[i] = null;
+                bIsHasPoints[i] = false;
             }
             pointTotalNum = 0;
             firstPoint = 0;
@@ -473,17 +480,49 @@ namespace PCLink7
             redraw();
         }
 
+        private Excel.Worksheet excelSheet = null;
+        private int excelRow = 0;
+        private bool bIsExcelStopped = false;
+
         /// <summary>
         /// Excel output of a recorded row (MainForm calls it for every row). Nothing is done while
         /// the option is off.
         /// </summary>
         public void setExcelData(string s)
         {
-            if (!SettingData.Instance.BIsExcelOut)
+            if (!SettingData.Instance.BIsExcelOut || bIsExcelStopped)
             {
                 return;
             }
-            // Issue 16: with the option on, the row goes to the running Excel sheet here.
+            // The first row of a run asks, then connects; a refusal or no Excel stops the output
+            // until the run ends.
+            if (excelSheet == null)
+            {
+                if (MessageBox.Show(ResourceMng.Instance.resMgr.GetString("ConfirmProccessOfExcel"), "PCLink7", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                {
+                    bIsExcelStopped = true;
+                    return;
+                }
+                try
+                {
+                    Excel.Application excel = new Excel.Application();
+                    excel.Visible = true;
+                    excelSheet = (Excel.Worksheet)excel.Workbooks.Add().ActiveSheet;
+                    excelRow = 0;
+                }
+                catch (Exception)
+                {
+                    bIsExcelStopped = true;
+                    MessageBox.Show(ResourceMng.Instance.resMgr.GetString("ExcelIsNotLaunched"), "PCLink7", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
+            }
+            excelRow++;
+            string[] fields = s.TrimEnd('\r', '\n').Split(',');
+            for (int i = 0; i < fields.Length; i++)
+            {
+                excelSheet.Cells[excelRow, i + 1] = fields[i];
+            }
         }
 
         /// <summary>
@@ -626,6 +665,7 @@ namespace PCLink7
             for (int i = 0; i <= CH_NUM; i++)
             {
                 values[i].Add(point[i]);
+                bIsHasPoints[i] |= !double.IsNaN(point[i]);
             }
             // Only the newest MAX_POINT points are kept; indexes into them move with the front.
             int over = times.Count - GRAPH.MAX_POINT;
@@ -672,14 +712,7 @@ namespace PCLink7
 
         private bool hasPoints(int ch)
         {
-            foreach (double v in values[ch])
-            {
-                if (!double.IsNaN(v))
-                {
-                    return true;
-                }
-            }
-            return false;
+            return bIsHasPoints[ch];
         }
 
         private List<int> getDispChList()
@@ -1076,6 +1109,7 @@ namespace PCLink7
                 {
                     SettingData.Instance.SubSelectCh = (int)((ToolStripMenuItem)s).Tag;
                     values[SUB_CH].Clear();
+                    bIsHasPoints[SUB_CH] = false;
                     for (int k = 0; k < times.Count; k++)
                     {
                         values[SUB_CH].Add(double.NaN);
