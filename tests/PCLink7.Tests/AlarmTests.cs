@@ -106,8 +106,9 @@ namespace PCLink7.Tests
         [Fact]
         public void EventMode_RecordsOnlyTheReadingsBeyondTheLimit()
         {
-            // the meter alternates between 1 V and 5 V
-            MailTests.Start(One + Five, Limits(() => SettingData.Instance.BIsEvent[0] = true));
+            // the meter serves 1 V, 5 V, 5 V in turn: a cycle of three reads, so that the samples
+            // (every fourth read) do not always fall on the same reading
+            MailTests.Start(One + Five + Five, Limits(() => SettingData.Instance.BIsEvent[0] = true));
             try
             {
                 Assert.True(AppHost.WaitFor(() => MeasureData.Instance.TotalDataNum >= 4));
