@@ -27,7 +27,15 @@ namespace PCLink7.Tests
         static System.Windows.Forms.Timer dialogTimer;
         static string startSettings;
 
-        public static string Home { get; private set; }
+        static string home;
+
+        /// <summary>
+        /// The temporary folder of this run (documents folder, meter file); starts the program.
+        /// </summary>
+        public static string Home
+        {
+            get { return Main != null ? home : null; }
+        }
         public static readonly List<string> Messages = new List<string>();
         public static DialogResult Answer = DialogResult.Yes;
         public static Func<Form, bool> OnDialog;
@@ -50,9 +58,9 @@ namespace PCLink7.Tests
         static void Start()
         {
             Directory.SetCurrentDirectory(Path.GetDirectoryName(typeof(MainForm).Assembly.Location));
-            Home = Path.Combine(Path.GetTempPath(), "pclink7-tests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Home);
-            UseDocuments(Home);
+            home = Path.Combine(Path.GetTempPath(), "pclink7-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(home);
+            UseDocuments(home);
             Environment.SetEnvironmentVariable("HIDAPI_METERS", MeterFile);
             File.WriteAllText(MeterFile, "");
 
@@ -129,7 +137,7 @@ namespace PCLink7.Tests
         /// </summary>
         public static string MeterFile
         {
-            get { return Path.Combine(Home, "meters.txt"); }
+            get { return Path.Combine(home, "meters.txt"); }
         }
 
         static void HandleDialogs()
