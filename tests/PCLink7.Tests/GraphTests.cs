@@ -288,6 +288,12 @@ namespace PCLink7.Tests
                 Find<Button>(f, "buttonOk").PerformClick();
                 Assert.Equal(MeasureState.STATE.MEASURING, MeasureState.Instance.State);
             });
+            // Closed, it lets the next loss of the meter open a new one.
+            File.WriteAllText(AppHost.MeterFile, PC773 + PC700);
+            Assert.True(AppHost.WaitFor(() => ListText().Split('\n').Last(l => l.Length > 0).Contains("45,DCV")));
+            File.WriteAllText(AppHost.MeterFile, PC700);
+            Assert.True(AppHost.WaitFor(() => message() != null));
+            AppHost.Ui(() => message().Close());
 
             Measure(2, () => SettingData.Instance.BIsAllStop = true);
             int before = AppHost.Messages.Count;
