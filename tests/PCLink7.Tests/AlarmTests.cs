@@ -43,22 +43,6 @@ namespace PCLink7.Tests
             };
         }
 
-        /// <summary>
-        /// Ends the run and turns CH1's alarm off again.
-        /// </summary>
-        static void Off()
-        {
-            MailTests.End();
-            AppHost.Ui(() =>
-            {
-                var s = SettingData.Instance;
-                s.UpperAlarmValids[0] = s.LowerAlarmValids[0] = false;
-                s.BIsEvent[0] = s.BIsAlarmSound[0] = s.BIsOKSound = s.BIsNotifyAlarmByMail[0] = s.BIsSaveAlarmInfo[0] = s.BIsDispAlarmInfo[0] = false;
-                s.IntervalUnit = 0;
-                AlarmManage.Instance.initialize();
-            });
-        }
-
         static string Bodies(SmtpPeer smtp)
         {
             return string.Concat(smtp.Mails.Select(SmtpPeer.Body));
@@ -83,23 +67,16 @@ namespace PCLink7.Tests
                 s.LowerAlarmValues[0] = 0.8;
                 s.BIsDispAlarmInfo[0] = true;
             }));
-            try
+            // one channel: its alarm cells are row 2 (value and count) and row 3 (time)
+            var grid = AppHost.Ui(() => (DataGridView)FormsInfo.Instance.InfoDispForm.Controls.Find("dataGridView1", true).Single());
+            Func<bool> red = () => grid[1, 2].Style.ForeColor == Color.Red && grid[1, 3].Style.ForeColor == Color.Red;
+            foreach (string reading in new[] { Five, Half })
             {
-                // one channel: its alarm cells are row 2 (value and count) and row 3 (time)
-                var grid = AppHost.Ui(() => (DataGridView)FormsInfo.Instance.InfoDispForm.Controls.Find("dataGridView1", true).Single());
-                Func<bool> red = () => grid[1, 2].Style.ForeColor == Color.Red && grid[1, 3].Style.ForeColor == Color.Red;
-                foreach (string reading in new[] { Five, Half })
-                {
-                    MailTests.Serve(reading);
-                    Assert.True(AppHost.WaitFor(red));
-                    Assert.Contains(reading == Five ? "5.000" : "0.500", AppHost.Ui(() => (string)grid[1, 2].Value));
-                    MailTests.Serve(One);
-                    Assert.True(AppHost.WaitFor(() => grid[1, 2].Style.ForeColor == SettingData.Instance.getColor(0)));
-                }
-            }
-            finally
-            {
-                Off();
+                MailTests.Serve(reading);
+                Assert.True(AppHost.WaitFor(red));
+                Assert.Contains(reading == Five ? "5.000" : "0.500", AppHost.Ui(() => (string)grid[1, 2].Value));
+                MailTests.Serve(One);
+                Assert.True(AppHost.WaitFor(() => grid[1, 2].Style.ForeColor == SettingData.Instance.getColor(0)));
             }
         }
 
@@ -109,19 +86,12 @@ namespace PCLink7.Tests
             // the meter serves 1 V, 5 V, 5 V in turn: a cycle of three reads, so that the samples
             // (every fourth read) do not always fall on the same reading
             MailTests.Start(One + Five + Five, Limits(() => SettingData.Instance.BIsEvent[0] = true));
-            try
-            {
-                Assert.True(AppHost.WaitFor(() => MeasureData.Instance.TotalDataNum >= 4));
-                MailTests.End();
-                string[] rows = AppHost.Ui(() => FormsInfo.Instance.DataListForm.richTextBoxValue.Text)
-                    .Split('\n').Where(l => l.Contains("DCV")).ToArray();
-                Assert.True(rows.Length >= 4);
-                Assert.All(rows, r => Assert.Contains(",5.000,DCV", r));
-            }
-            finally
-            {
-                Off();
-            }
+            Assert.True(AppHost.WaitFor(() => MeasureData.Instance.TotalDataNum >= 4));
+            MailTests.End();
+            string[] rows = AppHost.Ui(() => FormsInfo.Instance.DataListForm.richTextBoxValue.Text)
+                .Split('\n').Where(l => l.Contains("DCV")).ToArray();
+            Assert.True(rows.Length >= 4);
+            Assert.All(rows, r => Assert.Contains(",5.000,DCV", r));
         }
 
         [Fact]
@@ -135,20 +105,13 @@ namespace PCLink7.Tests
                 SettingData.Instance.AlarmSavePath = log;
                 SettingData.Instance.AlarmInfoFileMethod = 0;
             }));
-            try
-            {
-                MailTests.Serve(Five);
-                Assert.True(AppHost.WaitFor(() => AlarmManage.Instance.getUpperAlarmCount(0) == 1));
-                MailTests.Serve(One);
-                AppHost.Pump(1000);
-                MailTests.End();
-                string text = File.ReadAllText(log);
-                Assert.Matches("^earlier line\r\n[^,\r\n]+,CH1,Start OVER,5.000,V\r\n[^,\r\n]+,CH1,Stop  OVER,1.000,V\r\nSerial No. CH1:10701\r\n$", text);
-            }
-            finally
-            {
-                Off();
-            }
+            MailTests.Serve(Five);
+            Assert.True(AppHost.WaitFor(() => AlarmManage.Instance.getUpperAlarmCount(0) == 1));
+            MailTests.Serve(One);
+            AppHost.Pump(1000);
+            MailTests.End();
+            string text = File.ReadAllText(log);
+            Assert.Matches("^earlier line\r\n[^,\r\n]+,CH1,Start OVER,5.000,V\r\n[^,\r\n]+,CH1,Stop  OVER,1.000,V\r\nSerial No. CH1:10701\r\n$", text);
         }
 
         [Fact]
@@ -194,20 +157,13 @@ namespace PCLink7.Tests
                     new[] { SettingData.Instance.MailAddresses[0], SettingData.Instance.MailAddresses[1], SettingData.Instance.MailSendServer, SettingData.Instance.SmptNumberAlm.ToString() }.Select(x => x == "" ? null : x));
 
                 MailTests.Start(One, () => { });
-                try
-                {
-                    MailTests.Serve(Five);
-                    Assert.True(AppHost.WaitFor(() => smtp.Mails.Count == 1));
-                    MailTests.Serve(One);
-                    Assert.True(AppHost.WaitFor(() => smtp.Mails.Count == 2));
-                    Assert.All(smtp.Mails, m => Assert.Contains("Subject: Notification of Alarm", m));
-                    Assert.Matches("^Alarm on the bench\n[^,\n]+,CH1,Start OVER,5.000,V\nSerial No. CH1:10701\n", SmtpPeer.Body(smtp.Mails[0]));
-                    Assert.Matches("^Alarm on the bench\n[^,\n]+,CH1,Stop  OVER,1.000,V\nSerial No. CH1:10701\n", SmtpPeer.Body(smtp.Mails[1]));
-                }
-                finally
-                {
-                    Off();
-                }
+                MailTests.Serve(Five);
+                Assert.True(AppHost.WaitFor(() => smtp.Mails.Count == 1));
+                MailTests.Serve(One);
+                Assert.True(AppHost.WaitFor(() => smtp.Mails.Count == 2));
+                Assert.All(smtp.Mails, m => Assert.Contains("Subject: Notification of Alarm", m));
+                Assert.Matches("^Alarm on the bench\n[^,\n]+,CH1,Start OVER,5.000,V\nSerial No. CH1:10701\n", SmtpPeer.Body(smtp.Mails[0]));
+                Assert.Matches("^Alarm on the bench\n[^,\n]+,CH1,Stop  OVER,1.000,V\nSerial No. CH1:10701\n", SmtpPeer.Body(smtp.Mails[1]));
             }
         }
 
@@ -231,21 +187,14 @@ namespace PCLink7.Tests
                     s.Pop3NumberAlm = pop.Port;
                     s.MailInterval = 1;
                 }));
-                try
-                {
-                    // The minute of the alarm timer is shortened to a second.
-                    AppHost.Ui(() => ((System.Threading.Timer)MailTests.Field(AlarmManage.Instance, "timer")).Change(1000, 1000));
-                    MailTests.Serve(Five);
-                    Assert.True(AppHost.WaitFor(() => AlarmManage.Instance.getUpperAlarmCount(0) == 1));
-                    MailTests.Serve(One);
-                    Assert.True(AppHost.WaitFor(() => Regex.IsMatch(Bodies(smtp), "Start OVER,5.000,V\n(.|\n)*Stop  OVER,1.000,V\n"), 15000));
-                    Assert.True(pop.Logins >= 1);
-                    Assert.Contains("Serial No. CH1:10701\n", Bodies(smtp));
-                }
-                finally
-                {
-                    Off();
-                }
+                // The minute of the alarm timer is shortened to a second.
+                AppHost.Ui(() => ((System.Threading.Timer)MailTests.Field(AlarmManage.Instance, "timer")).Change(1000, 1000));
+                MailTests.Serve(Five);
+                Assert.True(AppHost.WaitFor(() => AlarmManage.Instance.getUpperAlarmCount(0) == 1));
+                MailTests.Serve(One);
+                Assert.True(AppHost.WaitFor(() => Regex.IsMatch(Bodies(smtp), "Start OVER,5.000,V\n(.|\n)*Stop  OVER,1.000,V\n"), 15000));
+                Assert.True(pop.Logins >= 1);
+                Assert.Contains("Serial No. CH1:10701\n", Bodies(smtp));
             }
         }
 
@@ -304,7 +253,6 @@ namespace PCLink7.Tests
             }
             finally
             {
-                Off();
                 Environment.SetEnvironmentVariable("HOME", home);
             }
         }

@@ -241,28 +241,16 @@ namespace PCLink7.Tests
                     // Small temp files, so that the rows of one mail come from several files.
                     SettingData.Instance.MaxDataLinesNum = 4;
                 });
-                try
-                {
-                    // The minute of the interval is shortened to a second.
-                    AppHost.Ui(() => ((System.Threading.Timer)Field(Field(AppHost.Main, "sendMailer"), "timer")).Change(1000, 1000));
-                    Assert.True(AppHost.WaitFor(() => smtp.Mails.Count >= 3, 20000));
-                    End();
-                    int sent = smtp.Mails.Count;
-                    long total = AppHost.Ui(() => MeasureData.Instance.TotalDataNum);
-                    Assert.True(AppHost.WaitFor(() => Rows(smtp.Mails).Count >= total));
-                    Assert.Equal(Enumerable.Range(1, (int)total), Rows(smtp.Mails));
-                    Assert.All(smtp.Mails, m => Assert.Contains("Subject: PCLink7 Measuring data", m));
-                    Assert.Contains("Rows follow\n1,", SmtpPeer.Body(smtp.Mails[0]));
-                }
-                finally
-                {
-                    AppHost.Ui(() =>
-                    {
-                        SettingData.Instance.BIsTransMailValid = false;
-                        SettingData.Instance.IsAddInfDataNum = false;
-                        SettingData.Instance.MaxDataLinesNum = 65000;
-                    });
-                }
+                // The minute of the interval is shortened to a second.
+                AppHost.Ui(() => ((System.Threading.Timer)Field(Field(AppHost.Main, "sendMailer"), "timer")).Change(1000, 1000));
+                Assert.True(AppHost.WaitFor(() => smtp.Mails.Count >= 3, 20000));
+                End();
+                int sent = smtp.Mails.Count;
+                long total = AppHost.Ui(() => MeasureData.Instance.TotalDataNum);
+                Assert.True(AppHost.WaitFor(() => Rows(smtp.Mails).Count >= total));
+                Assert.Equal(Enumerable.Range(1, (int)total), Rows(smtp.Mails));
+                Assert.All(smtp.Mails, m => Assert.Contains("Subject: PCLink7 Measuring data", m));
+                Assert.Contains("Rows follow\n1,", SmtpPeer.Body(smtp.Mails[0]));
             }
         }
 
@@ -280,31 +268,19 @@ namespace PCLink7.Tests
                     SettingData.Instance.IsAddInfDataNum = true;
                     FormsInfo.Instance.MainForm.mailButtonUpdate();
                 });
-                try
-                {
-                    Button send = AppHost.Ui(() => Find<Button>(AppHost.Main, "buttonMail"));
-                    Assert.True(AppHost.Ui(() => send.Visible));
-                    Assert.True(AppHost.WaitFor(() => MeasureData.Instance.TotalDataNum >= 3));
-                    AppHost.Pump(1000);
-                    Assert.Empty(smtp.Mails);
-                    AppHost.Ui(() => send.PerformClick());
-                    Assert.True(AppHost.WaitFor(() => smtp.Mails.Count == 1));
-                    Assert.True(Rows(smtp.Mails).Count >= 3);
-                    End();
-                    long total = AppHost.Ui(() => MeasureData.Instance.TotalDataNum);
-                    Assert.True(AppHost.WaitFor(() => smtp.Mails.Count == 2));
-                    Assert.Equal(Enumerable.Range(1, (int)total), Rows(smtp.Mails));
-                    Assert.Equal(2, pop.Logins);
-                }
-                finally
-                {
-                    AppHost.Ui(() =>
-                    {
-                        SettingData.Instance.BIsTransMailValid = false;
-                        SettingData.Instance.IsAddInfDataNum = false;
-                        FormsInfo.Instance.MainForm.mailButtonUpdate();
-                    });
-                }
+                Button send = AppHost.Ui(() => Find<Button>(AppHost.Main, "buttonMail"));
+                Assert.True(AppHost.Ui(() => send.Visible));
+                Assert.True(AppHost.WaitFor(() => MeasureData.Instance.TotalDataNum >= 3));
+                AppHost.Pump(1000);
+                Assert.Empty(smtp.Mails);
+                AppHost.Ui(() => send.PerformClick());
+                Assert.True(AppHost.WaitFor(() => smtp.Mails.Count == 1));
+                Assert.True(Rows(smtp.Mails).Count >= 3);
+                End();
+                long total = AppHost.Ui(() => MeasureData.Instance.TotalDataNum);
+                Assert.True(AppHost.WaitFor(() => smtp.Mails.Count == 2));
+                Assert.Equal(Enumerable.Range(1, (int)total), Rows(smtp.Mails));
+                Assert.Equal(2, pop.Logins);
             }
         }
 
@@ -331,30 +307,19 @@ namespace PCLink7.Tests
             string[] missing = { "MailAddress", "SendAddress", "SendMailServer" };
             string[] box = { "textBoxAddress5", "textBoxSend", "textBoxServer" };
             string[] text = { "data@example.com", "pclink@example.com", "127.0.0.1" };
-            try
+            for (int i = 0; i < missing.Length; i++)
             {
-                for (int i = 0; i < missing.Length; i++)
-                {
-                    lock (AppHost.Messages) AppHost.Messages.Clear();
-                    AppHost.Ui(() => Find<Button>(form, "buttonOk").PerformClick());
-                    lock (AppHost.Messages) Assert.Equal(ResourceMng.Instance.resMgr.GetString(missing[i]) + ResourceMng.Instance.resMgr.GetString("IsntSet"), AppHost.Messages.Single());
-                    Assert.True(AppHost.Ui(() => form.Visible));
-                    AppHost.Ui(() => Find<TextBox>(form, box[i]).Text = text[i]);
-                }
+                lock (AppHost.Messages) AppHost.Messages.Clear();
                 AppHost.Ui(() => Find<Button>(form, "buttonOk").PerformClick());
-                Assert.True(AppHost.WaitFor(() => !form.Visible));
-                var s = SettingData.Instance;
-                Assert.Equal((true, "data@example.com", "pclink@example.com", "127.0.0.1", 2), (s.BIsTransMailValid, s.TransMailAddresses[4], s.TransSendAddress, s.TransMailSendServer, s.TransMailUnit));
-                Assert.True(AppHost.Ui(() => Find<Button>(main, "buttonMail").Visible));
+                lock (AppHost.Messages) Assert.Equal(ResourceMng.Instance.resMgr.GetString(missing[i]) + ResourceMng.Instance.resMgr.GetString("IsntSet"), AppHost.Messages.Single());
+                Assert.True(AppHost.Ui(() => form.Visible));
+                AppHost.Ui(() => Find<TextBox>(form, box[i]).Text = text[i]);
             }
-            finally
-            {
-                AppHost.Ui(() =>
-                {
-                    SettingData.Instance.BIsTransMailValid = false;
-                    FormsInfo.Instance.MainForm.mailButtonUpdate();
-                });
-            }
+            AppHost.Ui(() => Find<Button>(form, "buttonOk").PerformClick());
+            Assert.True(AppHost.WaitFor(() => !form.Visible));
+            var s = SettingData.Instance;
+            Assert.Equal((true, "data@example.com", "pclink@example.com", "127.0.0.1", 2), (s.BIsTransMailValid, s.TransMailAddresses[4], s.TransSendAddress, s.TransMailSendServer, s.TransMailUnit));
+            Assert.True(AppHost.Ui(() => Find<Button>(main, "buttonMail").Visible));
         }
 
         [Fact]
