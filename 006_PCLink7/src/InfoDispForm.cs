@@ -207,7 +207,7 @@ namespace PCLink7
             {
                 return;
             }
-            dataGridView1.RowTemplate.Height = 15;
+            dataGridView1.RowTemplate.Height = 18;
             dataGridView1.RowHeadersVisible = false;
             dataGridView1.ColumnHeadersVisible = false;
             // RowTemplate.Height applies only to rows created after it is set, so it is set before
@@ -289,7 +289,7 @@ namespace PCLink7
             {
                 return;
             }
-            dataGridView1.RowTemplate.Height = 15;
+            dataGridView1.RowTemplate.Height = 18;
             dataGridView1.RowHeadersVisible = false;
             dataGridView1.ColumnHeadersVisible = false;
             // Settings layout has fixed rows: 0 interval, 1 relative, 2 upper limit, 3 lower
@@ -506,7 +506,7 @@ namespace PCLink7
         // カーソル表示のグリッドを設定
         public void displayCursorInfo()
         {
-            dataGridView1.RowTemplate.Height = 15;
+            dataGridView1.RowTemplate.Height = 18;
             dataGridView1.RowHeadersVisible = false;
             dataGridView1.ColumnHeadersVisible = false;
             // Cursor layout: row 0 holds the A, B and A-B titles, row 1 is time, and rows 2 onward
