@@ -634,13 +634,16 @@ namespace PCLink7 {
         }
     }
 
+    /// <summary>
+    /// RANGE_OUT is 3, the combined-count "Range" case of the information window.
+    /// </summary>
     public class AlarmMethodProvider {
         public enum Method {
             INVALID = 0,
             LESS_THAN = 1,
             MORE_THAN = 2,
-            RANGE_IN = 3,
-            RANGE_OUT = 4,
+            RANGE_OUT = 3,
+            RANGE_IN = 4,
         }
     }
 
