@@ -277,6 +277,7 @@ namespace PCLink7
             toolStripButtonPause.Enabled = true;
             toolStripButtonEnd.Enabled = true;
             toolStripButtonDel.Enabled = false;
+            followUser();
             updateManualButton();
             bIsFollow = true;
             setTitle();
@@ -293,6 +294,7 @@ namespace PCLink7
             toolStripButtonStart.Enabled = true;
             toolStripButtonPause.Enabled = false;
             toolStripButtonEnd.Enabled = true;
+            followUser();
             updateManualButton();
         }
 
@@ -304,6 +306,7 @@ namespace PCLink7
             toolStripButtonStart.Enabled = SettingData.Instance.isValidDevice() && DeviceInfoMng.Instance.isValidDevice();
             toolStripButtonPause.Enabled = false;
             toolStripButtonEnd.Enabled = false;
+            followUser();
             bIsCursorInhibited = false;
             toolStripButtonCursor.Enabled = true;
             updateManualButton();
@@ -389,6 +392,19 @@ namespace PCLink7
         public void setStartButtonEnable(bool b)
         {
             toolStripButtonStart.Enabled = b;
+            followUser();
+        }
+
+        /// <summary>
+        /// Start, Pause and End stay off for the operations the selected user may not use
+        /// (UserManage; Delete follows it through MeasureOperate.updateDelete).
+        /// </summary>
+        private void followUser()
+        {
+            bool[] off = UserManage.Instance.BIsDisables;
+            toolStripButtonStart.Enabled &= !off[USER.ITEM_START];
+            toolStripButtonPause.Enabled &= !off[USER.ITEM_PAUSE];
+            toolStripButtonEnd.Enabled &= !off[USER.ITEM_END];
         }
 
         public bool isReturnScaleButtonEnable()
@@ -424,6 +440,7 @@ namespace PCLink7
             if (MeasureState.Instance.State != MeasureState.STATE.MEASURING)
             {
                 toolStripButtonStart.Enabled = b;
+                followUser();
             }
         }
         #endregion

@@ -77,6 +77,11 @@ namespace PCLink7
                 !BIsDisables[(int)UserOrder.DISPLAY],
                 !BIsDisables[(int)UserOrder.MEASURE],
                 !BIsDisables[(int)UserOrder.SETTINGS]);
+            // The graph's Start button follows the new restriction.
+            if (FormsInfo.Instance.GraphForm != null)
+            {
+                FormsInfo.Instance.GraphForm.updateGuiForDevive(SettingData.Instance.isValidDevice() & DeviceInfoMng.Instance.isValidDevice());
+            }
         }
     }
 }
