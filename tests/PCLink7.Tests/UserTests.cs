@@ -137,6 +137,26 @@ namespace PCLink7.Tests
         }
 
         [Fact]
+        public void GraphStartFollowsTheRestrictedUser()
+        {
+            AppHost.Ui(() =>
+            {
+                SettingData.Instance.DeviceArray[0].serialNumber = 10001;
+                SettingData.Instance.DeviceArray[0].chNumber = 0;
+                SettingData.Instance.DeviceArray[0].dmmModel = MODEL.PC773;
+                SettingData.Instance.DeviceArray[0].bIsValid = true;
+                System.IO.File.WriteAllText(AppHost.MeterFile, "meter 0773 10001\nlive 00 31 32 33 34 35 3B 30 31 38 0D 0A\n");
+            });
+            Func<bool> start = () => AppHost.Ui(() => { AppHost.Main.updateMeasGui(); return FormsInfo.Instance.GraphForm.toolStripButtonStart.Enabled; });
+            Assert.True(AppHost.WaitFor(() => DeviceInfoMng.Instance.getHandle(10001) != (IntPtr)(-1)));
+            Assert.True(start());
+            MenuDriver.Run("toolStripMenuItemRestrictUser", MenuDriver.Password(PASSWORD.DEFAULT), Restrict(1, USER.ITEM_START));
+            Assert.False(start());
+            MenuDriver.Run("toolStripMenuItemRestrictUser", MenuDriver.Password(PASSWORD.DEFAULT), Restrict(0));
+            Assert.True(start());
+        }
+
+        [Fact]
         public void WrongPasswordIsRefused()
         {
             var messages = MenuDriver.Run("toolStripMenuItemRestrictUser", MenuDriver.Password("wrong"),
