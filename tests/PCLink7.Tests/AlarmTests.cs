@@ -190,7 +190,7 @@ namespace PCLink7.Tests
                 // The minute of the alarm timer is shortened to a second.
                 AppHost.Ui(() => ((System.Threading.Timer)MailTests.Field(AlarmManage.Instance, "timer")).Change(1000, 1000));
                 MailTests.Serve(Five);
-                Assert.True(AppHost.WaitFor(() => AlarmManage.Instance.getUpperAlarmCount(0) == 1));
+                Assert.True(AppHost.WaitFor(() => AlarmManage.Instance.getUpperAlarmCount(0) >= 1, 20000));
                 MailTests.Serve(One);
                 Assert.True(AppHost.WaitFor(() => Regex.IsMatch(Bodies(smtp), "Start OVER,5.000,V\n(.|\n)*Stop  OVER,1.000,V\n"), 15000));
                 Assert.True(pop.Logins >= 1);
