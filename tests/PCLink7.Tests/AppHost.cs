@@ -159,6 +159,14 @@ namespace PCLink7.Tests
         }
 
         /// <summary>
+        /// The control of that name inside c, at any depth.
+        /// </summary>
+        public static T Find<T>(Control c, string name) where T : Control
+        {
+            return (T)c.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
         /// Runs a on the UI thread and waits for it.
         /// </summary>
         public static void Ui(Action a)

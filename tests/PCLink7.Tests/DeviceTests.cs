@@ -79,11 +79,6 @@ namespace PCLink7.Tests
             return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "DetectedDeviceForm" && f.Visible);
         }
 
-        static T Find<T>(Form f, string name) where T : Control
-        {
-            return (T)f.Controls.Find(name, true).Single();
-        }
-
         static DeviceInfo[] Scan()
         {
             DeviceScanner scanner = new UsbFactory().createDeviceScanner("PCLink7.CommonDeviceScanner");
@@ -239,9 +234,9 @@ namespace PCLink7.Tests
             AppHost.OnDialog = f => f.Name == "DeviceForm" && (device = f) != null;
             try
             {
-                AppHost.Main.BeginInvoke((Action)(() => Find<Button>(Detected(), "buttonOk").PerformClick()));
+                AppHost.Main.BeginInvoke((Action)(() => AppHost.Find<Button>(Detected(), "buttonOk").PerformClick()));
                 Assert.True(AppHost.WaitFor(() => device != null));
-                AppHost.Ui(() => Find<Button>(device, "buttonOk").PerformClick());
+                AppHost.Ui(() => AppHost.Find<Button>(device, "buttonOk").PerformClick());
                 Assert.True(AppHost.WaitFor(() => device.IsDisposed && Detected() == null));
             }
             finally
@@ -259,7 +254,7 @@ namespace PCLink7.Tests
             UseMeters(PC773, PC20);
             File.WriteAllText(AppHost.MeterFile, PC773);
             Assert.True(AppHost.WaitFor(() => Detected() != null));
-            string text = AppHost.Ui(() => Find<Label>(Detected(), "label1").Text);
+            string text = AppHost.Ui(() => AppHost.Find<Label>(Detected(), "label1").Text);
             Assert.StartsWith(ResourceMng.Instance.resMgr.GetString("FindingDevices"), text);
 
             File.WriteAllText(AppHost.MeterFile, PC773 + PC20);
@@ -279,24 +274,24 @@ namespace PCLink7.Tests
                 AppHost.Main.BeginInvoke((Action)(() => menu.PerformClick()));
                 Assert.True(AppHost.WaitFor(() => device != null));
                 var rows = AppHost.Ui(() => new[] { 0, 1 }.Select(i =>
-                    Find<Label>(device, "labelModel" + i).Text + " " + Find<Label>(device, "labelSerial" + i).Text + " "
-                    + Find<ComboBox>(device, "comboBoxCh" + i).SelectedIndex).ToArray());
+                    AppHost.Find<Label>(device, "labelModel" + i).Text + " " + AppHost.Find<Label>(device, "labelSerial" + i).Text + " "
+                    + AppHost.Find<ComboBox>(device, "comboBoxCh" + i).SelectedIndex).ToArray());
                 Assert.Equal(new[] { "PC773 10001 0", "PC20 10004 1" }, rows);
 
                 lock (AppHost.Messages) AppHost.Messages.Clear();
                 AppHost.Ui(() =>
                 {
-                    Find<ComboBox>(device, "comboBoxCh1").SelectedIndex = 0;
-                    Find<Button>(device, "buttonOk").PerformClick();
+                    AppHost.Find<ComboBox>(device, "comboBoxCh1").SelectedIndex = 0;
+                    AppHost.Find<Button>(device, "buttonOk").PerformClick();
                 });
                 Assert.Equal(new[] { ResourceMng.Instance.resMgr.GetString("ChIsRepeatedChMustIsDiffrentFromOne") }, AppHost.Messages);
                 Assert.False(device.IsDisposed);
 
                 AppHost.Ui(() =>
                 {
-                    Find<ComboBox>(device, "comboBoxCh1").SelectedIndex = 2;
-                    Find<CheckBox>(device, "checkBoxValid1").Checked = false;
-                    Find<Button>(device, "buttonOk").PerformClick();
+                    AppHost.Find<ComboBox>(device, "comboBoxCh1").SelectedIndex = 2;
+                    AppHost.Find<CheckBox>(device, "checkBoxValid1").Checked = false;
+                    AppHost.Find<Button>(device, "buttonOk").PerformClick();
                 });
                 Assert.True(AppHost.WaitFor(() => device.IsDisposed));
             }

@@ -23,24 +23,6 @@ namespace PCLink7.Tests
             get { return FormsInfo.Instance.GraphForm; }
         }
 
-        static void MenuClick(string field)
-        {
-            ((ToolStripMenuItem)typeof(MainForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance)
-                .GetValue(AppHost.Main)).PerformClick();
-        }
-
-        static void OnFileDialog(string path, string button)
-        {
-            AppHost.OnDialog = f =>
-            {
-                if (!f.GetType().Name.Contains("DialogForm")) return false;
-                AppHost.OnDialog = null;
-                f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = path;
-                f.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
-                return true;
-            };
-        }
-
         /// <summary>
         /// Measures the PC773 on CH1 from the graph's Start button until rows are recorded, then
         /// ends; returns the data list's rows.
@@ -137,8 +119,8 @@ namespace PCLink7.Tests
                 File.WriteAllText(path, "10:00:00,12.345,DCV\r\n" + string.Join("\r\n", c.Item1));
                 lock (AppHost.Messages) AppHost.Messages.Clear();
                 AppHost.Answer = DialogResult.OK;
-                OnFileDialog(path, "Open");
-                AppHost.Ui(() => MenuClick("toolStripMenuItemOpen"));
+                GraphTests.OnFileDialog(path, "Open");
+                AppHost.Ui(() => GraphTests.MenuClick("toolStripMenuItemOpen"));
                 Assert.Contains(AppHost.Messages, m => m != null && m.EndsWith(ResourceMng.Instance.resMgr.GetString(c.Item2)));
                 Assert.NotEqual(MeasureState.STATE.FILE_LOAD, AppHost.Ui(() => MeasureState.Instance.State));
             }
@@ -149,16 +131,16 @@ namespace PCLink7.Tests
         {
             Run(2);
             string path = Path.Combine(AppHost.Home, "graph.png");
-            OnFileDialog(path, "Save");
-            AppHost.Ui(() => MenuClick("toolStripMenuItemSaveGraph"));
+            GraphTests.OnFileDialog(path, "Save");
+            AppHost.Ui(() => GraphTests.MenuClick("toolStripMenuItemSaveGraph"));
             Size size = AppHost.Ui(() => Graph.getGraphImage().Size);
             using (Image saved = Image.FromFile(path))
             {
                 Assert.Equal(ImageFormat.Png, saved.RawFormat);
                 Assert.Equal(size, saved.Size);
             }
-            OnFileDialog(path, "Open");
-            AppHost.Ui(() => MenuClick("toolStripMenuItemOpenGraph"));
+            GraphTests.OnFileDialog(path, "Open");
+            AppHost.Ui(() => GraphTests.MenuClick("toolStripMenuItemOpenGraph"));
             Assert.True(AppHost.WaitFor(() => Application.OpenForms.OfType<ImageForm>().Any(f => f.Visible && f.Text == "graph.png")));
         }
 

@@ -118,7 +118,7 @@ namespace PCLink7.Tests
             AppHost.Ui(() => Graph.toolStripButtonEnd.PerformClick());
         }
 
-        static void MenuClick(string field)
+        internal static void MenuClick(string field)
         {
             var item = (ToolStripMenuItem)typeof(MainForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance)
                 .GetValue(FormsInfo.Instance.MainForm);
@@ -142,14 +142,9 @@ namespace PCLink7.Tests
             };
         }
 
-        static T Find<T>(Control f, string name) where T : Control
-        {
-            return (T)f.Controls.Find(name, true).Single();
-        }
-
         static DataGridView InfoGrid()
         {
-            return Find<DataGridView>(FormsInfo.Instance.InfoDispForm, "dataGridView1");
+            return AppHost.Find<DataGridView>(FormsInfo.Instance.InfoDispForm, "dataGridView1");
         }
 
         static string ListText()
@@ -264,9 +259,9 @@ namespace PCLink7.Tests
         {
             OnDialog<IntervalForm>(f =>
             {
-                Find<RadioButton>(f, "radioButton2").Checked = true;
-                Find<NumericUpDown>(f, "numericUpDownValue").Value = 3;
-                Find<Button>(f, "buttonOk").PerformClick();
+                AppHost.Find<RadioButton>(f, "radioButton2").Checked = true;
+                AppHost.Find<NumericUpDown>(f, "numericUpDownValue").Value = 3;
+                AppHost.Find<Button>(f, "buttonOk").PerformClick();
             });
             AppHost.Ui(() => MenuClick("toolStripMenuItemInterval"));
             Assert.Equal(2, SettingData.Instance.IntervalUnit);
@@ -285,7 +280,7 @@ namespace PCLink7.Tests
             {
                 MessageForm f = message();
                 Assert.EndsWith(" CH:1", f.Text);
-                Find<Button>(f, "buttonOk").PerformClick();
+                AppHost.Find<Button>(f, "buttonOk").PerformClick();
                 Assert.Equal(MeasureState.STATE.MEASURING, MeasureState.Instance.State);
             });
             // Closed, it lets the next loss of the meter open a new one.
@@ -475,7 +470,7 @@ namespace PCLink7.Tests
                 texts[1].Text = "0";
                 units[0].SelectedIndex = 1;
                 units[1].SelectedIndex = 1;
-                Find<Button>(f, "buttonOk").PerformClick();
+                AppHost.Find<Button>(f, "buttonOk").PerformClick();
             });
             AppHost.Ui(() => Graph.toolStripMenuItemYFixed.PerformClick());
             Assert.True(SettingData.Instance.BIsYFixed);
@@ -520,7 +515,7 @@ namespace PCLink7.Tests
         /// Gives path to the next file dialog (Mono's dialog form: its unnamed file name box and
         /// its accept button).
         /// </summary>
-        static void OnFileDialog(string path, string button)
+        internal static void OnFileDialog(string path, string button)
         {
             AppHost.OnDialog = f =>
             {
@@ -577,14 +572,14 @@ namespace PCLink7.Tests
             int before = AppHost.Messages.Count;
             OnDialog<FindForm>(f =>
             {
-                Find<TextBox>(f, "textBoxFind").Text = "12.34,";
-                Find<Button>(f, "buttonFind").PerformClick();
+                AppHost.Find<TextBox>(f, "textBoxFind").Text = "12.34,";
+                AppHost.Find<Button>(f, "buttonFind").PerformClick();
                 selected = FormsInfo.Instance.DataListForm.richTextBoxValue.SelectedText;
-                Find<TextBox>(f, "textBoxFind").Text = "99.99";
+                AppHost.Find<TextBox>(f, "textBoxFind").Text = "99.99";
                 // Clicked after this dialog handler returns, so that its message box is answered.
                 f.BeginInvoke(new Action(() =>
                 {
-                    Find<Button>(f, "buttonFind").PerformClick();
+                    AppHost.Find<Button>(f, "buttonFind").PerformClick();
                     f.Close();
                 }));
             });

@@ -212,11 +212,6 @@ namespace PCLink7.Tests
             return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
         }
 
-        static T Find<T>(Control c, string name) where T : Control
-        {
-            return (T)c.Controls.Find(name, true).Single();
-        }
-
         /// <summary>
         /// The numbered rows (IsAddInfDataNum) in the bodies of the mails.
         /// </summary>
@@ -268,7 +263,7 @@ namespace PCLink7.Tests
                     SettingData.Instance.IsAddInfDataNum = true;
                     FormsInfo.Instance.MainForm.mailButtonUpdate();
                 });
-                Button send = AppHost.Ui(() => Find<Button>(AppHost.Main, "buttonMail"));
+                Button send = AppHost.Ui(() => AppHost.Find<Button>(AppHost.Main, "buttonMail"));
                 Assert.True(AppHost.Ui(() => send.Visible));
                 Assert.True(AppHost.WaitFor(() => MeasureData.Instance.TotalDataNum >= 3));
                 AppHost.Pump(1000);
@@ -301,8 +296,8 @@ namespace PCLink7.Tests
             Assert.True(AppHost.WaitFor(() => (form = Application.OpenForms.OfType<MeasMailForm>().FirstOrDefault(f => f.Visible)) != null));
             AppHost.Ui(() =>
             {
-                Find<CheckBox>(form, "checkBoxValid").Checked = true;
-                Find<RadioButton>(form, "radioButtonManual").Checked = true;
+                AppHost.Find<CheckBox>(form, "checkBoxValid").Checked = true;
+                AppHost.Find<RadioButton>(form, "radioButtonManual").Checked = true;
             });
             string[] missing = { "MailAddress", "SendAddress", "SendMailServer" };
             string[] box = { "textBoxAddress5", "textBoxSend", "textBoxServer" };
@@ -310,16 +305,16 @@ namespace PCLink7.Tests
             for (int i = 0; i < missing.Length; i++)
             {
                 lock (AppHost.Messages) AppHost.Messages.Clear();
-                AppHost.Ui(() => Find<Button>(form, "buttonOk").PerformClick());
+                AppHost.Ui(() => AppHost.Find<Button>(form, "buttonOk").PerformClick());
                 lock (AppHost.Messages) Assert.Equal(ResourceMng.Instance.resMgr.GetString(missing[i]) + ResourceMng.Instance.resMgr.GetString("IsntSet"), AppHost.Messages.Single());
                 Assert.True(AppHost.Ui(() => form.Visible));
-                AppHost.Ui(() => Find<TextBox>(form, box[i]).Text = text[i]);
+                AppHost.Ui(() => AppHost.Find<TextBox>(form, box[i]).Text = text[i]);
             }
-            AppHost.Ui(() => Find<Button>(form, "buttonOk").PerformClick());
+            AppHost.Ui(() => AppHost.Find<Button>(form, "buttonOk").PerformClick());
             Assert.True(AppHost.WaitFor(() => !form.Visible));
             var s = SettingData.Instance;
             Assert.Equal((true, "data@example.com", "pclink@example.com", "127.0.0.1", 2), (s.BIsTransMailValid, s.TransMailAddresses[4], s.TransSendAddress, s.TransMailSendServer, s.TransMailUnit));
-            Assert.True(AppHost.Ui(() => Find<Button>(main, "buttonMail").Visible));
+            Assert.True(AppHost.Ui(() => AppHost.Find<Button>(main, "buttonMail").Visible));
         }
 
         [Fact]

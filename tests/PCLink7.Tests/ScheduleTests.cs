@@ -152,12 +152,12 @@ namespace PCLink7.Tests
             DateTime now = DateTime.Now;
             Action<Form, int, int, int, int> enter = (f, startDay, endDay, startMinute, endMinute) =>
             {
-                MenuDriver.Find<CheckBox>(f, "checkBoxValid").Checked = true;
-                MenuDriver.Find<CheckBox>(f, "checkBoxEveryday").Checked = false;
-                MenuDriver.Find<DateTimePicker>(f, "dateTimePickerStartDate").Value = now.AddDays(startDay);
-                MenuDriver.Find<DateTimePicker>(f, "dateTimePickerEndDate").Value = now.AddDays(endDay);
-                MenuDriver.Find<DateTimePicker>(f, "dateTimePickerStartTime").Value = now.AddMinutes(startMinute);
-                MenuDriver.Find<DateTimePicker>(f, "dateTimePickerEndTime").Value = now.AddMinutes(endMinute);
+                AppHost.Find<CheckBox>(f, "checkBoxValid").Checked = true;
+                AppHost.Find<CheckBox>(f, "checkBoxEveryday").Checked = false;
+                AppHost.Find<DateTimePicker>(f, "dateTimePickerStartDate").Value = now.AddDays(startDay);
+                AppHost.Find<DateTimePicker>(f, "dateTimePickerEndDate").Value = now.AddDays(endDay);
+                AppHost.Find<DateTimePicker>(f, "dateTimePickerStartTime").Value = now.AddMinutes(startMinute);
+                AppHost.Find<DateTimePicker>(f, "dateTimePickerEndTime").Value = now.AddMinutes(endMinute);
                 MenuDriver.Click(f, "buttonOk");
             };
             AppHost.Ui(() => SettingData.Instance.BIsScheduleValid = false);

@@ -12,11 +12,6 @@ namespace PCLink7.Tests
     /// </summary>
     static class MenuDriver
     {
-        public static T Find<T>(Control c, string name) where T : Control
-        {
-            return (T)c.Controls.Find(name, true).Single();
-        }
-
         /// <summary>
         /// The main menu's item of that name, at any depth.
         /// </summary>
@@ -33,7 +28,7 @@ namespace PCLink7.Tests
 
         public static void Click(Form f, string button)
         {
-            Find<Button>(f, button).PerformClick();
+            AppHost.Find<Button>(f, button).PerformClick();
         }
 
         /// <summary>
@@ -77,7 +72,7 @@ namespace PCLink7.Tests
 
         public static Tuple<Type, Action<Form>> Password(string password)
         {
-            return On<PasswordForm>(f => { Find<TextBox>(f, "textBoxPassword").Text = password; Click(f, "buttonOk"); });
+            return On<PasswordForm>(f => { AppHost.Find<TextBox>(f, "textBoxPassword").Text = password; Click(f, "buttonOk"); });
         }
 
         public static string Text(string key)
@@ -96,8 +91,8 @@ namespace PCLink7.Tests
         {
             return MenuDriver.On<RestrictUserForm>(f =>
             {
-                MenuDriver.Find<RadioButton>(f, "radioButtonUser" + user).Checked = true;
-                foreach (int i in items) MenuDriver.Find<CheckBox>(f, "checkBoxUser" + user + "Item" + i).Checked = true;
+                AppHost.Find<RadioButton>(f, "radioButtonUser" + user).Checked = true;
+                foreach (int i in items) AppHost.Find<CheckBox>(f, "checkBoxUser" + user + "Item" + i).Checked = true;
                 MenuDriver.Click(f, "buttonOk");
             });
         }
@@ -169,9 +164,9 @@ namespace PCLink7.Tests
         {
             Action<Form, string, string, string> enter = (f, now, nw, confirm) =>
             {
-                MenuDriver.Find<TextBox>(f, "textBoxNow").Text = now;
-                MenuDriver.Find<TextBox>(f, "textBoxNew").Text = nw;
-                MenuDriver.Find<TextBox>(f, "textBoxConfirm").Text = confirm;
+                AppHost.Find<TextBox>(f, "textBoxNow").Text = now;
+                AppHost.Find<TextBox>(f, "textBoxNew").Text = nw;
+                AppHost.Find<TextBox>(f, "textBoxConfirm").Text = confirm;
                 MenuDriver.Click(f, "buttonOk");
             };
             try
