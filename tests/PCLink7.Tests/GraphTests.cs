@@ -120,9 +120,13 @@ namespace PCLink7.Tests
 
         internal static void MenuClick(string field)
         {
-            var item = (ToolStripMenuItem)typeof(MainForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance)
+            MenuItem(field).PerformClick();
+        }
+
+        static ToolStripMenuItem MenuItem(string field)
+        {
+            return (ToolStripMenuItem)typeof(MainForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance)
                 .GetValue(FormsInfo.Instance.MainForm);
-            item.PerformClick();
         }
 
         /// <summary>
@@ -362,6 +366,76 @@ namespace PCLink7.Tests
                     }
                 });
             }
+        }
+
+        [Fact]
+        public void ExcelFormatFoldsThePrefixIntoTheValue()
+        {
+            // 5.678 kOhm
+            const string kOhm = "meter 0773 10001\nlive 00 32 35 36 37 38 33 30 30 30 0D 0A\n";
+            Func<string, string> row = value => ListText().Split('\n').Select(l => l.TrimEnd('\r')).FirstOrDefault(l => l.Contains(value));
+            Measure(0, null, kOhm);
+            Assert.True(AppHost.WaitFor(() => row(",12.34,DCV") != null));
+            Assert.EndsWith(",5.678,kOM,12.34,DCV,,", row(",12.34,DCV"));
+            AppHost.Ui(() => MenuClick("toolStripMenuItemExcel"));
+            try
+            {
+                Measure(0, null, kOhm);
+                Assert.True(AppHost.WaitFor(() => row(",DCV") != null));
+                Assert.EndsWith(",5.678E+03,OM,1.234E+01,DCV,,", row(",DCV"));
+            }
+            finally
+            {
+                End();
+                AppHost.Ui(() => MenuClick("toolStripMenuItemDmm"));
+            }
+        }
+
+        [Fact]
+        public void DataListScrollsBackThroughTheTempFile()
+        {
+            Measure(1, () => SettingData.Instance.IsAddInfDataNum = true);
+            // More rows than the list keeps, handed on as MeasureManageThread hands its snapshots.
+            MethodInfo getData = typeof(MainForm).GetMethod("getDataOnInterval", BindingFlags.NonPublic | BindingFlags.Instance);
+            AppHost.Ui(() =>
+            {
+                ValueInfo[] values = Enumerable.Range(0, SettingData.DeviceMax).Select(i => new ValueInfo(MeasureData.Instance.getRcvValue(i))).ToArray();
+                for (int i = 0; i < 3300; i++)
+                {
+                    getData.Invoke(FormsInfo.Instance.MainForm, new object[] { values, DateTime.Now });
+                }
+            });
+            End();
+            DataListForm list = FormsInfo.Instance.DataListForm;
+            AppHost.Ui(() =>
+            {
+                Assert.DoesNotContain(list.richTextBoxValue.Lines, l => l.StartsWith("1,"));
+                AppHost.Find<VScrollBar>(list, "vScrollBar").Value = 0;
+                list.openFindForm(new KeyEventArgs(Keys.PageUp));
+                Assert.StartsWith("1,", list.richTextBoxValue.Lines[0]);
+                Assert.StartsWith("2,", list.richTextBoxValue.Lines[1]);
+            });
+        }
+
+        [Fact]
+        public void VirtualDisplayOfAChannelShowsItsMetersReading()
+        {
+            Measure(1);
+            ToolStripMenuItem virtualMenu = MenuItem("toolStripMenuItemVirtual");
+            Action click = () => AppHost.Ui(() =>
+            {
+                virtualMenu.ShowDropDown();
+                Assert.True(MenuItem("toolStripMenuItemVirtual2").Enabled);
+                MenuClick("toolStripMenuItemVirtual2");
+                virtualMenu.HideDropDown();
+            });
+            click();
+            VirtualDisplayPC7x0Form display = AppHost.Ui(() => Application.OpenForms.OfType<VirtualDisplayPC7x0Form>().Single());
+            byte[] frame = PC700.Split('\n')[1].Substring(5).Split(' ').Select(b => Convert.ToByte(b, 16)).ToArray();
+            FieldInfo shown = typeof(VirtualDisplayPC7x0Form).GetField("saveData", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.True(AppHost.WaitFor(() => ((byte[])shown.GetValue(display)).Take(frame.Length).SequenceEqual(frame)), BitConverter.ToString((byte[])shown.GetValue(display)) + " " + BitConverter.ToString(frame));
+            click();
+            Assert.True(display.IsDisposed);
         }
 
         [Fact]
