@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
@@ -144,31 +145,85 @@ namespace PCLink7.Tests
             Assert.True(AppHost.WaitFor(() => Application.OpenForms.OfType<ImageForm>().Any(f => f.Visible && f.Text == "graph.png")));
         }
 
-        [Fact]
-        public void PrintPage_DrawsTheGraphPictureTitleAndYText()
+        /// <summary>
+        /// Runs a tool of the system (xclip, pdftotext) and returns what it printed.
+        /// </summary>
+        static string Tool(string file, string args)
         {
-            using (var page = new Bitmap(850, 1100))
+            var start = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            using (Process p = Process.Start(start))
             {
-                AppHost.Ui(() =>
-                {
-                    SettingData.Instance.BIsPrintTitle = SettingData.Instance.BIsPrintYStr = true;
-                    SettingData.Instance.PrintTitle = "Title";
-                    SettingData.Instance.PrintYStr = "Volt";
-                    typeof(MainForm).GetField("previewImage", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(AppHost.Main, Graph.getGraphImage());
-                    using (Graphics g = Graphics.FromImage(page))
-                    {
-                        g.Clear(Color.White);
-                        var args = new PrintPageEventArgs(g, new Rectangle(0, 0, 850, 1100), new Rectangle(0, 0, 850, 1100), new PageSettings());
-                        typeof(MainForm).GetMethod("printPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(AppHost.Main, new object[] { null, args });
-                    }
-                });
-                int high = AppHost.Ui(() => Graph.getGraphImage().Height);
-                Func<int, int, int, int, int> ink = (x0, y0, x1, y1) =>
-                    Enumerable.Range(x0, x1 - x0).Sum(x => Enumerable.Range(y0, y1 - y0).Count(y => page.GetPixel(x, y).ToArgb() != Color.White.ToArgb()));
-                Assert.True(ink(100, 10, 160, 30) > 10);
-                Assert.True(ink(20, 50, 400, 50 + high) > 1000);
-                Assert.True(ink(20, high + 55, 80, high + 70) > 10);
+                string output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return output;
             }
+        }
+
+        [Fact]
+        public void CopyGraph_OffersThePictureOnTheSystemClipboard()
+        {
+            Run(2);
+            AppHost.Ui(() => Clipboard.SetText("text"));
+            Assert.DoesNotContain("PIXMAP", Tool("xclip", "-selection clipboard -t TARGETS -o"));
+            AppHost.Ui(() => GraphTests.MenuClick("toolStripMenuItemCopyGraph"));
+            Assert.Contains("PIXMAP", Tool("xclip", "-selection clipboard -t TARGETS -o"));
+        }
+
+        /// <summary>
+        /// The captions set in File > Print settings, drawn with the graph picture by Print preview,
+        /// and printed by Print to the system's printer (CUPS with its PDF printer in .ci/run).
+        /// </summary>
+        [Fact]
+        public void PrintPreviewAndPrint_DrawTheGraphWithThePrintSettingsCaptions()
+        {
+            Run(2);
+            AppHost.OnDialog = f =>
+            {
+                AppHost.OnDialog = null;
+                AppHost.Find<CheckBox>(f, "checkBoxTitle").Checked = true;
+                AppHost.Find<TextBox>(f, "textBoxTitle").Text = "Title";
+                AppHost.Find<CheckBox>(f, "checkBoxYaxis").Checked = true;
+                AppHost.Find<TextBox>(f, "textBoxYaxis").Text = "Volt";
+                AppHost.Find<Button>(f, "buttonOk").PerformClick();
+                return true;
+            };
+            AppHost.Ui(() => GraphTests.MenuClick("toolStripMenuItemSetPrint"));
+            Assert.Equal("Title", SettingData.Instance.PrintTitle);
+
+            Bitmap page = null;
+            AppHost.OnDialog = f =>
+            {
+                AppHost.OnDialog = null;
+                PrintDocument doc = ((PrintPreviewDialog)f).Document;
+                var preview = new PreviewPrintController();
+                doc.PrintController = preview;
+                doc.Print();
+                page = new Bitmap(preview.GetPreviewPageInfo().Single().Image);
+                f.Close();
+                return true;
+            };
+            AppHost.Ui(() => GraphTests.MenuClick("toolStripMenuItemPreview"));
+            Assert.NotNull(page);
+            int high = AppHost.Ui(() => Graph.getGraphImage().Height);
+            Func<int, int, int, int, int> ink = (x0, y0, x1, y1) =>
+                Enumerable.Range(x0, x1 - x0).Sum(x => Enumerable.Range(y0, y1 - y0).Count(y => page.GetPixel(x, y).ToArgb() != Color.White.ToArgb()));
+            Assert.True(ink(100, 10, 160, 30) > 10);
+            Assert.True(ink(20, 50, 400, 50 + high) > 1000);
+            Assert.True(ink(20, high + 55, 80, high + 70) > 10);
+
+            string pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            DateTime before = DateTime.Now.AddSeconds(-1);
+            AppHost.OnDialog = f =>
+            {
+                AppHost.OnDialog = null;
+                ((Form)f).AcceptButton.PerformClick();
+                return true;
+            };
+            AppHost.Ui(() => GraphTests.MenuClick("toolStripMenuItemPrint"));
+            // The PDF printer writes the page into HOME/PDF once CUPS has the job.
+            Func<string> printed = () => string.Concat((Directory.Exists(pdfs) ? new DirectoryInfo(pdfs).GetFiles("*.pdf") : new FileInfo[0])
+                .Where(p => p.LastWriteTime >= before).Select(p => Tool("pdftotext", p.FullName + " -")));
+            Assert.True(AppHost.WaitFor(() => printed().Contains("Title") && printed().Contains("Volt"), 20000), string.Join("|", AppHost.Messages));
         }
 
         [Fact]
