@@ -638,6 +638,34 @@ namespace PCLink7.Tests
         }
 
         [Fact]
+        public void RunBeyondTheFileLimitIsSavedInNumberedFiles_WithBackups()
+        {
+            Measure(3, () =>
+            {
+                SettingData.Instance.MaxDataLinesNum = 10;
+                SettingData.Instance.BIsBackupData = true;
+            });
+            // Pause and End write the rows to the temp file; the second block passes the limit.
+            AppHost.Ui(() => Graph.toolStripButtonPause.PerformClick());
+            AppHost.Ui(() => Graph.toolStripButtonStart.PerformClick());
+            Assert.True(AppHost.WaitFor(() => Graph.PointTotalNum >= 14));
+            End();
+            Assert.True(AppHost.WaitFor(() => !FormsInfo.Instance.MainForm.isSavingData()));
+            string path = Path.Combine(AppHost.Home, "split.csv");
+            OnFileDialog(path, "Save");
+            AppHost.Ui(() => MenuClick("toolStripMenuItemSave"));
+            string footer = AppHost.Ui(() => MeasureData.Instance.makeSystemInfoOfFile());
+            string[] parts = { Path.Combine(AppHost.Home, "split1.csv"), Path.Combine(AppHost.Home, "split2.csv") };
+            Func<string, string[]> rows = f => File.ReadAllLines(f).Where(l => l.Contains(",12.34,DCV") && !l.Contains(":CH:")).ToArray();
+            Assert.Equal(ListText().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries), parts.SelectMany(rows).ToArray());
+            Assert.True(rows(parts[0]).Length <= 10);
+            Assert.EndsWith(footer, File.ReadAllText(parts[1]));
+            string[] backups = Directory.GetFiles(SettingData.MyDocument + "/BackUp").OrderBy(f => f).ToArray();
+            Assert.Equal(new[] { "BackUp1.csv", "BackUp2.csv" }, backups.Select(Path.GetFileName).ToArray());
+            Assert.Equal(File.ReadAllText(parts[0]), File.ReadAllText(backups[0]));
+        }
+
+        [Fact]
         public void FindSelectsAValueInTheDataList()
         {
             Measure(4);
