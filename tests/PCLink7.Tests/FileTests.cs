@@ -146,9 +146,9 @@ namespace PCLink7.Tests
         }
 
         /// <summary>
-        /// Runs a tool of the system (xclip, pdftotext) and returns what it printed.
+        /// Runs a tool of the system (xclip, pdftotext, xdotool) and returns what it printed.
         /// </summary>
-        static string Tool(string file, string args)
+        internal static string Tool(string file, string args)
         {
             var start = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
             using (Process p = Process.Start(start))

@@ -1,9 +1,11 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using Xunit;
 
 namespace PCLink7.Tests
@@ -202,6 +204,48 @@ namespace PCLink7.Tests
                 Assert.Equal(new Rectangle(main.Left, list.Bottom, ScreenManage.Instance.Width,
                     ScreenManage.Instance.Height - ScreenManage.Instance.MainMenuHeight - list.Height), Graph.Bounds);
             });
+        }
+
+        [Fact]
+        public void FileExitAsksThenSavesTheSettingsAndDropsTheTempData()
+        {
+            // A second PCLink7, started as the README starts it, is ended from its File menu by the
+            // keyboard and mouse (xdotool), as a user ends it.
+            string home = Path.Combine(AppHost.Home, "exit");
+            Directory.CreateDirectory(home);
+            var start = new ProcessStartInfo("mono", "PCLink7.exe") { UseShellExecute = false };
+            start.EnvironmentVariables["HOME"] = home;
+            string title = AppHost.Ui(() => FormsInfo.Instance.MainForm.Text);
+            // This program's windows stand where the second one's open: they step aside meanwhile.
+            Form[] mine = AppHost.Ui(() => Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray());
+            AppHost.Ui(() => Array.ForEach(mine, f => f.Hide()));
+            using (Process app = Process.Start(start))
+            {
+                try
+                {
+                    string window = null;
+                    Assert.True(AppHost.WaitFor(() => (window = FileTests.Tool("xdotool", "search --onlyvisible --pid " + app.Id + " --name .").Split('\n')
+                        .FirstOrDefault(w => w != "" && FileTests.Tool("xdotool", "getwindowname " + w).Trim() == title)) != null, 60000));
+                    System.Threading.Thread.Sleep(3000);
+                    FileTests.Tool("xdotool", "windowfocus " + window + " mousemove --window " + window + " 20 10 click 1 sleep 0.5 key Up sleep 0.5 key Return sleep 1 key Return");
+                    Assert.True(app.WaitForExit(20000));
+                }
+                finally
+                {
+                    if (!app.HasExited)
+                    {
+                        app.Kill();
+                    }
+                    AppHost.Ui(() => Array.ForEach(mine, f => f.Show()));
+                }
+            }
+            string folder = Path.Combine(home, "PCLink7");
+            using (Stream xml = File.OpenRead(Path.Combine(folder, "PCLink7_config")))
+            {
+                var saved = (SettingData)new XmlSerializer(typeof(SettingData)).Deserialize(xml);
+                Assert.NotEqual(Point.Empty, saved.Sizes[(int)FormsInfo.FormOrder.GRAPH]);
+            }
+            Assert.Empty(Directory.GetFiles(Path.Combine(folder, "Temp")));
         }
 
         [Fact]
