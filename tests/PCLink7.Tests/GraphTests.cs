@@ -204,6 +204,32 @@ namespace PCLink7.Tests
                 Assert.Equal(new Rectangle(main.Left, list.Bottom, ScreenManage.Instance.Width,
                     ScreenManage.Instance.Height - ScreenManage.Instance.MainMenuHeight - list.Height), Graph.Bounds);
             });
+            // Options' screen size lays the windows out again.
+            Options("radioButton1024x768");
+            Assert.Equal(1024, AppHost.Ui(() => Graph.Width));
+            Options("radioButton800x600");
+            Assert.Equal(800, AppHost.Ui(() => Graph.Width));
+        }
+
+        /// <summary>
+        /// Ticks the check box or radio button of that name in Options and presses OK.
+        /// </summary>
+        static void Options(string name)
+        {
+            OnDialog<OptionForm>(f =>
+            {
+                Control c = AppHost.Find<Control>(f, name);
+                if (c is CheckBox)
+                {
+                    ((CheckBox)c).Checked = true;
+                }
+                else
+                {
+                    ((RadioButton)c).Checked = true;
+                }
+                AppHost.Find<Button>(f, "buttonOk").PerformClick();
+            });
+            AppHost.Ui(() => MenuClick("toolStripMenuItemOption"));
         }
 
         [Fact]
@@ -215,6 +241,7 @@ namespace PCLink7.Tests
             Directory.CreateDirectory(home);
             var start = new ProcessStartInfo("mono", "PCLink7.exe") { UseShellExecute = false };
             start.EnvironmentVariables["HOME"] = home;
+            start.EnvironmentVariables["HIDAPI_METERS"] = Path.Combine(home, "no-meters.txt");
             string title = AppHost.Ui(() => FormsInfo.Instance.MainForm.Text);
             // This program's windows stand where the second one's open: they step aside meanwhile.
             Form[] mine = AppHost.Ui(() => Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray());
@@ -337,8 +364,10 @@ namespace PCLink7.Tests
             File.WriteAllText(AppHost.MeterFile, PC700);
             Assert.True(AppHost.WaitFor(() => message() != null));
             AppHost.Ui(() => message().Close());
+            End();
 
-            Measure(2, () => SettingData.Instance.BIsAllStop = true);
+            Options("checkBoxStop");
+            Measure(2);
             int before = AppHost.Messages.Count;
             File.WriteAllText(AppHost.MeterFile, PC700);
             Assert.True(AppHost.WaitFor(() => MeasureState.Instance.State == MeasureState.STATE.STOP));
@@ -352,15 +381,16 @@ namespace PCLink7.Tests
         {
             Measure(3);
             End();
-            Color old = Ch(0);
             Color pink = Color.FromArgb(255, 0, 128);
-            AppHost.Ui(() =>
+            OnDialog<SettingColorForm>(f =>
             {
-                SettingData.Instance.setColor(0, pink);
-                Graph.drawGraphSet(true, true);
+                // CH1's colour as the colour dialog gives it back
+                ((Label[])typeof(SettingColorForm).GetField("colorLabels", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f))[0].BackColor = pink;
+                AppHost.Find<Button>(f, "buttonOk").PerformClick();
             });
+            AppHost.Ui(() => MenuClick("toolStripMenuItemChColor"));
+            Assert.Equal(pink.ToArgb(), Ch(0).ToArgb());
             Assert.True(Pixels(pink) > 50);
-            AppHost.Ui(() => SettingData.Instance.setColor(0, old));
 
             Func<byte[]> picture = () => AppHost.Ui(() =>
             {
