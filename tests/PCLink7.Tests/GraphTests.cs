@@ -694,6 +694,13 @@ namespace PCLink7.Tests
                 return cells;
             });
             string[] measured = readings();
+            // The information window's max and min of each channel with their times
+            Func<string> maxMin = () => AppHost.Ui(() =>
+            {
+                string cells = string.Join("|", InfoGrid().Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>().Select(c => c.Value + "")));
+                return cells.Substring(cells.IndexOf("CH1 Max")).TrimEnd('|');
+            });
+            string measuredMaxMin = maxMin();
             long points = AppHost.Ui(() => Graph.PointTotalNum);
             string path = Path.Combine(AppHost.Home, "run.csv");
             Assert.True(AppHost.WaitFor(() => TempFile.Instance.existTemporaryFiles() && !FormsInfo.Instance.MainForm.isSavingData()));
@@ -707,6 +714,7 @@ namespace PCLink7.Tests
             Assert.Equal(points, AppHost.Ui(() => Graph.PointTotalNum));
             Assert.Equal(measured, readings());
             Assert.Contains("run.csv", AppHost.Ui(() => Graph.Text));
+            Assert.Equal(measuredMaxMin, maxMin());
             Assert.True(Pixels(Ch(1)) > 50);
             Assert.True(Pixels(SettingData.Instance.getGraphBackColor(false)) > 1000);
         }
