@@ -43,6 +43,20 @@ namespace PCLink7.Tests
             };
         }
 
+        /// <summary>
+        /// What the program shows when an awaited alarm has not come: state, rows, windows, the last
+        /// messages and the meter file.
+        /// </summary>
+        static string Diagnosis()
+        {
+            return AppHost.Ui(() => "state " + MeasureState.Instance.State + " n " + MeasureData.Instance.TotalDataNum + " count " + AlarmManage.Instance.getUpperAlarmCount(0)
+                + " forms " + string.Join(",", Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.GetType().Name + ":" + f.Text))
+                + " last " + FormsInfo.Instance.DataListForm.richTextBoxValue.Lines.LastOrDefault(l => l.Length > 0)
+                + " msgs " + string.Join("|", AppHost.Messages.Skip(Math.Max(0, AppHost.Messages.Count - 3)))
+                + " file " + File.ReadAllText(AppHost.MeterFile).Replace("\n", "/")
+                + " valid " + SettingData.Instance.UpperAlarmValids[0] + " " + SettingData.Instance.UpperAlarmValues[0]);
+        }
+
         static string Bodies(SmtpPeer smtp)
         {
             return string.Concat(smtp.Mails.Select(SmtpPeer.Body));
@@ -190,7 +204,7 @@ namespace PCLink7.Tests
                 // The minute of the alarm timer is shortened to a second.
                 AppHost.Ui(() => ((System.Threading.Timer)MailTests.Field(AlarmManage.Instance, "timer")).Change(1000, 1000));
                 MailTests.Serve(Five);
-                Assert.True(AppHost.WaitFor(() => AlarmManage.Instance.getUpperAlarmCount(0) >= 1, 20000));
+                Assert.True(AppHost.WaitFor(() => AlarmManage.Instance.getUpperAlarmCount(0) >= 1, 20000), Diagnosis());
                 MailTests.Serve(One);
                 Assert.True(AppHost.WaitFor(() => Regex.IsMatch(Bodies(smtp), "Start OVER,5.000,V\n(.|\n)*Stop  OVER,1.000,V\n"), 15000));
                 Assert.True(pop.Logins >= 1);
@@ -228,7 +242,7 @@ namespace PCLink7.Tests
                 }));
                 Assert.False(playing());
                 MailTests.Serve(Five);
-                Assert.True(AppHost.WaitFor(() => AlarmManage.Instance.getUpperAlarmCount(0) == 1));
+                Assert.True(AppHost.WaitFor(() => AlarmManage.Instance.getUpperAlarmCount(0) == 1), Diagnosis());
                 AppHost.Pump(2500);
                 Assert.True(playing());
                 MailTests.Serve(One);

@@ -211,7 +211,8 @@ namespace PCLink7.Tests
             Assert.True(ink(20, 50, 400, 50 + high) > 1000);
             Assert.True(ink(20, high + 55, 80, high + 70) > 10);
 
-            string pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            // cups-pdf writes into PDF in the home folder that /etc/passwd gives the user.
+            string pdfs = Path.Combine(File.ReadLines("/etc/passwd").Select(l => l.Split(':')).First(f => f[0] == Environment.UserName)[5], "PDF");
             DateTime before = DateTime.Now.AddSeconds(-1);
             AppHost.OnDialog = f =>
             {
@@ -220,7 +221,6 @@ namespace PCLink7.Tests
                 return true;
             };
             AppHost.Ui(() => GraphTests.MenuClick("toolStripMenuItemPrint"));
-            // The PDF printer writes the page into HOME/PDF once CUPS has the job.
             Func<string> printed = () => string.Concat((Directory.Exists(pdfs) ? new DirectoryInfo(pdfs).GetFiles("*.pdf") : new FileInfo[0])
                 .Where(p => p.LastWriteTime >= before).Select(p => Tool("pdftotext", p.FullName + " -")));
             Assert.True(AppHost.WaitFor(() => printed().Contains("Title") && printed().Contains("Volt"), 20000), string.Join("|", AppHost.Messages));
