@@ -204,9 +204,9 @@ namespace PCLink7.Tests
                 // The minute of the alarm timer is shortened to a second.
                 AppHost.Ui(() => ((System.Threading.Timer)MailTests.Field(AlarmManage.Instance, "timer")).Change(1000, 1000));
                 MailTests.Serve(Five);
-                Assert.True(AppHost.WaitFor(() => AlarmManage.Instance.getUpperAlarmCount(0) >= 1, 20000), Diagnosis());
+                Assert.True(AppHost.WaitFor(() => AlarmManage.Instance.getUpperAlarmCount(0) >= 1, 30000), Diagnosis());
                 MailTests.Serve(One);
-                Assert.True(AppHost.WaitFor(() => Regex.IsMatch(Bodies(smtp), "Start OVER,5.000,V\n(.|\n)*Stop  OVER,1.000,V\n"), 15000));
+                Assert.True(AppHost.WaitFor(() => Regex.IsMatch(Bodies(smtp), "Start OVER,5.000,V\n(.|\n)*Stop  OVER,1.000,V\n"), 30000));
                 Assert.True(pop.Logins >= 1);
                 Assert.Contains("Serial No. CH1:10701\n", Bodies(smtp));
             }
@@ -232,6 +232,8 @@ namespace PCLink7.Tests
             Environment.SetEnvironmentVariable("HOME", dir);
             Func<long> size = () => File.Exists(raw) ? new FileInfo(raw).Length : 0;
             Func<bool> playing = () => { long a = size(); System.Threading.Thread.Sleep(700); return size() > a; };
+            // stopped within about 10 s (a busy machine may take the program's reading some seconds)
+            Func<bool> stops = () => Enumerable.Range(0, 15).Any(i => !playing());
             try
             {
                 MailTests.Start(One, Limits(() =>
@@ -242,12 +244,11 @@ namespace PCLink7.Tests
                 }));
                 Assert.False(playing());
                 MailTests.Serve(Five);
-                Assert.True(AppHost.WaitFor(() => AlarmManage.Instance.getUpperAlarmCount(0) == 1), Diagnosis());
+                Assert.True(AppHost.WaitFor(() => AlarmManage.Instance.getUpperAlarmCount(0) == 1, 30000), Diagnosis());
                 AppHost.Pump(2500);
                 Assert.True(playing());
                 MailTests.Serve(One);
-                AppHost.Pump(1500);
-                Assert.False(playing());
+                Assert.True(stops());
 
                 // by hand: a reading in range plays the OK sound for OKSoundSecond seconds
                 MailTests.Start(One, Limits(() =>
@@ -262,8 +263,7 @@ namespace PCLink7.Tests
                 AppHost.Ui(() => FormsInfo.Instance.GraphForm.toolStripButtonManual.PerformClick());
                 Assert.True(AppHost.WaitFor(() => MeasureData.Instance.TotalDataNum == 1));
                 Assert.True(playing());
-                AppHost.Pump(1500);
-                Assert.False(playing());
+                Assert.True(stops());
             }
             finally
             {

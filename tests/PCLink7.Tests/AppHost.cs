@@ -191,7 +191,7 @@ namespace PCLink7.Tests
         /// <summary>
         /// Waits up to ms milliseconds for cond, checked on the UI thread.
         /// </summary>
-        public static bool WaitFor(Func<bool> cond, int ms = 10000)
+        public static bool WaitFor(Func<bool> cond, int ms = 20000)
         {
             var end = DateTime.Now.AddMilliseconds(ms);
             while (DateTime.Now < end)

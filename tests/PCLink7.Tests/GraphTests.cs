@@ -471,14 +471,18 @@ namespace PCLink7.Tests
             Measure(1, () => SettingData.Instance.IsAddInfDataNum = true);
             // More rows than the list keeps, handed on as MeasureManageThread hands its snapshots.
             MethodInfo getData = typeof(MainForm).GetMethod("getDataOnInterval", BindingFlags.NonPublic | BindingFlags.Instance);
-            AppHost.Ui(() =>
+            ValueInfo[] values = AppHost.Ui(() => Enumerable.Range(0, SettingData.DeviceMax).Select(i => new ValueInfo(MeasureData.Instance.getRcvValue(i))).ToArray());
+            // a hundred at a time, so that the program's own messages are handled in between
+            for (int i = 0; i < 33; i++)
             {
-                ValueInfo[] values = Enumerable.Range(0, SettingData.DeviceMax).Select(i => new ValueInfo(MeasureData.Instance.getRcvValue(i))).ToArray();
-                for (int i = 0; i < 3300; i++)
+                AppHost.Ui(() =>
                 {
-                    getData.Invoke(FormsInfo.Instance.MainForm, new object[] { values, DateTime.Now });
-                }
-            });
+                    for (int j = 0; j < 100; j++)
+                    {
+                        getData.Invoke(FormsInfo.Instance.MainForm, new object[] { values, DateTime.Now });
+                    }
+                });
+            }
             End();
             DataListForm list = FormsInfo.Instance.DataListForm;
             AppHost.Ui(() =>

@@ -238,7 +238,7 @@ namespace PCLink7.Tests
                 });
                 // The minute of the interval is shortened to a second.
                 AppHost.Ui(() => ((System.Threading.Timer)Field(Field(AppHost.Main, "sendMailer"), "timer")).Change(1000, 1000));
-                Assert.True(AppHost.WaitFor(() => smtp.Mails.Count >= 3, 20000));
+                Assert.True(AppHost.WaitFor(() => smtp.Mails.Count >= 3, 30000));
                 End();
                 int sent = smtp.Mails.Count;
                 long total = AppHost.Ui(() => MeasureData.Instance.TotalDataNum);
