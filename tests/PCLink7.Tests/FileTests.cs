@@ -5,7 +5,6 @@ using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -177,31 +176,26 @@ namespace PCLink7.Tests
         public void PrintPreviewAndPrint_DrawTheGraphWithThePrintSettingsCaptions()
         {
             Run(2);
-            AppHost.OnDialog = f =>
+            GraphTests.OnDialog<PrintForm>(f =>
             {
-                AppHost.OnDialog = null;
                 AppHost.Find<CheckBox>(f, "checkBoxTitle").Checked = true;
                 AppHost.Find<TextBox>(f, "textBoxTitle").Text = "Title";
                 AppHost.Find<CheckBox>(f, "checkBoxYaxis").Checked = true;
                 AppHost.Find<TextBox>(f, "textBoxYaxis").Text = "Volt";
                 AppHost.Find<Button>(f, "buttonOk").PerformClick();
-                return true;
-            };
+            });
             AppHost.Ui(() => GraphTests.MenuClick("toolStripMenuItemSetPrint"));
             Assert.Equal("Title", SettingData.Instance.PrintTitle);
 
             Bitmap page = null;
-            AppHost.OnDialog = f =>
+            GraphTests.OnDialog<PrintPreviewDialog>(f =>
             {
-                AppHost.OnDialog = null;
-                PrintDocument doc = ((PrintPreviewDialog)f).Document;
                 var preview = new PreviewPrintController();
-                doc.PrintController = preview;
-                doc.Print();
+                f.Document.PrintController = preview;
+                f.Document.Print();
                 page = new Bitmap(preview.GetPreviewPageInfo().Single().Image);
                 f.Close();
-                return true;
-            };
+            });
             AppHost.Ui(() => GraphTests.MenuClick("toolStripMenuItemPreview"));
             Assert.NotNull(page);
             int high = AppHost.Ui(() => Graph.getGraphImage().Height);
@@ -214,16 +208,16 @@ namespace PCLink7.Tests
             // cups-pdf writes into PDF in the home folder that /etc/passwd gives the user.
             string pdfs = Path.Combine(File.ReadLines("/etc/passwd").Select(l => l.Split(':')).First(f => f[0] == Environment.UserName)[5], "PDF");
             DateTime before = DateTime.Now.AddSeconds(-1);
-            AppHost.OnDialog = f =>
-            {
-                AppHost.OnDialog = null;
-                ((Form)f).AcceptButton.PerformClick();
-                return true;
-            };
+            // the system's print dialog
+            GraphTests.OnDialog<Form>(f => f.AcceptButton.PerformClick());
             AppHost.Ui(() => GraphTests.MenuClick("toolStripMenuItemPrint"));
             Func<string> printed = () => string.Concat((Directory.Exists(pdfs) ? new DirectoryInfo(pdfs).GetFiles("*.pdf") : new FileInfo[0])
                 .Where(p => p.LastWriteTime >= before).Select(p => Tool("pdftotext", p.FullName + " -")));
-            Assert.True(AppHost.WaitFor(() => printed().Contains("Title") && printed().Contains("Volt"), 20000), string.Join("|", AppHost.Messages));
+            Assert.True(AppHost.WaitFor(() =>
+            {
+                string text = printed();
+                return text.Contains("Title") && text.Contains("Volt");
+            }), string.Join("|", AppHost.Messages));
         }
 
         [Fact]

@@ -134,7 +134,7 @@ namespace PCLink7.Tests
         /// <summary>
         /// Answers the next modal form of type T with a, then lets it be.
         /// </summary>
-        static void OnDialog<T>(Action<T> a) where T : Form
+        internal static void OnDialog<T>(Action<T> a) where T : Form
         {
             AppHost.OnDialog = f =>
             {
