@@ -71,7 +71,17 @@ namespace PCLink7
             {
                 values[i] = new List<double>();
             }
-            // Settings from an older file may hold -1 ("not set") or values out of range.
+            checkZoomSettings();
+            buildSettingMenus();
+            toolStripButtonManual.Visible = (SettingData.Instance.IntervalUnit == 4);
+        }
+
+        /// <summary>
+        /// Settings from an older file or from the factory settings may hold -1 ("not set") or
+        /// values out of range (at start-up and from drawGraphSet).
+        /// </summary>
+        private void checkZoomSettings()
+        {
             if (SettingData.Instance.HZoomIndex < GRAPH.ZOOM_OUT6 || SettingData.Instance.HZoomIndex > GRAPH.ZOOM_IN6)
             {
                 SettingData.Instance.HZoomIndex = GRAPH.ZOOM_IN0;
@@ -84,8 +94,6 @@ namespace PCLink7
             {
                 SettingData.Instance.VZoomSelectCh = 0;
             }
-            buildSettingMenus();
-            toolStripButtonManual.Visible = (SettingData.Instance.IntervalUnit == 4);
         }
 
         private void GraphForm_Load(object sender, EventArgs e)
@@ -405,6 +413,27 @@ namespace PCLink7
             toolStripButtonStart.Enabled &= !off[USER.ITEM_START];
             toolStripButtonPause.Enabled &= !off[USER.ITEM_PAUSE];
             toolStripButtonEnd.Enabled &= !off[USER.ITEM_END];
+        }
+
+        /// <summary>
+        /// On a change of user (UserManage.update): Start, Pause and End as the measuring state sets
+        /// them under the new restriction, Delete as MeasureOperate.updateDelete decides it when no
+        /// run is going on. The buttons are set, not read: while the restrict-user window is up,
+        /// a disabled owner makes them read as off.
+        /// </summary>
+        public void followUserChange()
+        {
+            bool[] off = UserManage.Instance.BIsDisables;
+            bool measuring = MeasureState.Instance.State == MeasureState.STATE.MEASURING;
+            bool running = measuring || MeasureState.Instance.State == MeasureState.SUSPEND;
+            toolStripButtonStart.Enabled = !measuring && !off[USER.ITEM_START]
+                && SettingData.Instance.isValidDevice() && DeviceInfoMng.Instance.isValidDevice();
+            toolStripButtonPause.Enabled = measuring && !off[USER.ITEM_PAUSE];
+            toolStripButtonEnd.Enabled = running && !off[USER.ITEM_END];
+            if (!running)
+            {
+                MeasureOperate.Instance.updateDelete();
+            }
         }
 
         public bool isReturnScaleButtonEnable()
@@ -1176,7 +1205,12 @@ namespace PCLink7
         {
             if (a)
             {
+                checkZoomSettings();
                 updateSettingMenus();
+                if (FormsInfo.Instance.InfoDispForm != null)
+                {
+                    FormsInfo.Instance.InfoDispForm.updateGridInfo();
+                }
             }
             redraw();
             if (b)

@@ -1656,6 +1656,15 @@ namespace PCLink7
                     }
                 }
 
+                // The shipped file leaves these two empty: the files go to this user's folder.
+                if (string.IsNullOrEmpty(Instance.AlarmSavePath))
+                {
+                    Instance.AlarmSavePath = AlarmPath;
+                }
+                if (string.IsNullOrEmpty(Instance.ScheduleFilePath))
+                {
+                    Instance.ScheduleFilePath = SchedulePath;
+                }
                 // These run whether or not the read above succeeded. The other branch gets the
                 // same calls through setDefault.
                 AlarmManage.Instance.initialize();

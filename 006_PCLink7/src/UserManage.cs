@@ -77,10 +77,10 @@ namespace PCLink7
                 !BIsDisables[(int)UserOrder.DISPLAY],
                 !BIsDisables[(int)UserOrder.MEASURE],
                 !BIsDisables[(int)UserOrder.SETTINGS]);
-            // The graph's Start button follows the new restriction.
+            // The graph's Start, Pause, End and Delete buttons follow the new restriction.
             if (FormsInfo.Instance.GraphForm != null)
             {
-                FormsInfo.Instance.GraphForm.updateGuiForDevive(SettingData.Instance.isValidDevice() & DeviceInfoMng.Instance.isValidDevice());
+                FormsInfo.Instance.GraphForm.followUserChange();
             }
         }
     }

@@ -185,6 +185,16 @@ namespace PCLink7.Tests
         }
 
         [Fact]
+        public void FactorySettingsThenMeasuringDrawsTheCurvesOfAFreshStart()
+        {
+            MenuDriver.Run("toolStripMenuItemDefault", MenuDriver.Password(PASSWORD.DEFAULT));
+            Assert.Equal(new[] { GRAPH.ZOOM_IN0, GRAPH.ZOOM_IN0 }, new[] { SettingData.Instance.HZoomIndex, SettingData.Instance.VZoomIndex });
+            // 20 rows of the fresh start's 800 points take up a fortieth of the width.
+            Measure(20);
+            Assert.True(Pixels(Ch(0)) > 10 && Pixels(Ch(1)) > 10);
+        }
+
+        [Fact]
         public void FourWindowsAndTheWindowMenuPlacesTheGraph()
         {
             AppHost.Ui(() =>

@@ -131,8 +131,10 @@ namespace PCLink7.Tests
             }
         }
 
-        [Fact]
-        public void GraphStartFollowsTheRestrictedUser()
+        /// <summary>
+        /// Plugs in a PC773 on CH1 and waits until the program has it.
+        /// </summary>
+        static void PlugMeter()
         {
             AppHost.Ui(() =>
             {
@@ -142,13 +144,40 @@ namespace PCLink7.Tests
                 SettingData.Instance.DeviceArray[0].bIsValid = true;
                 System.IO.File.WriteAllText(AppHost.MeterFile, "meter 0773 10001\nlive 00 31 32 33 34 35 3B 30 31 38 0D 0A\n");
             });
-            Func<bool> start = () => AppHost.Ui(() => { AppHost.Main.updateMeasGui(); return FormsInfo.Instance.GraphForm.toolStripButtonStart.Enabled; });
             Assert.True(AppHost.WaitFor(() => DeviceInfoMng.Instance.getHandle(10001) != (IntPtr)(-1)));
+        }
+
+        [Fact]
+        public void GraphStartFollowsTheRestrictedUser()
+        {
+            PlugMeter();
+            Func<bool> start = () => AppHost.Ui(() => { AppHost.Main.updateMeasGui(); return FormsInfo.Instance.GraphForm.toolStripButtonStart.Enabled; });
             Assert.True(start());
             MenuDriver.Run("toolStripMenuItemRestrictUser", MenuDriver.Password(PASSWORD.DEFAULT), Restrict(1, USER.ITEM_START));
             Assert.False(start());
             MenuDriver.Run("toolStripMenuItemRestrictUser", MenuDriver.Password(PASSWORD.DEFAULT), Restrict(0));
             Assert.True(start());
+        }
+
+        [Fact]
+        public void DeleteEndAndPauseFollowAChangeOfUser()
+        {
+            PlugMeter();
+            var graph = FormsInfo.Instance.GraphForm;
+            Func<ToolStripButton, bool> on = b => AppHost.Ui(() => b.Enabled);
+            AppHost.Ui(() => { AppHost.Main.updateMeasGui(); graph.toolStripButtonStart.PerformClick(); });
+            Assert.True(AppHost.WaitFor(() => graph.PointTotalNum > 0));
+
+            var user2 = Restrict(2, USER.ITEM_DELETE, USER.ITEM_END, USER.ITEM_PAUSE);
+            MenuDriver.Run("toolStripMenuItemRestrictUser", MenuDriver.Password(PASSWORD.DEFAULT), user2);
+            Assert.False(on(graph.toolStripButtonEnd) || on(graph.toolStripButtonPause));
+            MenuDriver.Run("toolStripMenuItemRestrictUser", MenuDriver.Password(PASSWORD.DEFAULT), Restrict(0));
+            Assert.True(on(graph.toolStripButtonEnd) && on(graph.toolStripButtonPause));
+
+            AppHost.Ui(() => graph.toolStripButtonEnd.PerformClick());
+            Assert.True(on(graph.toolStripButtonDel));
+            MenuDriver.Run("toolStripMenuItemRestrictUser", MenuDriver.Password(PASSWORD.DEFAULT), user2);
+            Assert.False(on(graph.toolStripButtonDel));
         }
 
         [Fact]
@@ -200,6 +229,8 @@ namespace PCLink7.Tests
                 SettingData.Instance.SelectUser = 2;
                 SettingData.Instance.BIsUser2Disable[USER.ITEM_FILE] = true;
                 SettingData.Instance.MaxDataLinesNum = 100;
+                SettingData.Instance.AlarmSavePath = "/elsewhere\\AlarmInfo.csv";
+                SettingData.Instance.ScheduleFilePath = "/elsewhere\\ScheduleInfo.csv";
                 main.updateUser();
             });
             Assert.False(MenuEnabled("fileToolStripMenuItem"));
@@ -212,6 +243,8 @@ namespace PCLink7.Tests
             Assert.False(SettingData.Instance.BIsUser2Disable[USER.ITEM_FILE]);
             Assert.Equal(65000L, SettingData.Instance.MaxDataLinesNum);
             Assert.Equal(language, SettingData.Instance.Language);
+            Assert.Equal(SettingData.AlarmPath, SettingData.Instance.AlarmSavePath);
+            Assert.Equal(SettingData.SchedulePath, SettingData.Instance.ScheduleFilePath);
             Assert.True(MenuEnabled("fileToolStripMenuItem"));
             Assert.DoesNotContain(MenuDriver.Text("DuringRestriction"), AppHost.Ui(() => main.Text));
         }
