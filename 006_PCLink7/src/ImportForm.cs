@@ -402,6 +402,7 @@ namespace PCLink7
             this.Controls.Add(this.toolStrip1);
             this.Controls.Add(this.menuStrip1);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.KeyPreview = true;
             this.Name = "ImportForm";
             this.Text = "ImportForm";
             this.Load += new System.EventHandler(this.ImportForm_Load);
@@ -866,7 +867,7 @@ namespace PCLink7
                         int calcCommonRank = 0;
                         // setAccessory receives val, chVal and funcPrefix by reference and may
                         // replace them before they are shown.
-                        FormsInfo.Instance.MainForm.setAccessory(ref val, ref chVal, ref funcPrefix, ref dispRank, ref calcCommonRank, func2, SettingData.Instance.ImportCh, 0, true);
+                        FormsInfo.Instance.MainForm.setAccessory(ref val, ref chVal, ref funcPrefix, ref dispRank, ref calcCommonRank, func2, SettingData.Instance.ImportCh, SettingData.Instance.getDeviceNumber(SettingData.Instance.ImportCh), true);
 
                         if (SettingData.Instance.ImportDataType == 1)
                         {

@@ -24,6 +24,10 @@ namespace PCLink7.Tests
             + "memory 00 3C 00 02 E9 03 00 3D 00 00 EE C0 EE A0 00 00 00 02 00 00 00 02 00 03 06 00 00\n"
             + "memory 00 01 D2 04 01 D3 04\n";
 
+        // one block, DC mV, 1 s: (02, 1234), (02, 567), (82, 1000)
+        const string MilliVolts = "memory 00 00 09 00 00 01 00 EE A0 00 00 00 00 00 00 00 03 00 00 03 09 00 00 02 D2 04 02\n"
+            + "memory 00 37 02 82 E8 03 EE C0\n";
+
         static string Meter(long serial, string memory)
         {
             return "meter 0700 " + serial + " 130\n" + Live + memory;
@@ -65,7 +69,7 @@ namespace PCLink7.Tests
                 SettingData.Instance.clearDeviceInfo();
                 for (int i = 0; i < meters.Length; i++)
                 {
-                    SettingData.Instance.DeviceArray[i].serialNumber = long.Parse(meters[i].Split(' ')[2]);
+                    SettingData.Instance.DeviceArray[i].serialNumber = long.Parse(meters[i].Split(' ', '\n')[2]);
                     SettingData.Instance.DeviceArray[i].chNumber = i;
                     SettingData.Instance.DeviceArray[i].dmmModel = MODEL.PC7x0;
                     SettingData.Instance.DeviceArray[i].bIsValid = true;
@@ -75,7 +79,7 @@ namespace PCLink7.Tests
                 SettingData.Instance.BIsImportDay = false;
                 File.WriteAllText(AppHost.MeterFile, string.Concat(meters));
             });
-            var serials = meters.Select(m => long.Parse(m.Split(' ')[2])).OrderBy(s => s).ToArray();
+            var serials = meters.Select(m => long.Parse(m.Split(' ', '\n')[2])).OrderBy(s => s).ToArray();
             Assert.True(AppHost.WaitFor(() => serials.SequenceEqual(
                 DeviceInfoMng.Instance.UiDevInfo.Select(d => d.serialNumber).Where(s => s > 0).OrderBy(s => s))));
             AppHost.Ui(() =>
@@ -325,6 +329,62 @@ namespace PCLink7.Tests
                 Assert.Equal(imported, Pages(form));
                 Assert.Equal(2, ImportFile.Instance.Count);
                 Assert.Equal(new[] { Text("TheCurrentDataIsDelet"), Text("TheCurrentDataIsDelet") }, Messages());
+            }
+            finally
+            {
+                AppHost.OnDialog = null;
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void ImportAccessory_IsTheImportedMetersOwn_WhenAnotherMeterHasTheFirstEntry()
+        {
+            UseMeters("meter 0773 20012\nlive 00 31 32 33 34 35 3B 30 31 38 0D 0A\n", Meter(20013, MilliVolts));
+            AppHost.Ui(() =>
+            {
+                SettingData.Instance.DeviceArray[0].dmmModel = MODEL.PC773;
+                SettingData.Instance.ImportCh = 1;
+                SettingData.Instance.BIsImportAccessoryValids[1] = true;
+                SettingData.Instance.SelectionImportAccessory[1] = 2;   // CL-22AD (small)
+            });
+            ImportForm form = OpenImportForm();
+            try
+            {
+                AppHost.Ui(() => Call(form, "import"));
+                Assert.Equal(new[] { new[] { "1|00:00:00|12.34|DCA||", "2|00:00:01|5.67|DCA||", "3|00:00:02|-10.00|DCA||" } }, Pages(form));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void CtrlS_AndCtrlO_ReachTheImportWindowsSaveAndOpen()
+        {
+            UseMeters(Meter(20014, OneBlock));
+            string file = Path.Combine(AppHost.Home, "keys.csv");
+            ImportForm form = OpenImportForm();
+            // The keys go to the grid that a click on the page gives the focus, as a user's do.
+            IntPtr window = AppHost.Ui(() => form.Handle);
+            Action<string> press = key => FileTests.Tool("xdotool", "windowfocus --sync " + window + " mousemove --window "
+                + window + " 300 200 click 1 sleep 0.5 key " + key);
+            try
+            {
+                AppHost.Ui(() => Call(form, "import"));
+                ChooseFile(file);
+                press("ctrl+s");
+                Assert.True(AppHost.WaitFor(() => File.Exists(file)));
+
+                string other = Path.Combine(AppHost.Home, "other.csv");
+                File.WriteAllText(other, File.ReadAllText(file).Replace("12.34", "11.11"));
+                ChooseFile(other);
+                WithAnswer(DialogResult.OK, () =>
+                {
+                    press("ctrl+o");
+                    Assert.True(AppHost.WaitFor(() => Pages(form).SelectMany(p => p).FirstOrDefault() == "1|00:00:00|11.11|DCV||"));
+                });
             }
             finally
             {
