@@ -33,7 +33,7 @@ namespace PCLink7
         private Label labelPop3Port;
         private NumericUpDown numericUpDownPop3;
         private Label labelInterval;
-        private NumericUpDown numericUpDownInterval;
+        private TextBox textBoxInterval;
         private Label labelMinute;
         private Button buttonOk;
         private Button buttonCancel;
@@ -147,12 +147,10 @@ namespace PCLink7
             this.labelInterval = new Label();
             this.labelInterval.Location = new Point(12, 453);
             this.labelInterval.Size = new Size(130, 16);
-            this.numericUpDownInterval = new NumericUpDown();
-            this.numericUpDownInterval.Name = "numericUpDownInterval";
-            this.numericUpDownInterval.Location = new Point(150, 450);
-            this.numericUpDownInterval.Size = new Size(80, 19);
-            this.numericUpDownInterval.Minimum = 0;
-            this.numericUpDownInterval.Maximum = 1440;
+            this.textBoxInterval = new TextBox();
+            this.textBoxInterval.Name = "textBoxInterval";
+            this.textBoxInterval.Location = new Point(150, 450);
+            this.textBoxInterval.Size = new Size(80, 19);
             this.labelMinute = new Label();
             this.labelMinute.Location = new Point(236, 453);
             this.labelMinute.Size = new Size(200, 16);
@@ -175,7 +173,7 @@ namespace PCLink7
                 this.labelSmtpPort, this.numericUpDownSmtp, this.checkBoxAuth,
                 this.labelUser, this.textBoxUser, this.labelPassword, this.textBoxPassword,
                 this.checkBoxPop, this.labelPop3Port, this.numericUpDownPop3,
-                this.labelInterval, this.numericUpDownInterval, this.labelMinute,
+                this.labelInterval, this.textBoxInterval, this.labelMinute,
                 this.buttonOk, this.buttonCancel });
 
             this.AcceptButton = this.buttonOk;
@@ -214,7 +212,7 @@ namespace PCLink7
             this.textBoxPassword.Text = setting.MailPassword ?? "";
             this.checkBoxPop.Checked = setting.BIsPopBeforeValidAlm;
             this.numericUpDownPop3.Value = setting.Pop3NumberAlm > 0 && setting.Pop3NumberAlm <= 65535 ? setting.Pop3NumberAlm : 110;
-            this.numericUpDownInterval.Value = Math.Max(0, Math.Min(setting.MailInterval, 1440));
+            this.textBoxInterval.Text = Math.Max(0, Math.Min(setting.MailInterval, 1440)).ToString();
             updateEnable();
         }
 
@@ -237,6 +235,13 @@ namespace PCLink7
 
         private void buttonOk_Click(object sender, EventArgs e)
         {
+            // The interval is taken in minutes, 0 (each mail at once) to 1440.
+            int interval;
+            if (!int.TryParse(this.textBoxInterval.Text, out interval) || interval < 0 || interval > 1440)
+            {
+                MessageBox.Show(this.labelInterval.Text + ResourceMng.Instance.resMgr.GetString("IsInvalidValue"), "PCLink7", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             SettingData setting = SettingData.Instance;
             string[] addresses = new string[this.textBoxAddresses.Length];
             for (int i = 0; i < addresses.Length; i++)
@@ -254,7 +259,7 @@ namespace PCLink7
             setting.MailPassword = this.textBoxPassword.Text;
             setting.BIsPopBeforeValidAlm = this.checkBoxPop.Checked;
             setting.Pop3NumberAlm = (int)this.numericUpDownPop3.Value;
-            setting.MailInterval = (int)this.numericUpDownInterval.Value;
+            setting.MailInterval = interval;
 
             this.DialogResult = DialogResult.OK;
             this.Close();

@@ -36,7 +36,6 @@ namespace PCLink7.Tests
                 s.UpperAlarmBelowValids[0] = false;
                 s.LowerAlarmValids[0] = s.BIsDispAlarmInfo[0] = s.BIsSaveAlarmInfo[0] = s.BIsNotifyAlarmByMail[0] = false;
                 s.BIsEvent[0] = s.BIsAlarmSound[0] = s.BIsOKSound = false;
-                s.MailInterval = 0;
                 s.BIsSmtpAuthentication = s.BIsPopBeforeValidAlm = false;
                 more();
                 AlarmManage.Instance.initialize();
@@ -187,7 +186,7 @@ namespace PCLink7.Tests
             using (var pop = new Pop3Peer { User = "bench", Password = "pw" })
             using (var smtp = new SmtpPeer { User = "bench", Password = "pw", Pop = pop })
             {
-                MailTests.Start(One, Limits(() =>
+                Action settings = Limits(() =>
                 {
                     var s = SettingData.Instance;
                     s.BIsNotifyAlarmByMail[0] = true;
@@ -199,8 +198,22 @@ namespace PCLink7.Tests
                     s.MailUserName = "bench";
                     s.MailPassword = "pw";
                     s.Pop3NumberAlm = pop.Port;
-                    s.MailInterval = 1;
-                }));
+                });
+                MailTests.End();
+                AppHost.Ui(settings);
+                // 3 typed into the Interval box, which starts at 0, then OK in both forms.
+                var alarmForm = Open<AlarmForm>(() => ((ToolStripMenuItem)MailTests.Field(AppHost.Main, "toolStripMenuItemAlarm")).PerformClick());
+                var mailForm = Open<AlarmMailForm>(() => ((Button[])MailTests.Field(alarmForm, "mailButtons"))[0].PerformClick());
+                AppHost.Ui(() =>
+                {
+                    var box = mailForm.Controls.Find("textBoxInterval", true).Single();
+                    Assert.Equal("0", box.Text);
+                    box.Text = "3";
+                    ((Button)mailForm.Controls.Find("buttonOk", true).Single()).PerformClick();
+                });
+                AppHost.Ui(() => ((Button)MailTests.Field(alarmForm, "buttonOk")).PerformClick());
+                Assert.Equal(3, SettingData.Instance.MailInterval);
+                MailTests.Start(One, settings);
                 // The minute of the alarm timer is shortened to a second.
                 AppHost.Ui(() => ((System.Threading.Timer)MailTests.Field(AlarmManage.Instance, "timer")).Change(1000, 1000));
                 MailTests.Serve(Five);
