@@ -417,9 +417,10 @@ namespace PCLink7
 
         /// <summary>
         /// On a change of user (UserManage.update): Start, Pause and End as the measuring state sets
-        /// them under the new restriction, Delete as MeasureOperate.updateDelete decides it when no
-        /// run is going on. The buttons are set, not read: while the restrict-user window is up,
-        /// a disabled owner makes them read as off.
+        /// them under the new restriction; Delete off when restricted, else as
+        /// MeasureOperate.updateDelete decides it once a run has ended or a file is open (before
+        /// that it stays off as at start-up). The buttons are set, not read: while the
+        /// restrict-user window is up, a disabled owner makes them read as off.
         /// </summary>
         public void followUserChange()
         {
@@ -430,7 +431,11 @@ namespace PCLink7
                 && SettingData.Instance.isValidDevice() && DeviceInfoMng.Instance.isValidDevice();
             toolStripButtonPause.Enabled = measuring && !off[USER.ITEM_PAUSE];
             toolStripButtonEnd.Enabled = running && !off[USER.ITEM_END];
-            if (!running)
+            if (off[USER.ITEM_DELETE])
+            {
+                toolStripButtonDel.Enabled = false;
+            }
+            else if (!running && MeasureState.Instance.State != MeasureState.STATE.IDLE)
             {
                 MeasureOperate.Instance.updateDelete();
             }

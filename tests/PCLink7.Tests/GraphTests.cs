@@ -260,10 +260,12 @@ namespace PCLink7.Tests
             {
                 try
                 {
-                    string window = null;
-                    Assert.True(AppHost.WaitFor(() => (window = FileTests.Tool("xdotool", "search --onlyvisible --pid " + app.Id + " --name .").Split('\n')
-                        .FirstOrDefault(w => w != "" && FileTests.Tool("xdotool", "getwindowname " + w).Trim() == title)) != null, 60000));
+                    // The start-up window bears the same title: the main window is the one left once the menu is up.
+                    Func<string, string> named = name => FileTests.Tool("xdotool", "search --onlyvisible --pid " + app.Id + " --name .").Split('\n')
+                        .FirstOrDefault(w => w != "" && FileTests.Tool("xdotool", "getwindowname " + w).Trim() == name);
+                    Assert.True(AppHost.WaitFor(() => named("menuStrip1") != null, 60000));
                     System.Threading.Thread.Sleep(3000);
+                    string window = named(title);
                     FileTests.Tool("xdotool", "windowfocus " + window + " mousemove --window " + window + " 20 10 click 1 sleep 0.5 key Up sleep 0.5 key Return sleep 1 key Return");
                     Assert.True(app.WaitForExit(20000));
                 }
