@@ -748,7 +748,10 @@ namespace PCLink7.Tests
             AppHost.Ui(() => Graph.toolStripButtonStart.PerformClick());
             Assert.True(AppHost.WaitFor(() => Graph.PointTotalNum >= 14));
             End();
-            Assert.True(AppHost.WaitFor(() => !FormsInfo.Instance.MainForm.isSavingData()));
+            // The save thread clears its busy flag after each write, also when End's request is
+            // still pending: the last row is waited for in the temp files instead.
+            string last = ListText().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).Last();
+            Assert.True(AppHost.WaitFor(() => Directory.GetFiles(SettingData.MyDocument + "/Temp").Any(f => File.ReadAllText(f).Contains(last))));
             string path = Path.Combine(AppHost.Home, "split.csv");
             OnFileDialog(path, "Save");
             AppHost.Ui(() => MenuClick("toolStripMenuItemSave"));
