@@ -281,11 +281,8 @@ namespace PCLink7
         /// </summary>
         public void start()
         {
-            toolStripButtonStart.Enabled = false;
-            toolStripButtonPause.Enabled = true;
-            toolStripButtonEnd.Enabled = true;
+            setButtons(false, true, true);
             toolStripButtonDel.Enabled = false;
-            followUser();
             updateManualButton();
             bIsFollow = true;
             setTitle();
@@ -299,10 +296,7 @@ namespace PCLink7
         public void suspend()
         {
             MeasureState.Instance.State = MeasureState.SUSPEND;
-            toolStripButtonStart.Enabled = true;
-            toolStripButtonPause.Enabled = false;
-            toolStripButtonEnd.Enabled = true;
-            followUser();
+            setButtons(true, false, true);
             updateManualButton();
         }
 
@@ -311,10 +305,7 @@ namespace PCLink7
         /// </summary>
         public void end()
         {
-            toolStripButtonStart.Enabled = SettingData.Instance.isValidDevice() && DeviceInfoMng.Instance.isValidDevice();
-            toolStripButtonPause.Enabled = false;
-            toolStripButtonEnd.Enabled = false;
-            followUser();
+            setButtons(SettingData.Instance.isValidDevice() && DeviceInfoMng.Instance.isValidDevice(), false, false);
             bIsCursorInhibited = false;
             toolStripButtonCursor.Enabled = true;
             updateManualButton();
@@ -399,39 +390,35 @@ namespace PCLink7
 
         public void setStartButtonEnable(bool b)
         {
-            toolStripButtonStart.Enabled = b;
-            followUser();
+            toolStripButtonStart.Enabled = b && !UserManage.Instance.BIsDisables[USER.ITEM_START];
         }
 
         /// <summary>
-        /// Start, Pause and End stay off for the operations the selected user may not use
-        /// (UserManage; Delete follows it through MeasureOperate.updateDelete).
+        /// Sets Start, Pause and End, each kept off for an operation the selected user may not use
+        /// (UserManage; Delete follows it through MeasureOperate.updateDelete). The buttons are set,
+        /// never read back: under Mono a button reads as off while a modal window (the
+        /// restrict-user window, for one) disables its form.
         /// </summary>
-        private void followUser()
+        private void setButtons(bool start, bool pause, bool end)
         {
             bool[] off = UserManage.Instance.BIsDisables;
-            toolStripButtonStart.Enabled &= !off[USER.ITEM_START];
-            toolStripButtonPause.Enabled &= !off[USER.ITEM_PAUSE];
-            toolStripButtonEnd.Enabled &= !off[USER.ITEM_END];
+            toolStripButtonStart.Enabled = start && !off[USER.ITEM_START];
+            toolStripButtonPause.Enabled = pause && !off[USER.ITEM_PAUSE];
+            toolStripButtonEnd.Enabled = end && !off[USER.ITEM_END];
         }
 
         /// <summary>
         /// On a change of user (UserManage.update): Start, Pause and End as the measuring state sets
         /// them under the new restriction; Delete off when restricted, else as
         /// MeasureOperate.updateDelete decides it once a run has ended or a file is open (before
-        /// that it stays off as at start-up). The buttons are set, not read: while the
-        /// restrict-user window is up, a disabled owner makes them read as off.
+        /// that it stays off as at start-up).
         /// </summary>
         public void followUserChange()
         {
-            bool[] off = UserManage.Instance.BIsDisables;
             bool measuring = MeasureState.Instance.State == MeasureState.STATE.MEASURING;
             bool running = measuring || MeasureState.Instance.State == MeasureState.SUSPEND;
-            toolStripButtonStart.Enabled = !measuring && !off[USER.ITEM_START]
-                && SettingData.Instance.isValidDevice() && DeviceInfoMng.Instance.isValidDevice();
-            toolStripButtonPause.Enabled = measuring && !off[USER.ITEM_PAUSE];
-            toolStripButtonEnd.Enabled = running && !off[USER.ITEM_END];
-            if (off[USER.ITEM_DELETE])
+            setButtons(!measuring && SettingData.Instance.isValidDevice() && DeviceInfoMng.Instance.isValidDevice(), measuring, running);
+            if (UserManage.Instance.BIsDisables[USER.ITEM_DELETE])
             {
                 toolStripButtonDel.Enabled = false;
             }
@@ -473,8 +460,7 @@ namespace PCLink7
         {
             if (MeasureState.Instance.State != MeasureState.STATE.MEASURING)
             {
-                toolStripButtonStart.Enabled = b;
-                followUser();
+                setStartButtonEnable(b);
             }
         }
         #endregion

@@ -750,15 +750,15 @@ namespace PCLink7.Tests
             End();
             // The save thread clears its busy flag after each write, also when End's request is
             // still pending: the last row is waited for in the temp files instead.
-            string last = ListText().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).Last();
-            Assert.True(AppHost.WaitFor(() => Directory.GetFiles(SettingData.MyDocument + "/Temp").Any(f => File.ReadAllText(f).Contains(last))));
+            string[] listed = ListText().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.True(AppHost.WaitFor(() => Directory.GetFiles(SettingData.MyDocument + "/Temp").Any(f => File.ReadAllText(f).Contains(listed.Last()))));
             string path = Path.Combine(AppHost.Home, "split.csv");
             OnFileDialog(path, "Save");
             AppHost.Ui(() => MenuClick("toolStripMenuItemSave"));
             string footer = AppHost.Ui(() => MeasureData.Instance.makeSystemInfoOfFile());
             string[] parts = { Path.Combine(AppHost.Home, "split1.csv"), Path.Combine(AppHost.Home, "split2.csv") };
             Func<string, string[]> rows = f => File.ReadAllLines(f).Where(l => l.Contains(",12.34,DCV") && !l.Contains(":CH:")).ToArray();
-            Assert.Equal(ListText().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries), parts.SelectMany(rows).ToArray());
+            Assert.Equal(listed, parts.SelectMany(rows).ToArray());
             Assert.True(rows(parts[0]).Length <= 10);
             Assert.EndsWith(footer, File.ReadAllText(parts[1]));
             string[] backups = Directory.GetFiles(SettingData.MyDocument + "/BackUp").OrderBy(f => f).ToArray();
