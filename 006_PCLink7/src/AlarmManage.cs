@@ -1291,11 +1291,12 @@ namespace PCLink7
             {
                 return;
             }
-            // timerCount counts one-minute ticks since start, so MailInterval is a number of
-            // minutes. With 5, batches go out on ticks 5, 10, 15 and so on. The NONE check above
+            // timerCount counts one-minute ticks since start, the tick at start being 1, so
+            // MailInterval is a number of minutes. With 5, batches go out on ticks 6, 11, 16 and so
+            // on, 5, 10 and 15 minutes after start. The NONE check above
             // comes first, so the modulus runs only for a batching interval. A call from end()
             // (bIsTimre false) sends whatever is pending regardless of the interval.
-            if (timerCount % SettingData.Instance.MailInterval == 0 || !bIsTimre)
+            if ((timerCount > 1 && (timerCount - 1) % SettingData.Instance.MailInterval == 0) || !bIsTimre)
             {
                 if (stockCount > 0)
                 {

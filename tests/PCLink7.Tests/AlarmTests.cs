@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DMMCommonInfo;
@@ -214,12 +215,21 @@ namespace PCLink7.Tests
                 AppHost.Ui(() => ((Button)MailTests.Field(alarmForm, "buttonOk")).PerformClick());
                 Assert.Equal(3, SettingData.Instance.MailInterval);
                 MailTests.Start(One, settings);
-                // The minute of the alarm timer is shortened to a second.
-                AppHost.Ui(() => ((System.Threading.Timer)MailTests.Field(AlarmManage.Instance, "timer")).Change(1000, 1000));
+                // Once the timer's tick at Start has run, the timer is stopped and its minutes are ticked here.
+                var alarm = AlarmManage.Instance;
+                Assert.True(AppHost.WaitFor(() => (int)MailTests.Field(alarm, "timerCount") == 1));
+                AppHost.Ui(() => ((System.Threading.Timer)MailTests.Field(alarm, "timer")).Change(-1, -1));
+                Action minute = () => alarm.GetType().GetMethod("tick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(alarm, new object[] { null });
                 MailTests.Serve(Five);
-                Assert.True(AppHost.WaitFor(() => AlarmManage.Instance.getUpperAlarmCount(0) >= 1, 30000), Diagnosis());
+                Assert.True(AppHost.WaitFor(() => alarm.getUpperAlarmCount(0) >= 1, 30000), Diagnosis());
                 MailTests.Serve(One);
-                Assert.True(AppHost.WaitFor(() => Regex.IsMatch(Bodies(smtp), "Start OVER,5.000,V\n(.|\n)*Stop  OVER,1.000,V\n"), 30000));
+                Assert.True(AppHost.WaitFor(() => ((System.Collections.ICollection)MailTests.Field(alarm, "alarmMailList")).Count == 2, 30000), Diagnosis());
+                minute();
+                minute();
+                Assert.Empty(smtp.Mails);
+                minute();
+                Assert.Single(smtp.Mails);
+                Assert.Matches("Start OVER,5.000,V\n(.|\n)*Stop  OVER,1.000,V\n", Bodies(smtp));
                 Assert.True(pop.Logins >= 1);
                 Assert.Contains("Serial No. CH1:10701\n", Bodies(smtp));
             }
