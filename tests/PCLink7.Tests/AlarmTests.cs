@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DMMCommonInfo;
@@ -219,7 +218,7 @@ namespace PCLink7.Tests
                 var alarm = AlarmManage.Instance;
                 Assert.True(AppHost.WaitFor(() => (int)MailTests.Field(alarm, "timerCount") == 1));
                 AppHost.Ui(() => ((System.Threading.Timer)MailTests.Field(alarm, "timer")).Change(-1, -1));
-                Action minute = () => alarm.GetType().GetMethod("tick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(alarm, new object[] { null });
+                Action minute = () => ImportTests.Call(alarm, "tick", (object)null);
                 MailTests.Serve(Five);
                 Assert.True(AppHost.WaitFor(() => alarm.getUpperAlarmCount(0) >= 1, 30000), Diagnosis());
                 MailTests.Serve(One);
