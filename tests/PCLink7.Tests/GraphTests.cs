@@ -370,9 +370,12 @@ namespace PCLink7.Tests
                 AppHost.Find<Button>(f, "buttonOk").PerformClick();
                 Assert.Equal(MeasureState.STATE.MEASURING, MeasureState.Instance.State);
             });
-            // Closed, it lets the next loss of the meter open a new one.
+            // Closed, it lets the next loss of the meter open a new one, once the meter is back: the
+            // rows show the loss before the meter is plugged in again and read.
+            Func<bool> read = () => ListText().Split('\n').Last(l => l.Length > 0).Contains("45,DCV");
+            Assert.True(AppHost.WaitFor(() => !read()));
             File.WriteAllText(AppHost.MeterFile, PC773 + PC700);
-            Assert.True(AppHost.WaitFor(() => ListText().Split('\n').Last(l => l.Length > 0).Contains("45,DCV")));
+            Assert.True(AppHost.WaitFor(read));
             File.WriteAllText(AppHost.MeterFile, PC700);
             Assert.True(AppHost.WaitFor(() => message() != null));
             AppHost.Ui(() => message().Close());
