@@ -179,9 +179,9 @@ namespace PCLink7
 
         /// <summary>
         /// Acts only on the entry whose serial number matches this slot and whose handle is valid.
-        /// The handle is closed only if the getter still uses that same handle, so a handle
-        /// reopened meanwhile is left open. The method returns after the first serial match,
-        /// whether or not an error was raised.
+        /// The handle is closed and the error raised only if the getter still uses that same
+        /// handle, so a handle reopened meanwhile is left open. The method returns after the first
+        /// serial match, whether or not an error was raised.
         /// </summary>
         public void communicationError(int error)
         {
@@ -206,6 +206,13 @@ namespace PCLink7
                                         DeviceInfoMng.Instance.UiDevInfo[i].handle = new IntPtr(-1);
 
                                         getter.Handle = new IntPtr(-1);
+                                    }
+                                    else
+                                    {
+                                        // The getter's handle is an old one and the meter has been
+                                        // found again: no loss to report, recover() adopts the new
+                                        // handle (notifyMeasureError would close it).
+                                        return;
                                     }
                                 }
                             }

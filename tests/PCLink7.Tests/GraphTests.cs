@@ -392,6 +392,18 @@ namespace PCLink7.Tests
         }
 
         [Fact]
+        public void MeterLostFirstToTheScan_IsReadAgainOnceTheScanFindsIt()
+        {
+            Measure(2);
+            // A scan without the meters, handled before CH1's reading thread has a failed read: it
+            // closes the handle that thread holds. The meters stay in the file for the next scan.
+            AppHost.Ui(() => ImportTests.Call(FormsInfo.Instance.MainForm, "notifyDeviceChanged", (object)Enumerable.Range(0, 10).Select(i => new DeviceInfo()).ToArray()));
+            Func<string[]> last = () => ListText().Split('\n').Where(l => l.Length > 0).Reverse().Take(5).ToArray();
+            Assert.True(AppHost.WaitFor(() => !last()[0].Contains("45,DCV")));
+            Assert.True(AppHost.WaitFor(() => last().All(l => l.Contains("45,DCV"))));
+        }
+
+        [Fact]
         public void ColourAndTimeStampRedrawTheGraph()
         {
             Measure(3);
