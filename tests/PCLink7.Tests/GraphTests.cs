@@ -771,13 +771,15 @@ namespace PCLink7.Tests
             OnFileDialog(path, "Save");
             AppHost.Ui(() => MenuClick("toolStripMenuItemSave"));
             string footer = AppHost.Ui(() => MeasureData.Instance.makeSystemInfoOfFile());
-            string[] parts = { Path.Combine(AppHost.Home, "split1.csv"), Path.Combine(AppHost.Home, "split2.csv") };
+            // split1.csv, split2.csv and a third when the program's 10 s save timer split the second block
+            string[] parts = Directory.GetFiles(AppHost.Home, "split*.csv").OrderBy(f => f).ToArray();
+            Assert.Equal(Enumerable.Range(1, Math.Max(2, parts.Length)).Select(i => "split" + i + ".csv"), parts.Select(Path.GetFileName));
             Func<string, string[]> rows = f => File.ReadAllLines(f).Where(l => l.Contains(",12.34,DCV") && !l.Contains(":CH:")).ToArray();
             Assert.Equal(listed, parts.SelectMany(rows).ToArray());
-            Assert.True(rows(parts[0]).Length <= 10);
-            Assert.EndsWith(footer, File.ReadAllText(parts[1]));
+            Assert.All(parts.Take(parts.Length - 1), p => Assert.True(rows(p).Length <= 10));
+            Assert.EndsWith(footer, File.ReadAllText(parts.Last()));
             string[] backups = Directory.GetFiles(SettingData.MyDocument + "/BackUp").OrderBy(f => f).ToArray();
-            Assert.Equal(new[] { "BackUp1.csv", "BackUp2.csv" }, backups.Select(Path.GetFileName).ToArray());
+            Assert.Equal(parts.Select(p => Path.GetFileName(p).Replace("split", "BackUp")), backups.Select(Path.GetFileName));
             Assert.Equal(File.ReadAllText(parts[0]), File.ReadAllText(backups[0]));
         }
 
