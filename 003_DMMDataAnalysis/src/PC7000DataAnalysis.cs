@@ -58,7 +58,7 @@ namespace DMMDataAnalysis
             temp4 = (byte)((Lcd_bData[13] & 0x80) >> 6);
             temp5 = (byte)(Lcd_bData[9] & 0x01);
             temp6 = (byte)((Lcd_bData[1] & 0x02) << 5);
-            temp7 = (byte)((Lcd_bData[1] & 0x08) << 3);
+            temp7 = (byte)((Lcd_bData[1] & 0x08) << 4);
             tmpbDataArray[1] = (byte)(ret | temp1 | temp2 | temp3 | temp4 | temp5 | temp6 | temp7);
             tmpbDataArray[0] = 0;
             temp8 = (byte)((Lcd_bData[14] & 0x10) << 3);
@@ -152,7 +152,7 @@ namespace DMMDataAnalysis
             {
                 ansiData = (AnsiString(Digit1)) + ("." + (AnsiString(Digit2) + AnsiString(Digit3) + AnsiString(Digit4)));
             }
-            else if ((dwFunc == 32) || (dwFunc == 64))
+            else if (((dwFunc & 32) != 0) || ((dwFunc & 64) != 0))
             {
                 ansiData = (AnsiString(Digit0)) + ("." + (AnsiString(Digit1) + AnsiString(Digit2) + AnsiString(Digit3) + AnsiString(Digit4)));
             }

@@ -69,6 +69,14 @@ namespace PCLink7.Tests
         }
 
         [Fact]
+        public void PC7000_T1Temperature_IsT1_WithoutItsUnitLetterInTheText()
+        {
+            new pc7000::DMMDataAnalysis.PC7000().analyzeData(Hex("00 00 00 08 BE DA F9 E4 7C 00 1E 00 00 00 00 00 00 00 00 00 00 00 86 00 00 00 00"),
+                out bool neg, out int st, out string text, out int exp, out long func, out bool subNeg, out string sub, out int subExp, out long subFunc, out int unit, out int subUnit);
+            Assert.Equal(("0.2345", 0x8000L | 32), (text, func));
+        }
+
+        [Fact]
         public void PC7000_ForeignModelByte_Returns258()
         {
             int ret = new pc7000::DMMDataAnalysis.PC7000().analyzeData(Hex("00 00 10 00 A0 DA F9 E4 7C 00 7F 00 00 00 00 00 00 00 00 00 00 00 82 00 00 00 00"),
