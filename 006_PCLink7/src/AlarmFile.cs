@@ -264,26 +264,15 @@ namespace PCLink7
                 Stream st = File.OpenRead(getFileName());
                 long preLength = st.Length;
 
-                // preSize counts decoded characters, so the BOM length is added to the seek. For
-                // example, utf-8 with preSize 120 seeks to byte 123.
+                // preSize counts bytes already read, BOM included, so the seek goes straight to it.
                 if (preSize != 0)
                 {
-                    int bomSize = 0;
-                    if (SettingData.Instance.MeasureStringFormat == "utf-8")
-                    {
-                        bomSize += 3;
-                        //UTF-8の場合は先頭に3バイトのBom[Byte Order Mark]が存在する場合が有る。
-                    }
-                    else if (SettingData.Instance.MeasureStringFormat == "utf-16")
-                    {
-                        bomSize += 2;
-                    }
-                        st.Seek(preSize + bomSize, SeekOrigin.Begin);
+                    st.Seek(preSize, SeekOrigin.Begin);
                 }
 
                 StreamReader sr = new StreamReader(st, Encoding.GetEncoding(SettingData.Instance.MeasureStringFormat));
                 value = sr.ReadToEnd();
-                preSize += value.Length;
+                preSize = st.Position;
                 sr.Close();
                 st.Close();
             }

@@ -235,6 +235,26 @@ namespace PCLink7.Tests
         }
 
         [Fact]
+        public void AlarmMailFile_EachBatchReadsOnlyTheLinesAddedSince_AlsoInMultiByteText()
+        {
+            var lines = new[] { "2026/01/02 03:04:05,CH1,Start OVER,5.000,度\r\n", "2026/01/02 03:04:06,CH1,Stop  OVER,1.000,度\r\n" };
+            string[] batches = AppHost.Ui(() =>
+            {
+                var file = new AlarmMailFile();
+                file.refreshFile();
+                try
+                {
+                    return lines.Select(line => { file.write(line); return file.readFromEnd(1); }).ToArray();
+                }
+                finally
+                {
+                    file.refreshFile();
+                }
+            });
+            Assert.Equal(lines, batches);
+        }
+
+        [Fact]
         public void AlarmSound_PlaysDuringTheAlarm_AndTheOKSoundForAManualReadingInRange()
         {
             // ALSA plays into a file here: a small reader drains the pipe at a steady pace.
