@@ -237,8 +237,8 @@ namespace PCLink7
                 else if (SettingData.Instance.LowerAlarmOverValids[ch])
                 {
                     method[ch] = (int)AlarmMethodProvider.Method.LESS_THAN;
-                    underValue[ch] = lowerAlarmValue;
-                    underUnit[ch] = lowerAlarmUnit;
+                    overValue[ch] = lowerAlarmValue;
+                    overUnit[ch] = lowerAlarmUnit;
                 }
                 return;
             }

@@ -94,6 +94,24 @@ namespace PCLink7.Tests
         }
 
         [Fact]
+        public void InfoWindow_BothLimitsOver_AlarmsFromTheLowerLimitUp()
+        {
+            MailTests.Start(Half, Limits(() =>
+            {
+                var s = SettingData.Instance;
+                s.LowerAlarmValids[0] = s.LowerAlarmOverValids[0] = true;
+                s.LowerAlarmBelowValids[0] = false;
+                s.LowerAlarmValues[0] = 0.8;
+                s.BIsDispAlarmInfo[0] = true;
+            }));
+            var grid = AppHost.Ui(() => (DataGridView)FormsInfo.Instance.InfoDispForm.Controls.Find("dataGridView1", true).Single());
+            MailTests.Serve(One);
+            Assert.True(AppHost.WaitFor(() => grid[1, 2].Style.ForeColor == Color.Red), Diagnosis());
+            MailTests.Serve(Half);
+            Assert.True(AppHost.WaitFor(() => grid[1, 2].Style.ForeColor == SettingData.Instance.getColor(0)));
+        }
+
+        [Fact]
         public void EventMode_RecordsOnlyTheReadingsBeyondTheLimit()
         {
             // the meter serves 1 V, 5 V, 5 V in turn: a cycle of three reads, so that the samples
