@@ -874,7 +874,17 @@ namespace PCLink7
                     tempPlayer = new System.Media.SoundPlayer(SettingData.Instance.AlarmSoundPath);
                     if (tempPlayer != null)
                     {
-                        tempPlayer.PlayLooping();
+                        // A file that is not a wave file plays nothing; the alarm goes on.
+                        try
+                        {
+                            tempPlayer.PlayLooping();
+                        }
+                        catch (Exception)
+                        {
+                            tempPlayer.Dispose();
+                            tempPlayer = null;
+                            return;
+                        }
 
                         // If the sound is not set to last for the whole alarm, it stops after
                         // SoundSecond seconds (5 gives 5000 ms). A value of 0 or less loops until
@@ -923,7 +933,16 @@ namespace PCLink7
                 if (tempOKPlayer != null)
                 {
                     
-                        tempOKPlayer.PlayLooping();
+                        try
+                        {
+                            tempOKPlayer.PlayLooping();
+                        }
+                        catch (Exception)
+                        {
+                            tempOKPlayer.Dispose();
+                            tempOKPlayer = null;
+                            return;
+                        }
                         // Plays for OKSoundSecond seconds (3 gives 3000 ms). A value of 0 or less
                         // loops until the next alarm sound replaces it.
                         if (SettingData.Instance.OKSoundSecond > 0)

@@ -153,7 +153,17 @@ namespace PCLink7
                 alarmPlayer = new SoundPlayer(richTextBox.Text);
                 if (alarmPlayer != null)
                 {
-                    alarmPlayer.PlayLooping();
+                    try
+                    {
+                        alarmPlayer.PlayLooping();
+                    }
+                    catch (Exception ex)
+                    {
+                        alarmPlayer.Dispose();
+                        alarmPlayer = null;
+                        MessageBox.Show(ex.Message, "PCLink7", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
+                    }
                     AuditionButton.Text = ResourceMng.Instance.resMgr.GetString("Stop");
                 }
             }
@@ -313,7 +323,17 @@ namespace PCLink7
                 okPlayer = new SoundPlayer(richTextBoxOK.Text);
                 if (okPlayer != null)
                 {
-                    okPlayer.PlayLooping();
+                    try
+                    {
+                        okPlayer.PlayLooping();
+                    }
+                    catch (Exception ex)
+                    {
+                        okPlayer.Dispose();
+                        okPlayer = null;
+                        MessageBox.Show(ex.Message, "PCLink7", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
+                    }
                     OKAuditionButton.Text = ResourceMng.Instance.resMgr.GetString("Stop");
                 }
             }
