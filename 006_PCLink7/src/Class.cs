@@ -220,7 +220,8 @@ namespace PCLink7
 			// ファイルストリームを「書き込み」モードで開く
 			FileStream fs = new FileStream(file_name, FileMode.OpenOrCreate, FileAccess.Write);
 			// データを書き込む
-			fs.Write(data, (int)dataSize, (int)size);
+			fs.Seek(dataSize, SeekOrigin.Begin);
+			fs.Write(data, 0, (int)size);
 			// ファイルストリームのクローズ
 			dataSize += size;
 			fs.Close();
@@ -239,7 +240,8 @@ namespace PCLink7
 			// ファイルストリームを「参照」モードで開く
 			FileStream fs = new FileStream(file_name, FileMode.Open, FileAccess.Read);
 			// ファイルストリームからデータを読み出す
-			fs.Read(data, (int)offset, (int)size);
+			fs.Seek(offset, SeekOrigin.Begin);
+			fs.Read(data, 0, (int)size);
 			// ファイルストリームのクローズ
 			fs.Close();
 			return true;
