@@ -63,7 +63,7 @@ public class DataListForm : System.Windows.Forms.Form
             this.richTextBoxValue.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.richTextBoxValue.Dock = System.Windows.Forms.DockStyle.Fill;
             this.richTextBoxValue.Location = new System.Drawing.Point(0, 0);
-            this.richTextBoxValue.MaxLength = 200;
+            this.richTextBoxValue.MaxLength = int.MaxValue;
             this.richTextBoxValue.Name = "richTextBoxValue";
             this.richTextBoxValue.ScrollBars = System.Windows.Forms.RichTextBoxScrollBars.Horizontal;
             this.richTextBoxValue.Size = new System.Drawing.Size(473, 106);
