@@ -117,20 +117,21 @@ namespace PCLink7
             while (true)
             {
 
-                if (bIsRunning && devNum != -1 && getter != null)
+                MeasureGetter curGetter = getter;
+                if (bIsRunning && devNum != -1 && curGetter != null)
                 {
                     //デバイスリストを確認
-                    if (getter.Handle != new IntPtr(-1))
+                    if (curGetter.Handle != new IntPtr(-1))
                     {
                         ValueInfo tempValue;
                         //デバイスハンドルをセット後、測定値を取得 
-                        int ret = getter.getMeasureValue(out tempValue);
+                        int ret = curGetter.getMeasureValue(out tempValue);
                         if (ret == 0)
                         {
                             MeasureData.Instance.setRcvValue(tempValue, devNum);
                             if (getter != null)
                             {
-                                SettingData.Instance.BmModel[SettingData.Instance.DeviceArray[DevNum].chNumber] = getter.Model;
+                                SettingData.Instance.BmModel[SettingData.Instance.DeviceArray[DevNum].chNumber] = curGetter.Model;
                             }
                         }
                         else
@@ -159,17 +160,18 @@ namespace PCLink7
         /// </summary>
         public void recover()
         {
+            MeasureGetter curGetter = getter;
             for (int i = 0; i < 8; i++)
             {
                 if (DeviceInfoMng.Instance.UiDevInfo[i] != null)
                 {
-                    if (SettingData.Instance.DeviceArray[devNum].serialNumber == DeviceInfoMng.Instance.UiDevInfo[i].serialNumber && getter != null)
+                    if (SettingData.Instance.DeviceArray[devNum].serialNumber == DeviceInfoMng.Instance.UiDevInfo[i].serialNumber && curGetter != null)
                     {
                         lock (DeviceInfoMng.Instance.getDeviceAccessObject())// オブジェクトをロック
                         {
                             if (DeviceInfoMng.Instance.UiDevInfo[i].handle != new IntPtr(-1))
                             {
-                                getter.Handle = DeviceInfoMng.Instance.UiDevInfo[i].handle;
+                                curGetter.Handle = DeviceInfoMng.Instance.UiDevInfo[i].handle;
                             }
                         }
                     }
@@ -185,6 +187,7 @@ namespace PCLink7
         /// </summary>
         public void communicationError(int error)
         {
+            MeasureGetter curGetter = getter;
             for (int i = 0; i < 8; i++)
             {
                 if (DeviceInfoMng.Instance.UiDevInfo[i] != null)
@@ -194,18 +197,18 @@ namespace PCLink7
                         // シリアル番号が選択内容と合っている場合のみエラーにする。
                         if (DeviceInfoMng.Instance.UiDevInfo[i].handle != new IntPtr(-1))
                         {
-                            if (getter != null)
+                            if (curGetter != null)
                             {
                                 lock (DeviceInfoMng.Instance.getDeviceAccessObject()) // オブジェクトをロック
                                 {
-                                    if (getter.Handle == DeviceInfoMng.Instance.UiDevInfo[i].handle)
+                                    if (curGetter.Handle == DeviceInfoMng.Instance.UiDevInfo[i].handle)
                                     {
 
                                         DeviceInfoMng.closeHandle(ref DeviceInfoMng.Instance.UiDevInfo[i]);
                                         DeviceInfoMng.Instance.UiDevInfo[i].devicePathname = null;
                                         DeviceInfoMng.Instance.UiDevInfo[i].handle = new IntPtr(-1);
 
-                                        getter.Handle = new IntPtr(-1);
+                                        curGetter.Handle = new IntPtr(-1);
                                     }
                                     else
                                     {
