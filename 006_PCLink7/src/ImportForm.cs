@@ -465,6 +465,12 @@ namespace PCLink7
                             // checkFile has read this reader through, so the file is opened again
                             // before filling the grid.
                             sr = new StreamReader(importFile, Encoding.GetEncoding(SettingData.Instance.MeasureStringFormat));
+                            // Earlier pages without a grid get empty tabs, so this page lands at
+                            // index page.
+                            while (tabCtrl.TabPages.Count < page)
+                            {
+                                tabCtrl.TabPages.Add(ResourceMng.Instance.resMgr.GetString("Page") + (tabCtrl.TabPages.Count + 1));
+                            }
                             setToDatagrid(page, sr, dataCount, tabCtrl);
                         }
                         // Closes whichever reader is current: the reopened one after a successful

@@ -23,6 +23,9 @@ namespace PCLink7.Tests
         const string TwoBlocks = "memory 00 00 22 00 00 02 00 EE A0 00 00 00 00 01 00 00 01 00 00 83 0C 00 00 02 E8 03 00\n"
             + "memory 00 3C 00 02 E9 03 00 3D 00 00 EE C0 EE A0 00 00 00 02 00 00 00 02 00 03 06 00 00\n"
             + "memory 00 01 D2 04 01 D3 04\n";
+        // block 1: no records; block 2: DC V, 1 s: (01, 1234), (01, 1235)
+        const string EmptyFirstBlock = "memory 00 00 06 00 00 02 00 EE A0 00 00 00 00 00 00 00 02 00 00 03 00 00 00 00 00 00 EE\n"
+            + "memory 00 C0 EE A0 00 00 00 00 00 00 00 02 00 03 06 00 00 01 00 D2 04 01 D3 04 00 00 00\n";
 
         // one block, DC mV, 1 s: (02, 1234), (02, 567), (82, 1000)
         const string MilliVolts = "memory 00 00 09 00 00 01 00 EE A0 00 00 00 00 00 00 00 03 00 00 03 09 00 00 02 D2 04 02\n"
@@ -95,14 +98,17 @@ namespace PCLink7.Tests
 
         /// <summary>
         /// Opens File > Start import as a user does and returns the import window, with no pages
-        /// left from an earlier test.
+        /// left from an earlier test unless again is set.
         /// </summary>
-        static ImportForm OpenImportForm()
+        static ImportForm OpenImportForm(bool again = false)
         {
             AppHost.Ui(() =>
             {
-                ImportFile.Instance.delete(false);
-                ImportService.Instance.clear();
+                if (!again)
+                {
+                    ImportFile.Instance.delete(false);
+                    ImportService.Instance.clear();
+                }
             });
             var item = Field<ToolStripMenuItem>(AppHost.Main, "toolStripMenuItemImport");
             AppHost.Ui(() => Field<ToolStripMenuItem>(AppHost.Main, "fileToolStripMenuItem").ShowDropDown());
@@ -230,6 +236,26 @@ namespace PCLink7.Tests
                 Assert.Equal(2, ImportFile.Instance.Count);
                 Assert.StartsWith("1,00:00:00,100.0,ACV,00.60,Hz\r\n", File.ReadAllText(ImportFile.Instance.existTemporaryFiles(0)));
                 Assert.StartsWith("1,00:00:00,12.34,DCV,,\r\n", File.ReadAllText(ImportFile.Instance.existTemporaryFiles(1)));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void EmptyFirstBlock_GivesAnEmptyPage_AndTheWindowOpensAgainWithBothPages()
+        {
+            UseMeters(Meter(20010, EmptyFirstBlock));
+            ImportForm form = OpenImportForm();
+            AppHost.Ui(() => Call(form, "import"));
+            var pages = new[] { new string[0], new[] { "1|00:00:00|12.34|DCV||", "2|00:00:01|12.35|DCV||" } };
+            Assert.Equal(pages, Pages(form));
+            Close(form);
+            form = OpenImportForm(true);
+            try
+            {
+                Assert.Equal(pages, Pages(form));
             }
             finally
             {
