@@ -470,7 +470,7 @@ namespace PCLink7
             }
 
             cursorPos = this.valueTexts[posIndex].SelectionStart;
-            if (this.valueTexts[posIndex].Text.Length > 6)
+            if (this.valueTexts[posIndex].Text.Length > 6 && cursorPos > 0)
             {
                 cursorPos--;
             }
@@ -510,7 +510,7 @@ namespace PCLink7
             }
 
             cursorPos = this.textBox1.SelectionStart;
-            if (this.textBox1.Text.Length > 6)
+            if (this.textBox1.Text.Length > 6 && cursorPos > 0)
             {
                 cursorPos--;
             }
@@ -545,7 +545,7 @@ namespace PCLink7
             }
 
             cursorPos = this.textBox2.SelectionStart;
-            if (this.textBox2.Text.Length > 6)
+            if (this.textBox2.Text.Length > 6 && cursorPos > 0)
             {
                 cursorPos--;
             }
