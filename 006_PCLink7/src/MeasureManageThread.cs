@@ -299,7 +299,6 @@ namespace PCLink7
                                         {
                                             min = saveTime[i];
                                         }
-                                        min = saveTime[i];
                                     }
                                 }
                             }
