@@ -103,11 +103,12 @@ namespace PCLink7
                 }
 
                 nint pndata = System.Runtime.InteropServices.Marshal.AllocHGlobal(27);
+                nint pnbuffer = pndata;
 
                 retVal = getDmmData(Handle, 27, out pndata);
                 byte[] CHSData = new byte[27];
                 System.Runtime.InteropServices.Marshal.Copy(pndata, CHSData, 0, 27);     //アンマネージ領域からデータを取得
-                System.Runtime.InteropServices.Marshal.FreeHGlobal(pndata);     //ネイティブヒープから割り当てたメモリを解放する
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(pnbuffer);     //ネイティブヒープから割り当てたメモリを解放する
 
                 if (retVal != 0)
                 {
@@ -123,11 +124,12 @@ namespace PCLink7
                 }
 
                 pndata = System.Runtime.InteropServices.Marshal.AllocHGlobal(9);
+                pnbuffer = pndata;
 
                 retVal = getDmmData(Handle, 9, out pndata);
                 byte[] dmmData = new byte[9];
                 System.Runtime.InteropServices.Marshal.Copy(pndata, dmmData, 0, 9);     //アンマネージ領域からデータを取得
-                System.Runtime.InteropServices.Marshal.FreeHGlobal(pndata);     //ネイティブヒープから割り当てたメモリを解放する
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(pnbuffer);     //ネイティブヒープから割り当てたメモリを解放する
 
                 if (retVal != 0)
                 {
@@ -277,11 +279,12 @@ namespace PCLink7
                 }
 
                 nint pndata = System.Runtime.InteropServices.Marshal.AllocHGlobal(27);
+                nint pnbuffer = pndata;
 
                 retVal = getDmmData(Handle, 27, out pndata);
                 byte[] CHSData = new byte[27];
                 System.Runtime.InteropServices.Marshal.Copy(pndata, CHSData, 0, 27);     //アンマネージ領域からデータを取得
-                System.Runtime.InteropServices.Marshal.FreeHGlobal(pndata);     //ネイティブヒープから割り当てたメモリを解放する
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(pnbuffer);     //ネイティブヒープから割り当てたメモリを解放する
 
                 if (retVal != 0)
                 {
@@ -295,11 +298,12 @@ namespace PCLink7
                 }
 
                 pndata = System.Runtime.InteropServices.Marshal.AllocHGlobal(9);
+                pnbuffer = pndata;
 
                 retVal = getDmmData(Handle, 9, out pndata);
                 byte[] dmmData = new byte[9];
                 System.Runtime.InteropServices.Marshal.Copy(pndata, dmmData, 0, 9);     //アンマネージ領域からデータを取得
-                System.Runtime.InteropServices.Marshal.FreeHGlobal(pndata);     //ネイティブヒープから割り当てたメモリを解放する
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(pnbuffer);     //ネイティブヒープから割り当てたメモリを解放する
 
                 if (retVal != 0)
                 {

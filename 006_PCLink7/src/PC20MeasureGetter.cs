@@ -41,10 +41,11 @@ namespace PCLink7
             // The buffer is copied and freed before the result is checked: the read always leaves
             // a readable buffer.
             IntPtr x = Marshal.AllocHGlobal(FRAME_SIZE);
+            IntPtr allocated = x;
             result = getDmmData(this.Handle, FRAME_SIZE, out x);
             byte[] buffer = new byte[FRAME_SIZE];
             Marshal.Copy(x, buffer, 0, FRAME_SIZE);
-            Marshal.FreeHGlobal(x);
+            Marshal.FreeHGlobal(allocated);
             if (result != 0)
             {
                 return result;

@@ -44,10 +44,11 @@ namespace PCLink7
             }
 
             IntPtr x = System.Runtime.InteropServices.Marshal.AllocHGlobal(12);
+            IntPtr allocated = x;
             result = getDmmData(this.Handle, 12, out x);
             byte[] buffer = new byte[12];
             System.Runtime.InteropServices.Marshal.Copy(x, buffer, 0, 12);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(x);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(allocated);
 
             if (result != 0)
             {

@@ -55,7 +55,8 @@ namespace PCLink7
             }
 
             //To get the response data.
-            IntPtr rcvBytes = Marshal.AllocHGlobal(FormConst.RESPONCE_SIZE);
+            IntPtr rcvBuffer = Marshal.AllocHGlobal(FormConst.RESPONCE_SIZE);
+            IntPtr rcvBytes = rcvBuffer;
             result = getDmmData(this.Handle, FormConst.RESPONCE_SIZE, out rcvBytes);
             if (result != (int)DMMCommonInfo.DMM_RETURN._OK)
             {
@@ -105,7 +106,7 @@ namespace PCLink7
             // The reply is copied before the error check, so the unmanaged buffer is freed on both
             // paths.
             Marshal.Copy(rcvBytes, responseArray, 0, FormConst.RESPONCE_SIZE);
-            Marshal.FreeHGlobal(rcvBytes);
+            Marshal.FreeHGlobal(rcvBuffer);
 
 
             // This also catches a failed retry with the other model.
