@@ -14,6 +14,7 @@ namespace PCLink7
         private static AutoResetEvent autoEventSaveFile;
         private bool bIsStop = false;
         private bool bIsSaving;
+        private readonly object saveLock = new object();
         public bool BIsSaving
         { get { return bIsSaving; } set { bIsSaving = value; } }
 
@@ -59,8 +60,19 @@ namespace PCLink7
                 {
                     TempFile.Instance.write(strStock);
                 }
-                // Cleared here so callers polling BIsSaving know the stock has been written.
-                bIsSaving = false;
+                // Cleared here so callers polling BIsSaving know the stock has been written,
+                // unless another save was requested meanwhile; that request stays pending.
+                lock (saveLock)
+                {
+                    if (autoEventSaveFile.WaitOne(0))
+                    {
+                        autoEventSaveFile.Set();
+                    }
+                    else
+                    {
+                        bIsSaving = false;
+                    }
+                }
             }
             TempFile.Instance.delete();
         }
@@ -71,8 +83,11 @@ namespace PCLink7
         public void notifySave()
         {
             // Set before the event fires, so a poll right after this call already reads true.
-            bIsSaving = true;
-            autoEventSaveFile.Set();
+            lock (saveLock)
+            {
+                bIsSaving = true;
+                autoEventSaveFile.Set();
+            }
         }
     }
 }
