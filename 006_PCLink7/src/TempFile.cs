@@ -542,6 +542,13 @@ namespace PCLink7
                     }
                 }
 
+                // The range runs past the stored lines: read on to the end of the last file.
+                if (startIndex != -1 && endIndex == -1 && startIndex < this.FileNum)
+                {
+                    endIndex = this.FileNum;
+                    endDataLine = getFileLineCounts(endIndex);
+                }
+
                 
                 // startIndex stays -1 only when startPoint is beyond the total of stored lines.
                 if (startIndex == -1 && endIndex == -1)

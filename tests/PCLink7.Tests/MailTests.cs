@@ -335,6 +335,8 @@ namespace PCLink7.Tests
                     var read = (readFileCallBack)Delegate.CreateDelegate(typeof(readFileCallBack), mailer, "readDataList");
                     // rows 2 to 5: the end of the first file and the start of the second
                     TempFile.Instance.readFileCaller(read, 2, 4);
+                    // rows 6 to 9 of 8: the rows there are, through the last file
+                    TempFile.Instance.readFileCaller(read, 6, 4);
                     return (string)Field(mailer, "readStr");
                 }
                 finally
@@ -343,7 +345,7 @@ namespace PCLink7.Tests
                     SettingData.Instance.MaxDataLinesNum = 65000;
                 }
             });
-            Assert.Equal("2,row\r\n3,row\r\n4,row\r\n5,row\r\n", text);
+            Assert.Equal("2,row\r\n3,row\r\n4,row\r\n5,row\r\n6,row\r\n7,row\r\n8,row\r\n", text);
         }
 
         [Fact]
