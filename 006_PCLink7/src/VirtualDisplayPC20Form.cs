@@ -485,13 +485,13 @@ namespace PCLink7
         public override void upate(byte[] rawData, string model)
         {
             // データ毎確認して更新する
-            this.updateDigit(0, rawData, this.pictureBox1D.CreateGraphics());
-            this.updateDigit(1, rawData, this.pictureBox2D.CreateGraphics());
-            this.updateDigit(2, rawData, this.pictureBox3D.CreateGraphics());
-            this.updateDigit(3, rawData, this.pictureBox4D.CreateGraphics());
-            this.updateSign(rawData, this.pictureBoxSign.CreateGraphics());
-            this.updateUp(rawData, this.pictureBoxUp.CreateGraphics());
-            this.updateUnit(rawData, this.pictureBoxUnit.CreateGraphics());
+            using (Graphics g = this.pictureBox1D.CreateGraphics()) this.updateDigit(0, rawData, g);
+            using (Graphics g = this.pictureBox2D.CreateGraphics()) this.updateDigit(1, rawData, g);
+            using (Graphics g = this.pictureBox3D.CreateGraphics()) this.updateDigit(2, rawData, g);
+            using (Graphics g = this.pictureBox4D.CreateGraphics()) this.updateDigit(3, rawData, g);
+            using (Graphics g = this.pictureBoxSign.CreateGraphics()) this.updateSign(rawData, g);
+            using (Graphics g = this.pictureBoxUp.CreateGraphics()) this.updateUp(rawData, g);
+            using (Graphics g = this.pictureBoxUnit.CreateGraphics()) this.updateUnit(rawData, g);
 
             // Copy after drawing: every update method compares the new frame with saveData, and
             // the Paint handlers redraw from it. rawData must hold at least 14 bytes (index 13 is

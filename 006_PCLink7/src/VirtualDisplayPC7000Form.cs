@@ -1112,23 +1112,24 @@ namespace PCLink7
 		{
 			// Main digits are bytes 4 to 8 and byte 10; byte 9 is never drawn as a digit. Sub
 			// digits are bytes 12 to 15.
-			updateMainDigit(4, rawData, pictureBoxM1.CreateGraphics());
-			updateMainDigit(5, rawData, pictureBoxM2.CreateGraphics());
-			updateMainDigit(6, rawData, pictureBoxM3.CreateGraphics());
-			updateMainDigit(7, rawData, pictureBoxM4.CreateGraphics());
-			updateMainDigit(8, rawData, pictureBoxM5.CreateGraphics());
-			updateMainDigit(10, rawData, pictureBoxM6.CreateGraphics());
+			using (Graphics digitGraphics = pictureBoxM1.CreateGraphics()) updateMainDigit(4, rawData, digitGraphics);
+			using (Graphics digitGraphics = pictureBoxM2.CreateGraphics()) updateMainDigit(5, rawData, digitGraphics);
+			using (Graphics digitGraphics = pictureBoxM3.CreateGraphics()) updateMainDigit(6, rawData, digitGraphics);
+			using (Graphics digitGraphics = pictureBoxM4.CreateGraphics()) updateMainDigit(7, rawData, digitGraphics);
+			using (Graphics digitGraphics = pictureBoxM5.CreateGraphics()) updateMainDigit(8, rawData, digitGraphics);
+			using (Graphics digitGraphics = pictureBoxM6.CreateGraphics()) updateMainDigit(10, rawData, digitGraphics);
 
-			updateSubDigit(12, rawData, pictureBoxSub1.CreateGraphics());
-			updateSubDigit(13, rawData, pictureBoxSub2.CreateGraphics());
-			updateSubDigit(14, rawData, pictureBoxSub3.CreateGraphics());
-			updateSubDigit(15, rawData, pictureBoxSub4.CreateGraphics());
+			using (Graphics digitGraphics = pictureBoxSub1.CreateGraphics()) updateSubDigit(12, rawData, digitGraphics);
+			using (Graphics digitGraphics = pictureBoxSub2.CreateGraphics()) updateSubDigit(13, rawData, digitGraphics);
+			using (Graphics digitGraphics = pictureBoxSub3.CreateGraphics()) updateSubDigit(14, rawData, digitGraphics);
+			using (Graphics digitGraphics = pictureBoxSub4.CreateGraphics()) updateSubDigit(15, rawData, digitGraphics);
 
 			Graphics g;
 
 			// Bar Graph
 			g = pictureBoxBarGraph.CreateGraphics();
 			drawBarGraph(g, rawData);
+			g.Dispose();
 
 			// The redraw test must mask exactly the bits drawn in this block; a bit left out would
 			// not show until another bit in the block changed. Byte 16 is split: its high nibble
@@ -1193,6 +1194,7 @@ namespace PCLink7
 				{
 					g.DrawImage(MainS.bmp, MainS.location);
 				}
+				g.Dispose();
 			}
 
 			// REL is bit 0 of byte 4, the same byte as the first main digit, whose segment code
@@ -1230,6 +1232,7 @@ namespace PCLink7
 				{
 					g.DrawImage(MainRel.bmp, MainRel.location);
 				}
+				g.Dispose();
 			}
 
 			// Byte 2 is shared by three areas: 0x0f upper left, 0x60 MAX/MIN, and 0x90 lower left.
@@ -1245,6 +1248,7 @@ namespace PCLink7
 				{
 					g.DrawImage(MAX.bmp, MAX.location);
 				}
+				g.Dispose();
 			}
 
 			if ((saveData[2] & 0x0f) != (rawData[2] & 0x0f))
@@ -1267,6 +1271,7 @@ namespace PCLink7
 				{
 					g.DrawImage(AUTO.bmp, AUTO.location);
 				}
+				g.Dispose();
 			}
 
 			if (((saveData[11] & 0xf0) != (rawData[11] & 0xf0)) || ((saveData[12] & 0x01) != (rawData[12] & 0x01)))
@@ -1293,6 +1298,7 @@ namespace PCLink7
 				{
 					g.DrawImage(Buzzer.bmp, Buzzer.location);
 				}
+				g.Dispose();
 			}
 
 			// Byte 11 is split the same way as byte 16: its high nibble drives the middle
@@ -1333,6 +1339,7 @@ namespace PCLink7
 				{
 					g.DrawImage(SubPmA.bmp, SubPmA.location);
 				}
+				g.Dispose();
 			}
 			// Save current data in order to know next update.
 			for(int i = 0; i < rawData.Length; i++)

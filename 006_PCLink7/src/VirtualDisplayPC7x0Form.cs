@@ -1010,6 +1010,7 @@ namespace PCLink7
                     }
                 }
                
+                gra.Dispose();
             }
            
 
@@ -1029,6 +1030,7 @@ namespace PCLink7
                 }
               
                 
+                gra.Dispose();
             }
 
             //	7セグの更新
@@ -1047,6 +1049,7 @@ namespace PCLink7
                 }
                 
                 
+                gra.Dispose();
             }
             
            
@@ -1070,6 +1073,7 @@ namespace PCLink7
                 }
                 
                
+                gra.Dispose();
             }
 
 
@@ -1091,6 +1095,7 @@ namespace PCLink7
                 }
                
                
+                gra.Dispose();
             }
 
 
@@ -1108,6 +1113,7 @@ namespace PCLink7
                     }
                 }
 
+                gra.Dispose();
             }
 
             draw = rawData[12];
@@ -1124,6 +1130,7 @@ namespace PCLink7
                     }
                 }
 
+                gra.Dispose();
             }
 
             draw = rawData[13];
@@ -1140,6 +1147,7 @@ namespace PCLink7
                     }
                 }
 
+                gra.Dispose();
             }
 
             //画像の更新
@@ -1181,6 +1189,7 @@ namespace PCLink7
                     gra.DrawImage(MAX_MIN.bmp, MAX_MIN.location.X, MAX_MIN.location.Y);
                 }
 
+                gra.Dispose();
             }
 
             if ((saveData[3] & 0x80) != (rawData[3] & 0x80) || (saveData[3] & 0x40) != (rawData[3] & 0x40) || (saveData[2] & 0x20) != (rawData[2] & 0x20) ||
@@ -1227,6 +1236,7 @@ namespace PCLink7
                 {
                     gra.DrawImage(MainAVG.bmp, MainAVG.location.X, MainAVG.location.Y);
                 }
+                gra.Dispose();
             }
 
             if ((saveData[15] & 0xf0) != (rawData[15] & 0xf0) || (saveData[16] & 0xff) != (rawData[16] & 0xff))
@@ -1287,6 +1297,7 @@ namespace PCLink7
                     gra.DrawImage(MainF.bmp, MainF.location.X, MainF.location.Y);
                 }
 
+                gra.Dispose();
             }
 
             if ((saveData[8] & (0x01 | 0x02 | 0x04 | 0x08 | 0x20 | 0x40 | 0x80)) != (rawData[8] & (0x01 | 0x02 | 0x04 | 0x08 | 0x20 | 0x40 | 0x80)))
@@ -1325,6 +1336,7 @@ namespace PCLink7
                     gra.DrawImage(Buzzer.bmp, Buzzer.location.X, Buzzer.location.Y);
                 }
 
+                gra.Dispose();
             }
 
             if ((saveData[14] & 0xff) != (rawData[14] & 0xff) || (saveData[15] & 0x0f) != (rawData[15] & 0x0f))
@@ -1383,6 +1395,7 @@ namespace PCLink7
                     gra.DrawImage(SubHz.bmp, SubHz.location.X, SubHz.location.Y);
                 }
 
+                gra.Dispose();
             }
 
             //	バーグラフの更新
@@ -1390,6 +1403,7 @@ namespace PCLink7
             // Called on every frame, not only on change, because drawBarGraph keeps its own
             // incremental state in ansSave and bIsBarOver.
             drawBarGraph(gra2, rawData);
+            gra2.Dispose();
 
             // The copy must come after all drawing, because the comparisons above and drawBarGraph
             // both read saveData as the previous frame. Copying rawData.Length bytes means a frame
