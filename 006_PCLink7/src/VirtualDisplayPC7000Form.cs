@@ -1434,8 +1434,8 @@ namespace PCLink7
 									from = ansSave;
 								}
 								// Clamped before the drawing loop so Bars is never indexed past
-								// 40. The over mark is drawn only on entering the over state, not
-								// on every frame.
+								// 40. The over mark is drawn only on entering the over state or
+								// after a full redraw, not on every frame.
 								if (ans > BAR_MAX)
 								{
 									ans = BAR_MAX;
@@ -1471,6 +1471,10 @@ namespace PCLink7
 								if (bRedrawAll == true)
 								{
 									drawBarBase(e, rawData);
+									if (bIsBarOver == true)
+									{
+										e.DrawImage(BarOver.bmp, BarOver.location);
+									}
 								}
 
 								for (; from < ans; from++)
@@ -1502,6 +1506,7 @@ namespace PCLink7
 									// draw base only
 									drawBarBase(e, rawData);
 									bIsBarOver = false;
+									ansSave = 0;
 								}
 
 								bBarUpdateExecuted = true;
@@ -1945,6 +1950,11 @@ namespace PCLink7
 			g.Clear(Color.FromArgb(220, 220, 200));
 
 			g = pictureBoxBarGraph.CreateGraphics();
+			g.Clear(Color.FromArgb(220, 220, 200));
+			ansSave = 0;
+			bIsBarOver = false;
+
+			g = pictureBoxMaxMin.CreateGraphics();
 			g.Clear(Color.FromArgb(220, 220, 200));
 
 			g = pictureBoxM1.CreateGraphics();
