@@ -1501,7 +1501,8 @@ namespace PCLink7
                             }
 
                             // The clamp comes before the loop so Bars is never indexed past 40.
-                            // The over mark is drawn only once while bIsBarOver stays true.
+                            // The over mark is drawn once on entering over range, and again after
+                            // any base redraw while bIsBarOver stays true.
                             if (rat > BAR_MAX)
                             {
                                 rat = BAR_MAX;
@@ -1538,6 +1539,10 @@ namespace PCLink7
                             if (drawchangef)
                             {
                                 drawBarBase(gra, rawData);
+                                if (bIsBarOver)
+                                {
+                                    gra.DrawImage(BarOver.bmp, BarOver.location);
+                                }
                             }
 
                             while (idx < rat)
@@ -1578,6 +1583,7 @@ namespace PCLink7
                                 // over-range pattern appears.
                                 drawBarBase(gra, rawData);
                                 bIsBarOver = false;
+                                ansSave = 0;
                             }
 
                         }
@@ -2089,6 +2095,8 @@ namespace PCLink7
             pictureBox4.CreateGraphics().Clear(Color.FromArgb(220, 220, 200));
             pictureBoxRightDown.CreateGraphics().Clear(Color.FromArgb(220, 220, 200));
             pictureBoxBarGraph.CreateGraphics().Clear(Color.FromArgb(220, 220, 200));
+            ansSave = 0;
+            bIsBarOver = false;
         }
 
     }
