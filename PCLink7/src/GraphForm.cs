@@ -52,7 +52,7 @@ namespace PCLink7
         /// <summary>Set while the X point box shows the setting, so that this is not taken as an entry.</summary>
         private bool bIsSettingXPointText;
 
-        /// <summary>Name of the opened file shown in the title (issue 9), null while measuring.</summary>
+        /// <summary>Name of the opened file shown in the title, null while measuring.</summary>
         private string fileName;
 
         public GraphForm(MainForm frm, int dataListHeight)
