@@ -46,7 +46,7 @@ namespace DMMDataAnalysis
             // Function word for the main display, built bit by bit from flag bits spread over the
             // segment bytes; byte 2 is always 0.
             temp = (byte)(Lcd_bData[8] & 0x80);
-            tmpbDataArray[3] = (byte)temp;
+            tmpbDataArray[3] = temp;
             tmpbDataArray[2] = 0;
             tmpbDataArray[1] = 0;
             temp = (byte)((Lcd_bData[14] & 0x02) << 4);
@@ -72,8 +72,6 @@ namespace DMMDataAnalysis
 
             tmpbDataArray[3] = 0x00;
             byte ret1, ret2;
-            // This first value of ret1 is overwritten below and has no effect.
-            ret1 = (byte)(Lcd_bData[8] & 0x80);
             tmpbDataArray[2] = 0x00;
             tmpbDataArray[1] = 0x00;
             ret1 = (byte)(Lcd_bData[8] & 0x40);
@@ -86,7 +84,6 @@ namespace DMMDataAnalysis
             byte temp15 = (byte)((Lcd_bData[8] & 0x20) >> 5);
             byte temp16 = (byte)((Lcd_bData[8] & 0x08) << 1);
             tmpbDataArray[0] = (byte)(temp14 | temp15 | temp16);
-            dwSubFunc = (long)0;
             dwSubFunc = ((long)tmpbDataArray[3] << 24) | ((long)tmpbDataArray[2] << 16) | ((long)tmpbDataArray[1] << 8) | (long)tmpbDataArray[0];
 
             byte LCDcode1, LCDcode2, LCDcode3, LCDcode4, LCDcode5, LCDcode6;
