@@ -870,7 +870,6 @@ namespace PCLink7
 
                         tempPlayer = null;
                     }
-                    tempPlayer = null;
                     tempPlayer = new System.Media.SoundPlayer(SettingData.Instance.AlarmSoundPath);
                     if (tempPlayer != null)
                     {
@@ -928,7 +927,6 @@ namespace PCLink7
                         tempOKTimer.Enabled = false;
                     }
                 }
-                tempOKPlayer = null;
                 tempOKPlayer = new System.Media.SoundPlayer(SettingData.Instance.OKSoundPath);
                 if (tempOKPlayer != null)
                 {
