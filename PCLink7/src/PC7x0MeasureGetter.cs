@@ -632,6 +632,12 @@ namespace PCLink7
                         break;
                     }
             }
+            // The three- and four-digit sets are shorter than the exponent range, so an exponent
+            // past the chosen set is clamped to its last entry for every function.
+            if (iExp >= formatArray.Length)
+            {
+                iExp = formatArray.Length - 1;
+            }
 
 
             switch ((nFunc)(int)dwFunc)

@@ -114,6 +114,12 @@ namespace PCLink7.Tests
             return (ret, v.mainValue, v.ansiExponent, v.mainFunc1, v.mainFunc2, v.bIsLowBattery);
         }
 
+        static (int, string) MainText(MeasureGetter getter)
+        {
+            var (ret, main, _, _, _, _) = Read(getter);
+            return (ret, main);
+        }
+
         static void Release(MeasureGetter getter)
         {
             DeviceInfo info = new DeviceInfo { handle = getter.Handle };
@@ -175,6 +181,22 @@ namespace PCLink7.Tests
             Assert.Equal(258, getter.getMeasureValue(out _));
             Assert.Equal((0, "12.3456", 0, 1, 0, true), Read(getter));
             Assert.Equal(FormConst.GMH_MODEL_8, getter.Model);
+            Release(getter);
+        }
+
+        [Fact]
+        public void PC7x0Getter_PC7000ReplyOfThreeOrFourDigits_WithoutAPoint_IsShownWhole()
+        {
+            // blank digits and no point: 1.23 kOhm (exponent 3 after its prefix), 1.23 nS (4), 1.234 nS (4)
+            UseMeters("meter 0700 10003 134\n" +
+                "live 00 00 00 00 00 A0 DA F8 00 00 00 00 00 00 00 00 00 50 00 00 00 00 86 00 00 00 00\n" +
+                "live 00 00 00 00 A0 DA F8 00 00 00 00 00 00 00 00 00 50 00 00 00 00 00 86 00 00 00 00\n" +
+                "live 00 00 00 00 A0 DA F8 E4 00 00 00 00 00 00 00 00 50 00 00 00 00 00 86 00 00 00 00\n");
+            MeasureGetter getter = Getter("PC7x0MeasureGetter", PC7000);
+            getter.Model = FormConst.GMH_MODEL_8;
+            Assert.Equal((0, "1230"), MainText(getter));
+            Assert.Equal((0, "12300"), MainText(getter));
+            Assert.Equal((0, "12340"), MainText(getter));
             Release(getter);
         }
 
